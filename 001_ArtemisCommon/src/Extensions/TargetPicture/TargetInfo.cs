@@ -1,0 +1,19 @@
+using Artemis.Common.Drawing.Primitives;
+
+namespace Artemis.Common.Extensions.TargetPicture
+{
+  /// <summary>
+  /// Size and view box of a target picture, read once from its SVG.
+  /// </summary>
+  public struct TargetInfo
+  {
+    public double MaxDistanceFromCenterInMillimeters { get; }
+    public Viewbox View_box { get; }
+
+    public TargetInfo(double maxDistanceFromCenterInMillimeters, Viewbox viewbox)
+    {
+      MaxDistanceFromCenterInMillimeters = maxDistanceFromCenterInMillimeters;
+      View_box = viewbox;
+    }
+  }
+}

@@ -1,0 +1,8 @@
+namespace Artemis.Common.Interfaces;
+
+public interface ILaneNumberController
+{
+    event EventHandler<int> LaneNumberChanged;
+
+    void UpdateLaneNumber(int newLaneNumber);
+}

@@ -1,0 +1,7 @@
+using MediatR;
+
+namespace Artemis.Common.Notifications;
+/// <summary>
+/// Notification for an undefined button pressed event
+/// </summary>
+public class UndefinedButtonPressedRequest : IRequest;

@@ -1,0 +1,13 @@
+namespace Artemis.GuiComponents.Common.DataModels
+{
+    /// <summary>
+    /// None is first and is the default.
+    /// </summary>
+    public enum ImageType
+    {
+        None,
+        Png,
+        Jpg,
+        Svg
+    }
+}

@@ -1,0 +1,10 @@
+using Artemis.Common.TypeDefinitions;
+
+namespace Artemis.GuiComponents.Common.Interfaces
+{
+    public interface IControlUnitStatusComponent
+    {
+        // Methods
+        void SetControlUnitStatus(ControlUnitStatusEnum status);
+    }
+}

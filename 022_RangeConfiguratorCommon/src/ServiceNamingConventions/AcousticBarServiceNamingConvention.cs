@@ -1,0 +1,14 @@
+using RangeConfigurator.Common.Enums;
+
+namespace RangeConfigurator.Common.ServiceNamingConventions
+{
+    public class AcousticBarServiceNamingConvention : LaneDistanceAndDistanceIndexDeviceServiceNamingConvention
+    {
+        /// <summary>
+        /// Target type grouped by lane, using distance and distance index.
+        /// </summary>
+        public AcousticBarServiceNamingConvention() : base(ServiceNames.AcousticBar, Enums.Enums.ServiceType.Target)
+        {
+        }
+    }
+}

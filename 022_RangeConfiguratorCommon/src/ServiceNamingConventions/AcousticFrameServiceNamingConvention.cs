@@ -1,0 +1,13 @@
+using RangeConfigurator.Common.Enums;
+
+namespace RangeConfigurator.Common.ServiceNamingConventions;
+
+public class AcousticFrameServiceNamingConvention : LaneDistanceAndDistanceIndexDeviceServiceNamingConvention
+{
+    /// <summary>
+    /// Lane-grouped target that uses distance and distance index.
+    /// </summary>
+    public AcousticFrameServiceNamingConvention() : base(ServiceNames.AcousticFrame, Enums.Enums.ServiceType.Target)
+    {
+    }
+}

@@ -1,0 +1,13 @@
+using RangeConfigurator.Common.Enums;
+
+namespace RangeConfigurator.Common.ServiceNamingConventions;
+
+public class AthleteMonitorNamingConvention : LaneDeviceServiceNamingConvention
+{
+    /// <summary>
+    /// Control unit grouped by lane only, with no distance or grouping.
+    /// </summary>
+    public AthleteMonitorNamingConvention() : base(ServiceNames.AthleteMonitor, Enums.Enums.ServiceType.ControlUnit)
+    {
+    }
+}

@@ -1,0 +1,13 @@
+using RangeConfigurator.Common.Enums;
+
+namespace RangeConfigurator.Common.ServiceNamingConventions;
+
+public class Bd95ServiceNamingConvention : LaneDeviceServiceNamingConvention
+{
+    /// <summary>
+    /// Its own Bd95 type; lane groups only, with no distance.
+    /// </summary>
+    public Bd95ServiceNamingConvention() : base(ServiceNames.Bd95, Enums.Enums.ServiceType.Bd95)
+    {
+    }
+}

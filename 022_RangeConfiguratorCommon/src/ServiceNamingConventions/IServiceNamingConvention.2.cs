@@ -1,0 +1,45 @@
+using RangeConfigurator.Common.Constants;
+
+namespace RangeConfigurator.Common.ServiceNamingConventions
+{
+    /// <summary>
+    /// Used by the IServiceAndTopologyDiscovery interface to discover and handle services and groups
+    /// </summary>
+    public interface IServiceNamingConvention
+    {
+        string ServiceName { get; }
+        bool IsUsingDistance { get; }
+        bool IsUsingDistanceIndex { get; }
+        bool IsGroupingLanes { get; }
+        /// <summary>
+        /// Settable, unlike the other members, so the segment size can be overridden at runtime.
+        /// </summary>
+        int DefaultSegmentSize { get; set; }
+
+        /// <summary>
+        /// Combined with a topology position to form main group names.
+        /// </summary>
+        string GroupNamePrefix { get; }
+        string ServiceGroupNameSuffix { get; }
+        string DeviceGroupNameSuffix { get; }
+
+        /// <summary>
+        /// Is used to convert given positions into topology position (e.g. LonSegment number) numbers as they are used in configurations
+        /// </summary>
+        string GetMainGroupForTopologyPosition(int position);
+        string GetServiceGroupForTopologyPosition(int position);
+        string GetDeviceGroupForTopologyPosition(int position);
+
+        /// <summary>
+        /// Distance-based variants take the distance as a string and are used when IsUsingDistance
+        /// holds.
+        /// </summary>
+        string GetServiceGroupForDistancePosition(string distance);
+        string GetDeviceGroupForDistancePosition(string distance);
+
+        /// <summary>
+        /// Extract the topology position number from a group name.
+        /// </summary>
+        int ExtractTopologyPositionFromGroupName(string groupName);
+    }
+}

@@ -1,0 +1,14 @@
+using RangeConfigurator.Common.Enums;
+
+namespace RangeConfigurator.Common.ServiceNamingConventions
+{
+    public class RunningTargetMotorNamingConvention : LaneDistanceAndDistanceIndexDeviceServiceNamingConvention
+    {
+        /// <summary>
+        /// Target mover on lane groups with distance and distance index.
+        /// </summary>
+        public RunningTargetMotorNamingConvention() : base(ServiceNames.RunningTargetMotor, Enums.Enums.ServiceType.TargetMover)
+        {
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using RangeConfigurator.Common.Enums;
+
+namespace RangeConfigurator.Common.ServiceNamingConventions;
+
+public class ScattAdminClientNamingConvention : ServerServiceNamingConvention
+{
+    /// <summary>
+    /// Groups are named "ServerService_" plus a three-digit position.
+    /// </summary>
+    public ScattAdminClientNamingConvention() : base(ServiceNames.ScattAdminClient, Enums.Enums.ServiceType.ServerService)
+    {
+    }
+}

@@ -1,0 +1,13 @@
+using RangeConfigurator.Common.Enums;
+
+namespace RangeConfigurator.Common.ServiceNamingConventions;
+
+public class TargetChangerLiteServiceNamingConvention : LaneDistanceAndDistanceIndexDeviceServiceNamingConvention
+{
+    /// <summary>
+    /// Target changer type, lane-grouped, with distance and distance index.
+    /// </summary>
+    public TargetChangerLiteServiceNamingConvention() : base(ServiceNames.TargetChangerLite, Enums.Enums.ServiceType.TargetChanger)
+    {
+    }
+}

@@ -1,0 +1,13 @@
+using RangeConfigurator.Common.Enums;
+
+namespace RangeConfigurator.Common.ServiceNamingConventions;
+
+public class TargetChangerMotorServiceNamingConvention : LaneDistanceAndDistanceIndexDeviceServiceNamingConvention
+{
+    /// <summary>
+    /// Target changer grouped by lane, with distance and distance index.
+    /// </summary>
+    public TargetChangerMotorServiceNamingConvention() : base(ServiceNames.TargetChangerMotor, Enums.Enums.ServiceType.TargetChanger)
+    {
+    }
+}

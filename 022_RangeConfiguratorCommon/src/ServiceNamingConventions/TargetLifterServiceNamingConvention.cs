@@ -1,0 +1,13 @@
+using RangeConfigurator.Common.Enums;
+
+namespace RangeConfigurator.Common.ServiceNamingConventions;
+
+public class TargetLifterServiceNamingConvention : LaneDistanceAndDistanceIndexDeviceServiceNamingConvention
+{
+    /// <summary>
+    /// Target mover on lane groups, with distance and distance index.
+    /// </summary>
+    public TargetLifterServiceNamingConvention() : base(ServiceNames.TargetLifter, Enums.Enums.ServiceType.TargetMover)
+    {
+    }
+}

@@ -1,0 +1,13 @@
+using RangeConfigurator.Common.Enums;
+
+namespace RangeConfigurator.Common.ServiceNamingConventions;
+
+public class WatchtowerNamingConvention : ServerServiceNamingConvention
+{
+    /// <summary>
+    /// Groups are named "ServerService_" plus a three-digit position, as for ScattAdminClient.
+    /// </summary>
+    public WatchtowerNamingConvention() : base(ServiceNames.Watchtower, Enums.Enums.ServiceType.ServerService)
+    {
+    }
+}

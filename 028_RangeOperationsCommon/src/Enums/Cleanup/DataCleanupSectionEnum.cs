@@ -1,0 +1,6 @@
+namespace RangeOperations.Common.Enums.Cleanup;
+
+public enum DataCleanupSectionEnum
+{
+	ExerciseHistory = 1,
+}

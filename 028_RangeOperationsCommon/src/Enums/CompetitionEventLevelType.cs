@@ -1,0 +1,8 @@
+namespace RangeOperations.Common.Enums;
+
+public enum CompetitionEventLevelType
+{
+    Competition,
+    CompetitionEvent,
+    SubEvent
+}

@@ -1,0 +1,9 @@
+namespace RangeOperations.Common.Enums;
+
+public enum CompetitionEventState
+{
+    Standby,
+    Active,
+    Finished,
+    Archived
+}

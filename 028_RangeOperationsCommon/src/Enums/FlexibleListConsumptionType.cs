@@ -1,0 +1,9 @@
+namespace RangeOperations.Common.Enums;
+
+public enum FlexibleListConsumptionType
+{
+    None,
+    AnyShot,
+    CompetitionShot,
+    StartExercise
+}

@@ -1,0 +1,8 @@
+namespace RangeOperations.Common.Exceptions;
+
+public class StartActiveConnectionException : RangeOperationsException
+{
+    public StartActiveConnectionException(string message) : base(message)
+    {
+    }
+}

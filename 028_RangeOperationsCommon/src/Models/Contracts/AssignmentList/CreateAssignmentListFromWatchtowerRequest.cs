@@ -1,0 +1,6 @@
+namespace RangeOperations.Common.Models.Contracts.AssignmentList;
+
+public class CreateAssignmentListFromWatchtowerRequest
+{
+	public string Name { get; set; }
+}

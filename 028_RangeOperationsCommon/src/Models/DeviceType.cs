@@ -1,0 +1,7 @@
+namespace RangeOperations.Common.Models;
+
+public enum DeviceType
+{
+    Target,
+    Firing
+}

@@ -1,0 +1,10 @@
+namespace RangeOperations.Common.Models;
+
+public enum ExerciseCollectionType
+{
+    Empty,
+    Local,
+    ResourceServerActiveSet,
+    ResourceServerFavoriteSet,
+    RangeOperationsAssignmentList
+}

@@ -1,0 +1,6 @@
+namespace RangeOperations.Common;
+
+public static class RangeOperationsContants
+{
+    public const string SessionDataTypeProperty = "SessionDataType";
+}

@@ -1,0 +1,26 @@
+using System;
+using System.Threading.Tasks;
+
+namespace ServiceInteractions.Domain.Communicator
+{
+    public interface IServiceServerCommunicator : IDisposable, IAsyncDisposable
+    {
+        bool ConnectedToNetwork { get; }
+        event EventHandler<bool> ConnectionToNetworkStatusChanged;
+
+        Task Publish(string libraryName, string objectName, string payload);
+
+        /// <summary>
+        /// Takes the raw request JSON and returns reply JSON; the server requires an object so it
+        /// can set "Name".
+        /// </summary>
+        delegate string HandleRequestFunction(string request);
+
+        /// <summary>
+        /// The flag adds a position-filtered broadcast subscription for the library, created once
+        /// per library.
+        /// </summary>
+        void RegisterResponder(string libraryName, string objectName, HandleRequestFunction responder, bool addAdditionalBroadcastResponder);
+        Task RegisterResponderAsync(string libraryName, string objectName, HandleRequestFunction responder, bool addAdditionalBroadcastResponder);
+    }
+}

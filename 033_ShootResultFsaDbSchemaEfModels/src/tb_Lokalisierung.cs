@@ -1,0 +1,14 @@
+namespace ShootResultFsaDbSchemaEf.Models
+{
+    public partial class tb_Lokalisierung
+    {
+        /// <summary>
+        /// Text for one key in one language.
+        /// </summary>
+        public int ID { get; set; }
+        public string Loc_Key { get; set; }
+        public string Sprache { get; set; }
+        public string Loc_Value { get; set; }
+        public virtual tb_Sprache SpracheNavigation { get; set; }
+    }
+}

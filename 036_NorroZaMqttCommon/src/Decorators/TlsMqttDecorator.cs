@@ -1,0 +1,51 @@
+using System;
+using System.Security.Authentication;
+using System.Threading.Tasks;
+using MQTTnet.Client;
+using MQTTnet.Extensions.ManagedClient;
+using Serilog;
+using NorroZa.Mqtt.Common.Interfaces;
+
+namespace NorroZa.Mqtt.Common.Decorators;
+
+public class TlsMqttDecorator : IInfrastructureRangesNorroZaClientMqttDecorator
+{
+    private readonly MQTTnet.Certificates.ICertificateProvider _certificateProvider;
+
+    public TlsMqttDecorator(MQTTnet.Certificates.ICertificateProvider certificateProvider)
+    {
+        _certificateProvider = certificateProvider;
+    }
+
+    public void ConfigureMqttClientOptions(MqttClientOptionsBuilder mqttClientOptionsBuilder)
+    {
+        try
+        {
+            var certificate = _certificateProvider.GetCertificate();
+            var mqttClientOptionsBuilderTlsParameters = new MqttClientOptionsBuilderTlsParameters
+            {
+                AllowUntrustedCertificates = false,
+                UseTls = true,
+                SslProtocol = SslProtocols.Tls12,
+                Certificates = new[] { certificate },
+                IgnoreCertificateChainErrors = false,
+                IgnoreCertificateRevocationErrors = false
+            };
+            mqttClientOptionsBuilder.WithTls(mqttClientOptionsBuilderTlsParameters);
+        }
+        catch (Exception e)
+        {
+            Log.Warning(e, "Certificate File evaluation failed");
+        }
+    }
+
+    public Task OnConnected(IManagedMqttClient managedMqttClient)
+    {
+        return Task.CompletedTask;
+    }
+
+    public Task OnDisconnected(IManagedMqttClient managedMqttClient)
+    {
+        return Task.CompletedTask;
+    }
+}
