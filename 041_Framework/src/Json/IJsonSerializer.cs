@@ -1,0 +1,6 @@
+namespace Framework.Json.Abstracts;
+
+public interface IJsonSerializer
+{
+    T Deserialize<T>(string json);
+}
