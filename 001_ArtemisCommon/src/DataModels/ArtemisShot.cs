@@ -207,7 +207,7 @@ public class ArtemisShot : ITargetPictureShot
         // Running-target prefix is a direction mark, a speed letter and a tab, e.g. "<F\t".
         if (RunningTargetMovement != RunningTargetMovementType.StandingStill)
         {
-            result += RunningTargetMovement == RunningTargetMovementType.LeftToRight ? "<" : ">";
+            result += RunningTargetMovement == RunningTargetMovementType.LeftSweep ? "<" : ">";
 
             result += RunningTargetSpeed == RunningTargetSpeed.Fast ? "F" : "S";
 

@@ -14,5 +14,6 @@ public enum ExerciseState
     InShootOff = 4,
     IsFinished = 5,
     IsShowingShots = 6,
-    NeedsShootOff = 7
+    NeedsShootOff = 7,
+    Canceled = 8
 }

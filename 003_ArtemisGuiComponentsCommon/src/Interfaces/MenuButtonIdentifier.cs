@@ -10,5 +10,6 @@ public enum MenuButtonIdentifier
     ExerciseControl = 2,
     Service = 3,
     ShootingSportsCloud = 4,
-    Logout = 8
+    Logout = 8,
+    NetbowNfc = 9
 }

@@ -7,7 +7,7 @@ namespace RangeConfigurator.Common.ServiceNamingConventions
         /// <summary>
         /// Target type grouped by lane, using distance and distance index.
         /// </summary>
-        public AcousticBarServiceNamingConvention() : base(ServiceNames.AcousticBar, Enums.Enums.ServiceType.Target)
+        public AcousticBarServiceNamingConvention() : base(ServiceNames.AcousticBarService, Enums.Enums.ServiceType.Target)
         {
         }
     }

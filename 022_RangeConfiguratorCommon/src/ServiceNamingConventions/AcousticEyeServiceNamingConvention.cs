@@ -7,7 +7,7 @@ namespace RangeConfigurator.Common.ServiceNamingConventions
         /// <summary>
         /// Target on lane groups, addressed by both distance and distance index.
         /// </summary>
-        public AcousticEyeServiceNamingConvention() : base(ServiceNames.AcousticEye, Enums.Enums.ServiceType.Target)
+        public AcousticEyeServiceNamingConvention() : base(ServiceNames.AcousticEyeService, Enums.Enums.ServiceType.Target)
         {
         }
     }

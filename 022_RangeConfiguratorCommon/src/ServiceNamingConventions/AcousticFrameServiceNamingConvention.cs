@@ -7,7 +7,7 @@ public class AcousticFrameServiceNamingConvention : LaneDistanceAndDistanceIndex
     /// <summary>
     /// Lane-grouped target that uses distance and distance index.
     /// </summary>
-    public AcousticFrameServiceNamingConvention() : base(ServiceNames.AcousticFrame, Enums.Enums.ServiceType.Target)
+    public AcousticFrameServiceNamingConvention() : base(ServiceNames.AcousticFrameService, Enums.Enums.ServiceType.Target)
     {
     }
 }

@@ -7,7 +7,7 @@ public class AthleteMonitorNamingConvention : LaneDeviceServiceNamingConvention
     /// <summary>
     /// Control unit grouped by lane only, with no distance or grouping.
     /// </summary>
-    public AthleteMonitorNamingConvention() : base(ServiceNames.AthleteMonitor, Enums.Enums.ServiceType.ControlUnit)
+    public AthleteMonitorNamingConvention() : base(ServiceNames.AthleteMonitorService, Enums.Enums.ServiceType.ControlUnit)
     {
     }
 }

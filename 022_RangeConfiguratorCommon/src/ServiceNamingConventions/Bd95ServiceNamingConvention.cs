@@ -7,7 +7,7 @@ public class Bd95ServiceNamingConvention : LaneDeviceServiceNamingConvention
     /// <summary>
     /// Its own Bd95 type; lane groups only, with no distance.
     /// </summary>
-    public Bd95ServiceNamingConvention() : base(ServiceNames.Bd95, Enums.Enums.ServiceType.Bd95)
+    public Bd95ServiceNamingConvention() : base(ServiceNames.Bd95Service, Enums.Enums.ServiceType.Bd95)
     {
     }
 }

@@ -7,7 +7,7 @@ public class FriendFoeTargetServiceNamingConvention : LaneDistanceAndDistanceInd
     /// <summary>
     /// Target hider type; lane groups with distance and distance index.
     /// </summary>
-    public FriendFoeTargetServiceNamingConvention() : base(ServiceNames.FriendFoeTarget, Enums.Enums.ServiceType.TargetHider)
+    public FriendFoeTargetServiceNamingConvention() : base(ServiceNames.FriendFoeTargetService, Enums.Enums.ServiceType.TargetHider)
     {
     }
 }

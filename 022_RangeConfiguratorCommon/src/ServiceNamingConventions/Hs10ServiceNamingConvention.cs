@@ -7,7 +7,7 @@ namespace RangeConfigurator.Common.ServiceNamingConventions
         /// <summary>
         /// Target on "Lane_" groups, also using distance and distance index.
         /// </summary>
-        public Hs10ServiceNamingConvention() : base(ServiceNames.Hs10, Enums.Enums.ServiceType.Target)
+        public Hs10ServiceNamingConvention() : base(ServiceNames.Hs10Service, Enums.Enums.ServiceType.Target)
         {
         }
     }

@@ -3,6 +3,7 @@ using RangeConfigurator.Common.Enums;
 namespace RangeConfigurator.Common.ServiceNamingConventions;
 
 /// <summary>
+/// Used by the IServiceAndTopologyDiscovery interface to discover and handle services and groups.
 /// Group-name rules for one service. The two settable members let callers adjust distance index use
 /// and segment size after creation.
 /// </summary>
@@ -12,6 +13,9 @@ public interface IServiceNamingConvention
 
     Enums.Enums.ServiceType ServiceType { get; }
 
+    /// <summary>
+    /// Combined with a topology position to form main group names.
+    /// </summary>
     string GroupNamePrefix { get; }
 
     bool IsUsingDistanceIndex { get; set; }
@@ -24,19 +28,30 @@ public interface IServiceNamingConvention
 
     bool IsGroupingLanes { get; }
 
+    /// <summary>
+    /// Settable, unlike the other members, so the segment size can be overridden at runtime.
+    /// </summary>
     int DefaultSegmentSize { get; set; }
 
+    /// <summary>
+    /// Is used to convert given positions into topology position (e.g. LonSegment number) numbers as they are used in configurations
+    /// </summary>
     string GetMainGroupForTopologyPosition(int position);
 
     string GetServiceGroupForTopologyPosition(int position);
 
     string GetDeviceGroupForTopologyPosition(int position);
 
+    /// <summary>
+    /// Distance-based variants take the distance as a string and are used when IsUsingDistance
+    /// holds.
+    /// </summary>
     string GetServiceGroupForDistancePosition(string distance);
 
     string GetDeviceGroupForDistancePosition(string distance);
 
     /// <summary>
+    /// Extract the topology position number from a group name.
     /// Expects a name that begins with GroupNamePrefix.
     /// </summary>
     int ExtractTopologyPositionFromGroupName(string groupName);

@@ -7,7 +7,7 @@ public class LaneScoreboardServiceNamingConvention : LaneDeviceServiceNamingConv
     /// <summary>
     /// Lane scoreboard type on "Lane_" groups, with no distance or grouping.
     /// </summary>
-    public LaneScoreboardServiceNamingConvention() : base(ServiceNames.LaneScoreboard, Enums.Enums.ServiceType.LaneScoreboard)
+    public LaneScoreboardServiceNamingConvention() : base(ServiceNames.LaneScoreboardService, Enums.Enums.ServiceType.LaneScoreboard)
     {
     }
 }

@@ -7,7 +7,7 @@ namespace RangeConfigurator.Common.ServiceNamingConventions
         /// <summary>
         /// Target on "Lane_" groups with distance and distance index.
         /// </summary>
-        public LonTargetServiceNamingConvention() : base(ServiceNames.LonTarget, Enums.Enums.ServiceType.Target)
+        public LonTargetServiceNamingConvention() : base(ServiceNames.LonTargetService, Enums.Enums.ServiceType.Target)
         {
         }
     }

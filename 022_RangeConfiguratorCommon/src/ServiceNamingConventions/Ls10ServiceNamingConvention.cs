@@ -7,7 +7,7 @@ public class Ls10ServiceNamingConvention : LaneDistanceAndDistanceIndexDeviceSer
     /// <summary>
     /// Target using lane groups plus distance and distance index.
     /// </summary>
-    public Ls10ServiceNamingConvention() : base(ServiceNames.Ls10, Enums.Enums.ServiceType.Target)
+    public Ls10ServiceNamingConvention() : base(ServiceNames.Ls10Service, Enums.Enums.ServiceType.Target)
     {
     }
 }

@@ -7,7 +7,7 @@ public class Ls2550ServiceNamingConvention : LaneDistanceAndDistanceIndexDeviceS
     /// <summary>
     /// Lane-grouped target with distance and distance index enabled.
     /// </summary>
-    public Ls2550ServiceNamingConvention() : base(ServiceNames.Ls2550, Enums.Enums.ServiceType.Target)
+    public Ls2550ServiceNamingConvention() : base(ServiceNames.Ls2550Service, Enums.Enums.ServiceType.Target)
     {
     }
 }

@@ -7,7 +7,7 @@ public class Plt2ServiceNamingConvention : LaneDistanceAndDistanceIndexDeviceSer
     /// <summary>
     /// Target on lane groups, using distance and distance index.
     /// </summary>
-    public Plt2ServiceNamingConvention() : base(ServiceNames.Plt2, Enums.Enums.ServiceType.Target)
+    public Plt2ServiceNamingConvention() : base(ServiceNames.Plt2Service, Enums.Enums.ServiceType.Target)
     {
     }
 }

@@ -7,7 +7,7 @@ namespace RangeConfigurator.Common.ServiceNamingConventions
         /// <summary>
         /// Target hider on lane groups, with distance and distance index.
         /// </summary>
-        public PopupMotorServiceNamingConvention() : base(ServiceNames.PopupMotor, Enums.Enums.ServiceType.TargetHider)
+        public PopupMotorServiceNamingConvention() : base(ServiceNames.PopupMotorService, Enums.Enums.ServiceType.TargetHider)
         {
         }
     }

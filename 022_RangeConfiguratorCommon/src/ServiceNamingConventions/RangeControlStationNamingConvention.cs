@@ -7,7 +7,7 @@ public class RangeControlStationNamingConvention : IndexBasedDeviceServiceNaming
     /// <summary>
     /// Index groups like "RangeControlStation_001", with no lane or distance.
     /// </summary>
-    public RangeControlStationNamingConvention() : base(ServiceNames.RangeControlStation, Enums.Enums.ServiceType.RangeControlStation, GroupNames.RangeControlStationPrefix)
+    public RangeControlStationNamingConvention() : base(ServiceNames.RangeControlStationService, Enums.Enums.ServiceType.RangeControlStation, GroupNames.RangeControlStationPrefix)
     {
     }
 }

@@ -8,7 +8,7 @@ public class RangeScoreboardNamingConvention : IndexBasedDeviceServiceNamingConv
     /// Index groups like "RangeScoreBoard_001"; the prefix capitalisation differs from the class
     /// name.
     /// </summary>
-    public RangeScoreboardNamingConvention() : base(ServiceNames.RangeScoreboard, Enums.Enums.ServiceType.RangeScoreboard, GroupNames.RangeScoreBoardPrefix)
+    public RangeScoreboardNamingConvention() : base(ServiceNames.RangeScoreboardService, Enums.Enums.ServiceType.RangeScoreboard, GroupNames.RangeScoreBoardPrefix)
     {
     }
 }

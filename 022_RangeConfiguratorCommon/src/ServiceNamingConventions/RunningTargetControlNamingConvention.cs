@@ -7,7 +7,7 @@ namespace RangeConfigurator.Common.ServiceNamingConventions
         /// <summary>
         /// Control unit on lane groups only, with no distance.
         /// </summary>
-        public RunningTargetControlNamingConvention() : base(ServiceNames.RunningTargetControl, Enums.Enums.ServiceType.ControlUnit)
+        public RunningTargetControlNamingConvention() : base(ServiceNames.RunningTargetControlService, Enums.Enums.ServiceType.ControlUnit)
         {
         }
     }

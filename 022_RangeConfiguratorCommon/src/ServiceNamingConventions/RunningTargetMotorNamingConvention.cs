@@ -7,7 +7,7 @@ namespace RangeConfigurator.Common.ServiceNamingConventions
         /// <summary>
         /// Target mover on lane groups with distance and distance index.
         /// </summary>
-        public RunningTargetMotorNamingConvention() : base(ServiceNames.RunningTargetMotor, Enums.Enums.ServiceType.TargetMover)
+        public RunningTargetMotorNamingConvention() : base(ServiceNames.RunningTargetMotorService, Enums.Enums.ServiceType.TargetMover)
         {
         }
     }

@@ -7,7 +7,7 @@ public class ScattAdminClientNamingConvention : ServerServiceNamingConvention
     /// <summary>
     /// Groups are named "ServerService_" plus a three-digit position.
     /// </summary>
-    public ScattAdminClientNamingConvention() : base(ServiceNames.ScattAdminClient, Enums.Enums.ServiceType.ServerService)
+    public ScattAdminClientNamingConvention() : base(ServiceNames.ScattAdminClientService, Enums.Enums.ServiceType.ServerService)
     {
     }
 }

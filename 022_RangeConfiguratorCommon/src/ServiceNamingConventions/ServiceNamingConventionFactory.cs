@@ -18,49 +18,49 @@ public static class ServiceNamingConventionFactory
         // reaches default and throws ServiceNotFoundException.
         switch (serviceName)
         {
-            case ServiceNames.Ls2550:
+            case ServiceNames.Ls2550Service:
                 return new Ls2550ServiceNamingConvention();
-            case ServiceNames.Ls10:
+            case ServiceNames.Ls10Service:
                 return new Ls10ServiceNamingConvention();
-            case ServiceNames.Hs10:
+            case ServiceNames.Hs10Service:
                 return new Hs10ServiceNamingConvention();
-            case ServiceNames.LaneScoreboard:
+            case ServiceNames.LaneScoreboardService:
                 return new LaneScoreboardServiceNamingConvention();
-            case ServiceNames.StyxLonConverter:
+            case ServiceNames.StyxLonConverterService:
                 return new StyxLonConverterServiceNamingConvention();
-            case ServiceNames.Bd95:
+            case ServiceNames.Bd95Service:
                 return new Bd95ServiceNamingConvention();
-            case ServiceNames.RunningTargetControl:
+            case ServiceNames.RunningTargetControlService:
                 return new RunningTargetControlNamingConvention();
-            case ServiceNames.RangeScoreboard:
+            case ServiceNames.RangeScoreboardService:
                 return new RangeScoreboardNamingConvention();
             // TvGateway has the server service type yet uses lane group names through
             // LaneDeviceServiceNamingConvention.
-            case ServiceNames.TvGateway:
+            case ServiceNames.TvGatewayService:
                 return new TvGatewayNamingConvention();
             // RangeControlStation and RangeScoreboard use their own index prefixes from
             // GroupNames.
-            case ServiceNames.RangeControlStation:
+            case ServiceNames.RangeControlStationService:
                 return new RangeControlStationNamingConvention();
-            case ServiceNames.RunningTargetMotor:
+            case ServiceNames.RunningTargetMotorService:
                 return new RunningTargetMotorNamingConvention();
-            case ServiceNames.PopupMotor:
+            case ServiceNames.PopupMotorService:
                 return new PopupMotorServiceNamingConvention();
-            case ServiceNames.FriendFoeTarget:
+            case ServiceNames.FriendFoeTargetService:
                 return new FriendFoeTargetServiceNamingConvention();
-            case ServiceNames.AcousticEye:
+            case ServiceNames.AcousticEyeService:
                 return new AcousticEyeServiceNamingConvention();
-            case ServiceNames.AcousticBar:
+            case ServiceNames.AcousticBarService:
                 return new AcousticBarServiceNamingConvention();
-            case ServiceNames.AcousticFrame:
+            case ServiceNames.AcousticFrameService:
                 return new AcousticFrameServiceNamingConvention();
-            case ServiceNames.TargetLifter:
+            case ServiceNames.TargetLifterService:
                 return new TargetLifterServiceNamingConvention();
-            case ServiceNames.TargetChangerMotor:
+            case ServiceNames.TargetChangerMotorService:
                 return new TargetChangerMotorServiceNamingConvention();
-            case ServiceNames.TargetChangerLite:
+            case ServiceNames.TargetChangerLiteService:
                 return new TargetChangerLiteServiceNamingConvention();
-            case ServiceNames.TargetChanger6302:
+            case ServiceNames.TargetChanger6302Service:
                 return new TargetChanger6302ServiceNamingConvention();
             case ServiceNames.SonicShotSensor:
                 return new SonicShotSensorServiceNamingConvention();
@@ -72,19 +72,19 @@ public static class ServiceNamingConventionFactory
                 return new Mk2ShotSensorServiceNamingConvention();
             case ServiceNames.PortableShotSensor:
                 return new PortableShotSensorServiceNamingConvention();
-            case ServiceNames.AthleteMonitor:
+            case ServiceNames.AthleteMonitorService:
                 return new AthleteMonitorNamingConvention();
-            case ServiceNames.Watchtower:
+            case ServiceNames.WatchtowerApplicationService:
                 return new WatchtowerNamingConvention();
             // ScattAdminClient and Watchtower get "ServerService_" groups, since
             // ServerServiceNamingConvention builds the prefix from the type.
-            case ServiceNames.ScattAdminClient:
+            case ServiceNames.ScattAdminClientService:
                 return new ScattAdminClientNamingConvention();
-            case ServiceNames.Tcu:
+            case ServiceNames.TcuService:
                 return new TcuServiceNamingConvention();
-            case ServiceNames.LonTarget:
+            case ServiceNames.LonTargetService:
                 return new LonTargetServiceNamingConvention();
-            case ServiceNames.Plt2:
+            case ServiceNames.Plt2Service:
                 return new Plt2ServiceNamingConvention();
             default:
                 throw new ServiceNotFoundException($"Service with name {serviceName} is unknown");

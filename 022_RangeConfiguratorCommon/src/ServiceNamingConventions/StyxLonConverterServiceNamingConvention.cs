@@ -11,7 +11,7 @@ public class StyxLonConverterServiceNamingConvention : ServiceNamingConventionAb
     /// can be changed later.
     /// </summary>
     public StyxLonConverterServiceNamingConvention() :
-        base(ServiceNames.StyxLonConverter, Enums.Enums.ServiceType.StyxLonConverter, GroupNamePrefixLonSegment, false, false, true, 10)
+        base(ServiceNames.StyxLonConverterService, Enums.Enums.ServiceType.StyxLonConverter, GroupNamePrefixLonSegment, false, false, true, 10)
     {
     }
 }

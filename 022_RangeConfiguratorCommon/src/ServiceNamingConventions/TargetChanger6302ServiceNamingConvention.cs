@@ -7,7 +7,7 @@ public class TargetChanger6302ServiceNamingConvention : LaneDistanceAndDistanceI
     /// <summary>
     /// Target changer on lane groups, using distance and distance index.
     /// </summary>
-    public TargetChanger6302ServiceNamingConvention() : base(ServiceNames.TargetChanger6302, Enums.Enums.ServiceType.TargetChanger)
+    public TargetChanger6302ServiceNamingConvention() : base(ServiceNames.TargetChanger6302Service, Enums.Enums.ServiceType.TargetChanger)
     {
     }
 }

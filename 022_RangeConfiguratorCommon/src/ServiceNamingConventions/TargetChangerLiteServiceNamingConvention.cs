@@ -7,7 +7,7 @@ public class TargetChangerLiteServiceNamingConvention : LaneDistanceAndDistanceI
     /// <summary>
     /// Target changer type, lane-grouped, with distance and distance index.
     /// </summary>
-    public TargetChangerLiteServiceNamingConvention() : base(ServiceNames.TargetChangerLite, Enums.Enums.ServiceType.TargetChanger)
+    public TargetChangerLiteServiceNamingConvention() : base(ServiceNames.TargetChangerLiteService, Enums.Enums.ServiceType.TargetChanger)
     {
     }
 }

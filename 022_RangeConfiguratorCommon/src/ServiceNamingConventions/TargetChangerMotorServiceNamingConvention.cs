@@ -7,7 +7,7 @@ public class TargetChangerMotorServiceNamingConvention : LaneDistanceAndDistance
     /// <summary>
     /// Target changer grouped by lane, with distance and distance index.
     /// </summary>
-    public TargetChangerMotorServiceNamingConvention() : base(ServiceNames.TargetChangerMotor, Enums.Enums.ServiceType.TargetChanger)
+    public TargetChangerMotorServiceNamingConvention() : base(ServiceNames.TargetChangerMotorService, Enums.Enums.ServiceType.TargetChanger)
     {
     }
 }

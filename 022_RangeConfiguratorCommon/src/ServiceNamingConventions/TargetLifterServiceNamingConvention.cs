@@ -7,7 +7,7 @@ public class TargetLifterServiceNamingConvention : LaneDistanceAndDistanceIndexD
     /// <summary>
     /// Target mover on lane groups, with distance and distance index.
     /// </summary>
-    public TargetLifterServiceNamingConvention() : base(ServiceNames.TargetLifter, Enums.Enums.ServiceType.TargetMover)
+    public TargetLifterServiceNamingConvention() : base(ServiceNames.TargetLifterService, Enums.Enums.ServiceType.TargetMover)
     {
     }
 }

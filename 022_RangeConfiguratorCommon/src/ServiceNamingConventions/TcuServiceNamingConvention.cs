@@ -10,7 +10,7 @@ namespace RangeConfigurator.Common.ServiceNamingConventions
         /// Distance and grouping are on, distance index is off, and the default segment size is 5.
         /// </summary>
         public TcuServiceNamingConvention() :
-            base(ServiceNames.Tcu, Enums.Enums.ServiceType.Tcu, GroupNamePrefixTcu, true, false, true, 5)
+            base(ServiceNames.TcuService, Enums.Enums.ServiceType.Tcu, GroupNamePrefixTcu, true, false, true, 5)
         {
         }
     }

@@ -7,7 +7,7 @@ public class TvGatewayNamingConvention : LaneDeviceServiceNamingConvention
     /// <summary>
     /// Server service type, but it groups by lane with the prefix "Lane_".
     /// </summary>
-    public TvGatewayNamingConvention() : base(ServiceNames.TvGateway, Enums.Enums.ServiceType.ServerService)
+    public TvGatewayNamingConvention() : base(ServiceNames.TvGatewayService, Enums.Enums.ServiceType.ServerService)
     {
     }
 }

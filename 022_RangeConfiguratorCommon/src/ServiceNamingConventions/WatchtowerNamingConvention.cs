@@ -7,7 +7,7 @@ public class WatchtowerNamingConvention : ServerServiceNamingConvention
     /// <summary>
     /// Groups are named "ServerService_" plus a three-digit position, as for ScattAdminClient.
     /// </summary>
-    public WatchtowerNamingConvention() : base(ServiceNames.Watchtower, Enums.Enums.ServiceType.ServerService)
+    public WatchtowerNamingConvention() : base(ServiceNames.WatchtowerApplicationService, Enums.Enums.ServiceType.ServerService)
     {
     }
 }

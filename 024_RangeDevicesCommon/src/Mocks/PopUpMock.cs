@@ -186,13 +186,13 @@ public sealed class PopUpMock : ITargetHider
                 var now = DateTimeOffset.Now;
                 switch (popupAnimation.Mode)
                 {
-                    case TimedMode.PositionAsSoonAsPossible:
+                    case TimedMode.Immediate:
                         SetCurrentStatus(ResolveFromCommand(popupAnimation.Command));
                         continue;
-                    case TimedMode.PositionAfter:
+                    case TimedMode.Initiate:
                     {
-                        // An entry already in the past is applied at once. PositionBefore is
-                        // handled the same way as PositionAfter.
+                        // An entry already in the past is applied at once. Complete is
+                        // handled the same way as Initiate.
                         if (popupAnimation.Time < now)
                         {
                             SetCurrentStatus(ResolveFromCommand(popupAnimation.Command));
@@ -201,7 +201,7 @@ public sealed class PopUpMock : ITargetHider
 
                         break;
                     }
-                    case TimedMode.PositionBefore:
+                    case TimedMode.Complete:
                     {
                         if (popupAnimation.Time < now)
                         {
@@ -214,7 +214,7 @@ public sealed class PopUpMock : ITargetHider
                     default: throw new ArgumentOutOfRangeException();
                 }
 
-                if (popupAnimation.Mode != TimedMode.PositionAsSoonAsPossible)
+                if (popupAnimation.Mode != TimedMode.Immediate)
                 {
                     // Milliseconds until the target time. For example, a time 1.5 s ahead gives
                     // 1500.

@@ -9,6 +9,7 @@ public class LightSignalChangeModel
         Off,
         Red,
         Green,
+        IgnoredAfterLastShot,
     }
     
     public LightSignalStateEnum State { get; set; }

@@ -11,8 +11,8 @@ namespace ServiceInteractions.Domain.Communicator
         Task Publish(string libraryName, string objectName, string payload);
 
         /// <summary>
-        /// Takes the raw request JSON and returns reply JSON; the server requires an object so it
-        /// can set "Name".
+        /// Takes the raw request JSON and returns reply JSON; "Name" is set on replies that are
+        /// objects.
         /// </summary>
         delegate string HandleRequestFunction(string request);
 
@@ -20,7 +20,7 @@ namespace ServiceInteractions.Domain.Communicator
         /// The flag adds a position-filtered broadcast subscription for the library, created once
         /// per library.
         /// </summary>
-        void RegisterResponder(string libraryName, string objectName, HandleRequestFunction responder, bool addAdditionalBroadcastResponder);
-        Task RegisterResponderAsync(string libraryName, string objectName, HandleRequestFunction responder, bool addAdditionalBroadcastResponder);
+        void RegisterResponder(string libraryName, string objectName, HandleRequestFunction responder, bool addAdditionalBroadcastResponder = false);
+        Task RegisterResponderAsync(string libraryName, string objectName, HandleRequestFunction responder, bool addAdditionalBroadcastResponder = false);
     }
 }

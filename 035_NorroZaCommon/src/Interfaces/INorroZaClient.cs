@@ -15,7 +15,7 @@ public interface INorroZaClient
     /// <summary>
     /// Keep the returned subscription; Unsubscribe needs that same object to remove the handler.
     /// </summary>
-    Task<IBravorioSubscription> Subscribe(string topic, EventHandler<SubscribeMessageReceivedEventArgs> messageReceivedEventHandler, QualityOfServiceLevel qualityOfServiceLevel = QualityOfServiceLevel.AtMostOnce);
+    Task<IBravorioSubscription> Subscribe(string topic, EventHandler<SubscribeMessageReceivedEventArgs> messageReceivedEventHandler, QualityOfServiceLevel qosLevel = QualityOfServiceLevel.AtMostOnce);
 
     Task Unsubscribe(IBravorioSubscription subscription);
 
@@ -23,7 +23,7 @@ public interface INorroZaClient
     /// The bool result reports whether the publish succeeded; the byte overload takes no quality
     /// level.
     /// </summary>
-    Task<bool> Publish(string topic, string payload, bool retainFlag, QualityOfServiceLevel qualityOfServiceLevel = QualityOfServiceLevel.AtMostOnce);
+    Task<bool> Publish(string topic, string payload = "", bool isRetainedMessage = false, QualityOfServiceLevel qosLevel = QualityOfServiceLevel.AtMostOnce);
 
     Task<bool> Publish(string topic, byte[] payload, bool retainFlag);
     

@@ -24,7 +24,7 @@ public static class RectangleExtensions
   /// Returns the uniform scale that fits source inside destination while keeping its aspect ratio;
   /// e.g. 100x50 into 200x200 gives 2.
   /// </summary>
-  public static double TransformFactor(RectangleD source, RectangleD destination)
+  public static double TransformFactor(this RectangleD source, RectangleD destination)
   {
     return Math.Min(destination.Width / source.Width, destination.Height / source.Height);
   }

@@ -2,6 +2,7 @@ using System;
 using System.Linq.Expressions;
 using System.Text.Json.Serialization;
 using System.Linq.Dynamic.Core;
+using System.Linq.Dynamic.Core.Exceptions;
 
 namespace RangeConfigurator.Common.Models.Query
 {

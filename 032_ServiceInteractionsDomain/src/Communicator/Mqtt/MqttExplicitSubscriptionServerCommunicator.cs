@@ -123,9 +123,9 @@ public class MqttExplicitSubscriptionServerCommunicator : IServiceServerCommunic
 
    private void BroadcastRequestReceived(SubscribeMessageReceivedEventArgs e, ResponderReference responderReference) {
       var topicParts = e.Topic.Split('/').ToList();
-      // Skips header, "request", library and object. This fixed index of 3 assumes a header of one
-      // level; with a domain specifier the object name also falls into the tokens.
-      var numericPositioningTokenFromTopic = topicParts.GetRange(3, topicParts.Count - 3);
+      // Skips the header levels, "request", library and object.
+      var positionStart = _subscribeTopicHeader.Split('/').Length + 3;
+      var numericPositioningTokenFromTopic = topicParts.GetRange(positionStart, topicParts.Count - positionStart);
       if (!IsRelevantForMyPositioning(numericPositioningTokenFromTopic)) {
          return;
       }

@@ -245,12 +245,13 @@ namespace ServiceInteractions.Domain.Communicator.Mqtt
 
             var returns = _responderFunctions[responder].Invoke(request);
 
-            //converter json string to json object
-            jsonNodePayload = JsonNode.Parse(returns);
+            //converter json string to json object; replies that are no object (lists, empty) go back unchanged
+            if (string.IsNullOrWhiteSpace(returns) || JsonNode.Parse(returns) is not JsonObject jsonObjectReply)
+                return Task.FromResult(returns);
 
-            jsonNodePayload["Name"] = objectName;
+            jsonObjectReply["Name"] = objectName;
 
-            return Task.FromResult(jsonNodePayload.ToString());
+            return Task.FromResult(jsonObjectReply.ToString());
 
         }
 

@@ -111,7 +111,7 @@ public class SimpleServiceStateClient<TStateType>
         {
             // The request topic comes from the information topic, for example a/information/s/l/o
             // gives a/request/s/l/o.
-            var response = await requester.Request(CurrentConnectedTopic.Replace("/information/", "/request/"), "{}");
+            var response = await requester.Request(CurrentConnectedTopic.Replace("/information/", "/request/"), "{}", TimeSpan.FromSeconds(25));
             var responseTime = DateTimeOffset.Now;
             Log.Debug("{Class} Response from ServiceInteractionMqtt", DebugInfo);
             Log.Verbose("{Response}", response);

@@ -1,4 +1,3 @@
-using Artemis.Common.DataModels.ViewModels.SmartButton;
 using Newtonsoft.Json;
 
 namespace Artemis.GuiComponents.Common.DataModels.Payload.SmartButton

@@ -36,13 +36,12 @@ internal class PopupMilitaryExerciseResultDataMigration : IHephaistosResultDataM
 			{
 				foreach (var item in resultData["TargetSpecificResultData"].Children())
 				{
-					// ToObject gives a separate copy, so the changes to target below are not
-					// written back into resultData.
-					var target = item.ToObject<JObject>();
+					// The item itself is changed, so the changes land in resultData.
+					var target = (JObject)item;
 					target["Totals"] = JToken.FromObject(new List<decimal> { target["Total"].Value<decimal>() });
 					target["TotalStrings"] = JToken.FromObject(new List<string> { target["TotalString"].Value<string>() });
 					target.Remove("Total");
-					target.Remove("TotalStrings");
+					target.Remove("TotalString");
 				}
 			}
 		}

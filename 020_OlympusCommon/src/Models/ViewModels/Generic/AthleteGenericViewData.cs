@@ -35,7 +35,7 @@ namespace Olympus.Common.Models.ViewModels.Generic
         /// </summary>
         public int Relay { get; set; } = 1;
 
-        public ExerciseState ExerciseState { get; set; } = ExerciseState.Unknown;
+        public ExerciseState ExerciseState { get; set; } = ExerciseState.NoExercise;
 
         public string Remarks { get; set; } = string.Empty;
     }

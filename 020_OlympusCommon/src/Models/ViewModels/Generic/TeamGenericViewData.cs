@@ -14,9 +14,9 @@ namespace Olympus.Common.Models.ViewModels.Generic
         public string Total { get; set; } = string.Empty;
 
         /// <summary>
-        /// Defaults to Unknown until a state is reported.
+        /// Defaults to NoExercise until a state is reported.
         /// </summary>
-        public ExerciseState ExerciseState { get; set; } = ExerciseState.Unknown;
+        public ExerciseState ExerciseState { get; set; } = ExerciseState.NoExercise;
 
         public string Remarks { get; set; } = string.Empty;
     }

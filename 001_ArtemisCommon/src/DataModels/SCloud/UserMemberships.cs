@@ -1,0 +1,5 @@
+namespace Artemis.Common.DataModels.SCloud;
+
+public class UserMemberships
+{
+}

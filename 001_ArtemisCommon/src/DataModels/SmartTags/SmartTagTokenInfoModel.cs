@@ -1,0 +1,5 @@
+namespace Artemis.Common.DataModels.SmartTags;
+
+public class SmartTagTokenInfoModel
+{
+}

@@ -1,0 +1,5 @@
+namespace Artemis.Common.DataModels.ViewModels.ScoreBox.Models;
+
+public class TotalDataDescriptor
+{
+}

@@ -1,0 +1,98 @@
+using Hephaistos.Common.Exceptions;
+using Hephaistos.Common.ResultData;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace FsaDataRecorderStyx.Tests.Hephaistos;
+
+public class ResultDataFactoryTests
+{
+    private static readonly string TestAssembly = typeof(ResultDataFactoryTests).Assembly.GetName().Name!;
+
+    // H1: a result is created, written as JSON, checked and read back as its own type.
+    [Fact]
+    public void Result_round_trips_through_the_factory_as_its_concrete_type()
+    {
+        var definitionId = Guid.NewGuid();
+        var result = new LaneTestResultData { ComponentDefinitionId = definitionId, BackupDataString = "backup", Score = 97.5m };
+
+        var json = ResultDataFactory.SerializeResultData(result);
+
+        Assert.Equal(typeof(LaneTestResultData).AssemblyQualifiedName, JObject.Parse(json)["ResultDataType"]!.Value<string>());
+        Assert.True(ResultDataFactory.IsResultDataTypeValid(json));
+        var read = Assert.IsType<LaneTestResultData>(ResultDataFactory.CreateResultDataFromString(json));
+        Assert.Equal(definitionId, read.ComponentDefinitionId);
+        Assert.Equal("backup", read.BackupDataString);
+        Assert.Equal(97.5m, read.Score);
+        Assert.IsType<LaneTestResultData>(JObject.Parse(json).ConvertToResultData());
+    }
+
+    // Old popup results get the generic face migration (by namespace prefix) and the popup one:
+    // single totals become lists, also in every target entry.
+    [Fact]
+    public void Old_popup_result_is_migrated_before_it_is_read()
+    {
+        var read = ResultDataFactory.CreateResultDataFromString(PopupJson("3.1.0"))!;
+        var migrated = JObject.Parse(ResultDataFactory.SerializeResultData(read));
+
+        Assert.Equal("LiveCompetitionResultsView", migrated["FaceSelector"]!.Value<string>());
+        Assert.Equal("", migrated["FaceSpecificData"]!.Value<string>());
+        Assert.Equal(new[] { 42m }, migrated["Totals"]!.Values<decimal>());
+        Assert.Equal(new[] { "42" }, migrated["TotalStrings"]!.Values<string>());
+        Assert.Equal(new[] { 30m }, migrated["ScoreToPass"]!.Values<decimal>());
+        var targets = migrated["TargetSpecificResultData"]!.Children<JObject>().ToList();
+        Assert.Equal(2, targets.Count);
+        Assert.Equal(new[] { 20m }, targets[0]["Totals"]!.Values<decimal>());
+        Assert.Equal(new[] { "22" }, targets[1]["TotalStrings"]!.Values<string>());
+        Assert.All(targets, t => Assert.Equal(JTokenType.Null, t["TotalString"]!.Type));
+
+        // From 3.2.0 on the layout is current and nothing is touched.
+        var current = JObject.Parse(ResultDataFactory.SerializeResultData(ResultDataFactory.CreateResultDataFromString(PopupJson("3.2.0"))!));
+        Assert.Equal("ScoreBoard", current["FaceSelector"]!.Value<string>());
+        Assert.Equal(JTokenType.Null, current["Totals"]!.Type);
+        Assert.Equal("20", current["TargetSpecificResultData"]![0]!["TotalString"]!.Value<string>());
+    }
+
+    [Fact]
+    public void Unknown_or_missing_types_are_refused()
+    {
+        var unknown = "{\"ResultDataType\":\"Nowhere.NoResult, Nowhere\",\"ProductVersion\":\"2026.1.0\"}";
+        Assert.False(ResultDataFactory.IsResultDataTypeValid(unknown));
+        Assert.Throws<HephaistosException>(() => ResultDataFactory.CreateResultDataFromString(unknown));
+
+        // A resolvable type outside the result hierarchy is not created either.
+        var foreign = "{\"ResultDataType\":\"" + typeof(ResultDataFactoryTests).AssemblyQualifiedName + "\"}";
+        Assert.Throws<HephaistosException>(() => ResultDataFactory.CreateResultDataFromString(foreign));
+
+        Assert.False(ResultDataFactory.IsResultDataTypeValid(""));
+        Assert.False(ResultDataFactory.IsResultDataTypeValid("{\"ProductVersion\":\"2026.1.0\"}"));
+        // A body that does not fit the type is reported as a HephaistosException as well.
+        var misfit = JObject.Parse(PopupJson("3.2.0"));
+        misfit["TargetSpecificResultData"] = "none";
+        Assert.Throws<HephaistosException>(() => ResultDataFactory.CreateResultDataFromString(misfit.ToString()));
+    }
+
+    private static string PopupJson(string productVersion)
+    {
+        var json = new JObject
+        {
+            ["ResultDataType"] = "Artemis.ComponentLibrary.Common.Models.ExerciseResults.PopupMilitaryExercise.PopupMilitaryExerciseResultData, " + TestAssembly,
+            ["ProductVersion"] = productVersion,
+            ["FaceSelector"] = "ScoreBoard",
+            ["FaceSpecificData"] = "{\"Rows\":3}",
+            ["Total"] = 42m,
+            ["TotalString"] = "42",
+            ["TargetSpecificResultData"] = new JArray(
+                new JObject { ["Total"] = 20m, ["TotalString"] = "20" },
+                new JObject { ["Total"] = 22m, ["TotalString"] = "22" }),
+        };
+        // Before 3.2.0 ScoreToPass was a single number.
+        json["ScoreToPass"] = productVersion.StartsWith("3.1") ? new JValue(30m) : new JArray(30m);
+        return json.ToString();
+    }
+}
+
+public class LaneTestResultData : HephaistosComponentResultData
+{
+    public decimal Score { get; set; }
+}
