@@ -55,7 +55,7 @@ namespace Telvedor.Configuration
                             }
                         );
 
-                        throw new InvalidConfigurationException($"Specified Criterion {criterion} defined in {deviceType}RelevantCriterion.json File for component {deviceType} not found in given Criteria");
+                        throw new InvalidConfigurationException($"Specified Criterion {criterion} defined in {deviceType}RelevantCriteria.json File for component {deviceType} not found in given Criteria");
                     }
                     filteredCriteria.Add(srcCriterion);
                 }
@@ -163,7 +163,7 @@ namespace Telvedor.Configuration
                         List<string> middleCriteriaMatrix = JsonConvert.DeserializeObject<List<string>>(criteriaMatrix); //array position = criteria index
                         if (actualCriterionValue > middleCriteriaMatrix.Count - 1)
                         {
-                            throw new InvalidConfigurationException($"Hardware description has valid criteria but higher criteria index than supported by the configuration file (curteria number: ${criterionIndex}) {deviceDescriptor}");
+                            throw new InvalidConfigurationException($"Hardware description has valid criteria but higher criteria index than supported by the configuration file (curteria number: {criterionIndex}) {deviceDescriptor}");
                         }
 
                         // This replaces the parameter, so the matrix text shrinks one nesting

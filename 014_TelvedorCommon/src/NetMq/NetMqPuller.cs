@@ -45,11 +45,11 @@ public class NetMqPuller
     }
 
     /// <summary>
-    /// StopAsync does not wait for the poller to finish before the socket is closed.
+    /// Stop waits for the poller to finish before the socket is closed.
     /// </summary>
     public void StopCommunication()
     {
-        if (_messagePoller.IsRunning) _messagePoller.StopAsync();
+        if (_messagePoller.IsRunning) _messagePoller.Stop();
         _pullSocket.Close();
     }
 

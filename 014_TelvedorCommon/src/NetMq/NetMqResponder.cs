@@ -38,7 +38,7 @@ public class NetMqResponder : IDisposable
     
     public void StopCommunication()
     {
-        if (_messagePoller.IsRunning) _messagePoller.StopAsync();
+        if (_messagePoller.IsRunning) _messagePoller.Stop();
         _responder.Close();
     }
     

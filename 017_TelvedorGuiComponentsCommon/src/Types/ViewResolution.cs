@@ -7,6 +7,6 @@ namespace Telvedor.GuiComponents.Common.Types
     /// </summary>
     public class ViewResolution
     {
-        public Resolution Resolution { get; set; } = new Resolution(ResolutionIdentifier.HDTV, "1920","1080");
+        public Resolution Resolution { get; set; } = new Resolution(ResolutionIdentifier.FullHd, "1920","1080");
     }
 }

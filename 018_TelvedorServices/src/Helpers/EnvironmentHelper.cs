@@ -11,7 +11,7 @@ namespace Telvedor.Services.Helpers
         public static bool IsCloudDeployment(UserAuthorizationType authType)
         {
             if (authType == UserAuthorizationType.IdentityServerBravorioStyxRange ||
-                authType == UserAuthorizationType.IdentityServerWithoutCloud)
+                authType == UserAuthorizationType.IdentityServerLocalhost)
             {
                 return false;
             }

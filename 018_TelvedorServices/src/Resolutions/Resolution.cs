@@ -3,10 +3,6 @@ using System.Text;
 
 namespace Telvedor.Services.Resolutions
 {
-    public interface IResolution
-    {
-    }
-
     public class Resolution : IResolution
     {
         public ResolutionIdentifier ResolutionIdentifier { get; set; }

@@ -1,8 +1,5 @@
 namespace Telvedor.Services.Resolutions
 {
-    public interface IRotation
-    {
-    }
     /// <summary>
     /// Angle and offset are held as strings, both defaulting to "0".
     /// </summary>

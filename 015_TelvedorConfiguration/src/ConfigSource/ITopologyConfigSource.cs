@@ -1,0 +1,9 @@
+namespace Telvedor.Configuration.ConfigSource
+{
+    /// <summary>
+    /// Marks a configuration source that supplies the range topology.
+    /// </summary>
+    public interface ITopologyConfigSource
+    {
+    }
+}
