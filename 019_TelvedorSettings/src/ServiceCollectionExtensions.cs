@@ -124,7 +124,7 @@ namespace Telvedor.Settings
             // events fired at this start.
             serviceCollection.AddOptions();
 
-            var migrationInfo = CheckIfMigrationIsNeededAndMigrateIfNeeded(settingsRoot, customerSettingsRoot, productSettings, "_usage.json");
+            var migrationInfo = CheckIfMigrationIsNeededAndMigrateIfNeeded(settingsRoot, customerSettingsRoot, productSettings, usageFileAppendix);
             serviceCollection.AddSingleton(migrationInfo);
 
             var productSettingsCreatedFromFileOrDefaults = GenerateSettingsUsingSchemasAndOptionalCustomerSettings(settingsRoot, customerSettingsRoot, productSettings, settingsToOverwrite, usageFileAppendix);

@@ -1,15 +1,10 @@
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.FileProviders;
 using Telvedor.ErrorHandling;
-using Telvedor.ErrorHandling.Exceptions;
-using Telvedor.ErrorHandling.Logger;
-using Telvedor.FileSystem;
-using Telvedor.Settings.Constants;
 using Telvedor.Settings.CustomMigrationAction;
 using Telvedor.Settings.Exceptions;
 using Telvedor.Settings.JsonHelpers;
 using Telvedor.Settings.Models;
-using Telvedor.Settings.Timers;
 using NuGet.Versioning;
 using Serilog;
 using System;

@@ -66,4 +66,14 @@ namespace Telvedor.Settings.Exceptions
         }
     }
 
+    /// <summary>
+    /// Thrown when a requested setting key is not present in the settings.
+    /// </summary>
+    public class SettingNotFoundException : Exception
+    {
+        public SettingNotFoundException(string settingKey) : base("Setting " + settingKey + " was not found")
+        {
+        }
+    }
+
 }

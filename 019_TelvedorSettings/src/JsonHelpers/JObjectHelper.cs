@@ -28,7 +28,7 @@ public static class JObjectHelper
     /// <param name="jsonObject">The json object.</param>
     /// <param name="key">The key in Json-Path style.</param>
     /// <returns> Returns the corresponding <see cref="JProperty"/> Object or null if not found.</returns>
-    public static JProperty GetPropertyByKey(JObject jsonObject, string key)
+    public static JProperty GetPropertyByKey(this JObject jsonObject, string key)
     {
         var splitted = key.Split('.');
         
@@ -67,7 +67,7 @@ public static class JObjectHelper
     /// use SetPropertyValueWithKey(jobj, "Object1.Object2.IsPropertyTrue", true) to change Value of IsPropertyTrue to true
     /// to change root value to "no" use SetPropertyValueWithKey(jobj, "root", "no");
     /// </example>
-    public static void SetPropertyValueWithKey(JObject jsonObject, string key, object value)
+    public static void SetPropertyValueWithKey(this JObject jsonObject, string key, object value)
     {
         var splitted = key.Split('.');
         for (int i = 0; i < splitted.Length - 1; i++)

@@ -43,7 +43,7 @@ public static class TypeHelper
     /// </summary>
     /// <param name="type">The type.</param>
     /// <returns><c>true</c> if [is primitive or collection of primitives] [the specified type]; otherwise, <c>false</c>.</returns>
-    public static bool IsPrimitiveOrCollectionOfPrimitives(Type type)
+    public static bool IsPrimitiveOrCollectionOfPrimitives(this Type type)
     {
         try
         {
