@@ -141,7 +141,7 @@ namespace FsaDataRecorderStyx.Tests.FsaData
 			Assert.Equal(("FS_STICH_RET", 3, 612346), (ammo.AccountType, ammo.NumGiven, ammo.ShooterNr6));
 			Assert.Equal(new[] { "Etikette_LeistAusweis", "Karte_AnerkennungFs" }, _db.tb_PrintQueue.Select(p => p.Product).OrderBy(p => p).ToArray());
 
-			// The awards come from the 50 m total: 57 misses the card although 150 would not on the 25 m scale.
+			// Card and badge are judged on the 50 m total: 57 gets neither, while the converted 150 is above the 50 m limits.
 			Assert.True(_repository.SaveResult(EventId, Result("r-fs-2", "612346", FsP50Exercise, 57, 4, 4, 3), "fr", out totalStr, out _));
 			var below = _db.tb_Result.Single(x => x.Sequenz == "r-fs-2");
 			Assert.Equal(("150", 150m, false, false), (totalStr, below.Total.Value, below.HasAnerkKarte.Value, below.HasKranzFS.Value));

@@ -9,6 +9,7 @@ using Localisation.Options;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Options;
 using Xunit;
+using MatchType = Localisation.MatchType;
 
 namespace FsaDataRecorderStyx.Tests.FsaData
 {
