@@ -10,10 +10,10 @@ namespace RangeDevices.MinionSupport.ServiceInteractionLibraries.TargetChanger
     /// </summary>
     public class TargetChangerClientLibrary
     {
-        public ServiceInteractions.Domain.ServiceTypes.Client.ClientServiceState<TargetChangerStateContract> TargetChangerState = new ClientServiceState<TargetChangerStateContract>(nameof(TargetChangerInterfaceFileType.TargetChanger), nameof(ClientServiceLibraryDefinitions.TargetChangerState));
-        public ServiceInteractions.Domain.ServiceTypes.Client.ClientServiceAction<TargetChangeActionProperties> TargetChangeAction = new ClientServiceAction<TargetChangeActionProperties>(nameof(TargetChangerInterfaceFileType.TargetChanger), nameof(ClientServiceLibraryDefinitions.TargetChangeAction));
-        public ServiceInteractions.Domain.ServiceTypes.Client.ClientServiceEvent<TargetChangerMoveEvent> TargetChangerMoveInfo = new ClientServiceEvent<TargetChangerMoveEvent>(nameof(TargetChangerInterfaceFileType.TargetChanger), nameof(ClientServiceLibraryDefinitions.TargetChangerMoveInfo));
-        public ServiceInteractions.Domain.ServiceTypes.Client.ClientServiceState<SlotAssignmentStateContract> SlotAssignment = new ClientServiceState<SlotAssignmentStateContract>(nameof(TargetChangerInterfaceFileType.TargetChanger), nameof(ClientServiceLibraryDefinitions.SlotAssignment));
+        public ServiceInteractions.Domain.ServiceTypes.Client.ClientServiceState<TargetChangerStateContract> TargetChangerState = new ClientServiceState<TargetChangerStateContract>(TargetChangerNaming.LibraryName, TargetChangerNaming.Objects.TargetChangerState);
+        public ServiceInteractions.Domain.ServiceTypes.Client.ClientServiceAction<TargetChangeActionProperties> TargetChangeAction = new ClientServiceAction<TargetChangeActionProperties>(TargetChangerNaming.LibraryName, TargetChangerNaming.Objects.TargetChangeAction);
+        public ServiceInteractions.Domain.ServiceTypes.Client.ClientServiceEvent<TargetChangerMoveEvent> TargetChangerMoveInfo = new ClientServiceEvent<TargetChangerMoveEvent>(TargetChangerNaming.LibraryName, TargetChangerNaming.Objects.TargetChangerMoveInfo);
+        public ServiceInteractions.Domain.ServiceTypes.Client.ClientServiceState<SlotAssignmentStateContract> SlotAssignment = new ClientServiceState<SlotAssignmentStateContract>(TargetChangerNaming.LibraryName, TargetChangerNaming.Objects.SlotAssignment);
 
         public void InitializeWithCommunicator(IServiceClientCommunicator communicator)
         {

@@ -9,10 +9,10 @@ namespace RangeDevices.MinionSupport.ServiceInteractionLibraries.TargetChanger
     /// </summary>
     public class TargetChangerServerLibrary
     {
-        public ServiceInteractions.Domain.ServiceTypes.Server.ServerServiceState<TargetChangerStateContract> TargetChangerState = new ServerServiceState<TargetChangerStateContract>(nameof(TargetChangerInterfaceFileType.TargetChanger), nameof(ServerServiceLibraryDefinitions.TargetChangerState));
-        public ServiceInteractions.Domain.ServiceTypes.Server.ServerServiceAction<TargetChangeActionProperties> TargetChangeAction = new ServerServiceAction<TargetChangeActionProperties>(nameof(TargetChangerInterfaceFileType.TargetChanger), nameof(ServerServiceLibraryDefinitions.TargetChangeAction));
-        public ServiceInteractions.Domain.ServiceTypes.Server.ServerServiceEvent<TargetChangerMoveEvent> TargetChangerMoveInfo = new ServerServiceEvent<TargetChangerMoveEvent>(nameof(TargetChangerInterfaceFileType.TargetChanger), nameof(ServerServiceLibraryDefinitions.TargetChangerMoveInfo));
-        public ServiceInteractions.Domain.ServiceTypes.Server.ServerServiceState<SlotAssignmentStateContract> SlotAssignment = new ServerServiceState<SlotAssignmentStateContract>(nameof(TargetChangerInterfaceFileType.TargetChanger), nameof(ServerServiceLibraryDefinitions.SlotAssignment));
+        public ServiceInteractions.Domain.ServiceTypes.Server.ServerServiceState<TargetChangerStateContract> TargetChangerState = new ServerServiceState<TargetChangerStateContract>(TargetChangerNaming.LibraryName, TargetChangerNaming.Objects.TargetChangerState);
+        public ServiceInteractions.Domain.ServiceTypes.Server.ServerServiceAction<TargetChangeActionProperties> TargetChangeAction = new ServerServiceAction<TargetChangeActionProperties>(TargetChangerNaming.LibraryName, TargetChangerNaming.Objects.TargetChangeAction);
+        public ServiceInteractions.Domain.ServiceTypes.Server.ServerServiceEvent<TargetChangerMoveEvent> TargetChangerMoveInfo = new ServerServiceEvent<TargetChangerMoveEvent>(TargetChangerNaming.LibraryName, TargetChangerNaming.Objects.TargetChangerMoveInfo);
+        public ServiceInteractions.Domain.ServiceTypes.Server.ServerServiceState<SlotAssignmentStateContract> SlotAssignment = new ServerServiceState<SlotAssignmentStateContract>(TargetChangerNaming.LibraryName, TargetChangerNaming.Objects.SlotAssignment);
 
         /// <summary>
         /// Both states must be given initial values. The changer state contract is not shown here.

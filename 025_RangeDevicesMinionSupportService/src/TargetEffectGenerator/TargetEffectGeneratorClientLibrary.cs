@@ -9,8 +9,8 @@ namespace RangeDevices.MinionSupport.ServiceInteractionLibraries.TargetEffectGen
     /// </summary>
     public class TargetEffectGeneratorClientLibrary
     {
-        public ServiceInteractions.Domain.ServiceTypes.Client.ClientServiceSettings<TargetEffectSettingsContract> TargetEffectSettings = new ClientServiceSettings<TargetEffectSettingsContract>(nameof(ClientServiceLibraryDefinitions.TargetEffectGenerator), nameof(ClientServiceLibraryDefinitions.TargetEffectSettings));
-        public ServiceInteractions.Domain.ServiceTypes.Client.ClientServiceAction<SetTargetEffectProperties> SetTargetEffects = new ClientServiceAction<SetTargetEffectProperties>(nameof(ClientServiceLibraryDefinitions.TargetEffectGenerator), nameof(ClientServiceLibraryDefinitions.SetTargetEffects));
+        public ServiceInteractions.Domain.ServiceTypes.Client.ClientServiceSettings<TargetEffectSettingsContract> TargetEffectSettings = new ClientServiceSettings<TargetEffectSettingsContract>(TargetEffectGeneratorNaming.LibraryName, TargetEffectGeneratorNaming.Objects.TargetEffectSettings);
+        public ServiceInteractions.Domain.ServiceTypes.Client.ClientServiceAction<SetTargetEffectProperties> SetTargetEffects = new ClientServiceAction<SetTargetEffectProperties>(TargetEffectGeneratorNaming.LibraryName, TargetEffectGeneratorNaming.Objects.SetTargetEffects);
 
         public void InitializeWithCommunicator(IServiceClientCommunicator communicator)
         {

@@ -10,8 +10,8 @@ namespace RangeDevices.MinionSupport.ServiceInteractionLibraries.TargetEffectGen
     /// </summary>
     public class TargetEffectGeneratorServerLibrary
     {
-        public ServiceInteractions.Domain.ServiceTypes.Server.ServerServiceSettings<TargetEffectSettingsContract> TargetEffectSettings = new ServerServiceSettings<TargetEffectSettingsContract>(nameof(ClientServiceLibraryDefinitions.TargetEffectGenerator), nameof(ClientServiceLibraryDefinitions.TargetEffectSettings));
-        public ServiceInteractions.Domain.ServiceTypes.Server.ServerServiceAction<SetTargetEffectProperties> SetTargetEffects = new ServerServiceAction<SetTargetEffectProperties>(nameof(ClientServiceLibraryDefinitions.TargetEffectGenerator), nameof(ClientServiceLibraryDefinitions.SetTargetEffects));
+        public ServiceInteractions.Domain.ServiceTypes.Server.ServerServiceSettings<TargetEffectSettingsContract> TargetEffectSettings = new ServerServiceSettings<TargetEffectSettingsContract>(TargetEffectGeneratorNaming.LibraryName, TargetEffectGeneratorNaming.Objects.TargetEffectSettings);
+        public ServiceInteractions.Domain.ServiceTypes.Server.ServerServiceAction<SetTargetEffectProperties> SetTargetEffects = new ServerServiceAction<SetTargetEffectProperties>(TargetEffectGeneratorNaming.LibraryName, TargetEffectGeneratorNaming.Objects.SetTargetEffects);
 
         /// <summary>
         /// The settings passed here become the initial published settings. The action has no

@@ -9,10 +9,10 @@ namespace RangeDevices.MinionSupport.ServiceInteractionLibraries.TargetHider
     /// </summary>
     public class TargetHiderClientLibrary
     {
-        public ServiceInteractions.Domain.ServiceTypes.Client.ClientServiceSettings<TargetHiderSettingContract> TargetHiderSettings = new ClientServiceSettings<TargetHiderSettingContract>(nameof(TargetHiderInterfaceFileType.TargetHider), nameof(ClientServiceLibraryDefinitions.TargetHiderSettings));
-        public ServiceInteractions.Domain.ServiceTypes.Client.ClientServiceState<TargetHiderStateContract> TargetHiderState = new ClientServiceState<TargetHiderStateContract>(nameof(TargetHiderInterfaceFileType.TargetHider), nameof(ClientServiceLibraryDefinitions.TargetHiderState));
-        public ServiceInteractions.Domain.ServiceTypes.Client.ClientServiceEvent<TargetHiderMoveEvent> TargetHiderMoveInfo = new ClientServiceEvent<TargetHiderMoveEvent>(nameof(TargetHiderInterfaceFileType.TargetHider), nameof(ClientServiceLibraryDefinitions.TargetHiderMoveInfo));
-        public ServiceInteractions.Domain.ServiceTypes.Client.ClientServiceAction<TargetHiderHideActionProperties> TargetHiderAction = new ClientServiceAction<TargetHiderHideActionProperties>(nameof(TargetHiderInterfaceFileType.TargetHider), nameof(ClientServiceLibraryDefinitions.TargetHiderAction));
+        public ServiceInteractions.Domain.ServiceTypes.Client.ClientServiceSettings<TargetHiderSettingContract> TargetHiderSettings = new ClientServiceSettings<TargetHiderSettingContract>(TargetHiderNaming.LibraryName, TargetHiderNaming.Objects.TargetHiderSettings);
+        public ServiceInteractions.Domain.ServiceTypes.Client.ClientServiceState<TargetHiderStateContract> TargetHiderState = new ClientServiceState<TargetHiderStateContract>(TargetHiderNaming.LibraryName, TargetHiderNaming.Objects.TargetHiderState);
+        public ServiceInteractions.Domain.ServiceTypes.Client.ClientServiceEvent<TargetHiderMoveEvent> TargetHiderMoveInfo = new ClientServiceEvent<TargetHiderMoveEvent>(TargetHiderNaming.LibraryName, TargetHiderNaming.Objects.TargetHiderMoveInfo);
+        public ServiceInteractions.Domain.ServiceTypes.Client.ClientServiceAction<TargetHiderHideActionProperties> TargetHiderAction = new ClientServiceAction<TargetHiderHideActionProperties>(TargetHiderNaming.LibraryName, TargetHiderNaming.Objects.TargetHiderAction);
 
         /// <summary>
         /// The initialization order matches the server library, and no dependency between the

@@ -8,10 +8,10 @@ namespace RangeDevices.MinionSupport.ServiceInteractionLibraries.TargetHider
     /// </summary>
     public class TargetHiderServerLibrary
     {
-        public ServiceInteractions.Domain.ServiceTypes.Server.ServerServiceSettings<TargetHiderSettingContract> TargetHiderSettings = new ServerServiceSettings<TargetHiderSettingContract>(nameof(TargetHiderInterfaceFileType.TargetHider), nameof(ServerServiceLibraryDefinitions.TargetHiderSettings));
-        public ServiceInteractions.Domain.ServiceTypes.Server.ServerServiceState<TargetHiderStateContract> TargetHiderState = new ServerServiceState<TargetHiderStateContract>(nameof(TargetHiderInterfaceFileType.TargetHider), nameof(ServerServiceLibraryDefinitions.TargetHiderState));
-        public ServiceInteractions.Domain.ServiceTypes.Server.ServerServiceEvent<TargetHiderMoveEvent> TargetHiderMoveInfo = new ServerServiceEvent<TargetHiderMoveEvent>(nameof(TargetHiderInterfaceFileType.TargetHider), nameof(ServerServiceLibraryDefinitions.TargetHiderMoveInfo));
-        public ServiceInteractions.Domain.ServiceTypes.Server.ServerServiceAction<TargetHiderHideActionProperties> TargetHiderAction = new ServerServiceAction<TargetHiderHideActionProperties>(nameof(TargetHiderInterfaceFileType.TargetHider), nameof(ServerServiceLibraryDefinitions.TargetHiderAction));
+        public ServiceInteractions.Domain.ServiceTypes.Server.ServerServiceSettings<TargetHiderSettingContract> TargetHiderSettings = new ServerServiceSettings<TargetHiderSettingContract>(TargetHiderNaming.LibraryName, TargetHiderNaming.Objects.TargetHiderSettings);
+        public ServiceInteractions.Domain.ServiceTypes.Server.ServerServiceState<TargetHiderStateContract> TargetHiderState = new ServerServiceState<TargetHiderStateContract>(TargetHiderNaming.LibraryName, TargetHiderNaming.Objects.TargetHiderState);
+        public ServiceInteractions.Domain.ServiceTypes.Server.ServerServiceEvent<TargetHiderMoveEvent> TargetHiderMoveInfo = new ServerServiceEvent<TargetHiderMoveEvent>(TargetHiderNaming.LibraryName, TargetHiderNaming.Objects.TargetHiderMoveInfo);
+        public ServiceInteractions.Domain.ServiceTypes.Server.ServerServiceAction<TargetHiderHideActionProperties> TargetHiderAction = new ServerServiceAction<TargetHiderHideActionProperties>(TargetHiderNaming.LibraryName, TargetHiderNaming.Objects.TargetHiderAction);
 
         /// <summary>
         /// The state and settings values given here are the first values published to clients.

@@ -11,10 +11,10 @@ namespace RangeDevices.MinionSupport.ServiceInteractionLibraries.TargetLifter
     /// </summary>
     public class TargetLifterClientLibrary
     {
-        public ServiceInteractions.Domain.ServiceTypes.Client.ClientServiceState<TargetLifterPositionsContract> TargetLifterPositions = new ClientServiceState<TargetLifterPositionsContract>(nameof(TargetLifterInterfaceFileType.TargetLifter), nameof(ClientServiceLibraryDefinitions.TargetLifterPositions));
-        public ServiceInteractions.Domain.ServiceTypes.Client.ClientServiceState<TargetLifterStateContract> TargetLifterState = new ClientServiceState<TargetLifterStateContract>(nameof(TargetLifterInterfaceFileType.TargetLifter), nameof(ClientServiceLibraryDefinitions.TargetLifterState));
-        public ServiceInteractions.Domain.ServiceTypes.Client.ClientServiceAction<TargetLifterActionContract> TargetLifterAction = new ClientServiceAction<TargetLifterActionContract>(nameof(TargetLifterInterfaceFileType.TargetLifter), nameof(ClientServiceLibraryDefinitions.TargetLifterAction));
-        public ServiceInteractions.Domain.ServiceTypes.Client.ClientServiceEvent<TargetLifterMoveInfoContract> TargetLifterMoveInfo = new ClientServiceEvent<TargetLifterMoveInfoContract>(nameof(TargetLifterInterfaceFileType.TargetLifter), nameof(ClientServiceLibraryDefinitions.TargetLifterMoveInfo));
+        public ServiceInteractions.Domain.ServiceTypes.Client.ClientServiceState<TargetLifterPositionsContract> TargetLifterPositions = new ClientServiceState<TargetLifterPositionsContract>(TargetLifterNaming.LibraryName, TargetLifterNaming.Objects.TargetLifterPositions);
+        public ServiceInteractions.Domain.ServiceTypes.Client.ClientServiceState<TargetLifterStateContract> TargetLifterState = new ClientServiceState<TargetLifterStateContract>(TargetLifterNaming.LibraryName, TargetLifterNaming.Objects.TargetLifterState);
+        public ServiceInteractions.Domain.ServiceTypes.Client.ClientServiceAction<TargetLifterActionContract> TargetLifterAction = new ClientServiceAction<TargetLifterActionContract>(TargetLifterNaming.LibraryName, TargetLifterNaming.Objects.TargetLifterAction);
+        public ServiceInteractions.Domain.ServiceTypes.Client.ClientServiceEvent<TargetLifterMoveInfoContract> TargetLifterMoveInfo = new ClientServiceEvent<TargetLifterMoveInfoContract>(TargetLifterNaming.LibraryName, TargetLifterNaming.Objects.TargetLifterMoveInfo);
 
         /// <summary>
         /// Every member must be initialized before use. The order here has no dependency.

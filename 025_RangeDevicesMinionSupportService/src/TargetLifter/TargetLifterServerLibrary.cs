@@ -9,10 +9,10 @@ namespace RangeDevices.MinionSupport.ServiceInteractionLibraries.TargetLifter
     /// </summary>
     public class TargetLifterServerLibrary
     {
-        public ServiceInteractions.Domain.ServiceTypes.Server.ServerServiceState<TargetLifterPositionsContract> TargetLifterPositions = new ServerServiceState<TargetLifterPositionsContract>(nameof(TargetLifterInterfaceFileType.TargetLifter), nameof(ServerServiceLibraryDefinitions.TargetLifterPositions));
-        public ServiceInteractions.Domain.ServiceTypes.Server.ServerServiceState<TargetLifterStateContract> TargetLifterState = new ServerServiceState<TargetLifterStateContract>(nameof(TargetLifterInterfaceFileType.TargetLifter), nameof(ServerServiceLibraryDefinitions.TargetLifterState));
-        public ServiceInteractions.Domain.ServiceTypes.Server.ServerServiceAction<TargetLifterActionContract> TargetLifterAction = new ServerServiceAction<TargetLifterActionContract>(nameof(TargetLifterInterfaceFileType.TargetLifter), nameof(ServerServiceLibraryDefinitions.TargetLifterAction));
-        public ServiceInteractions.Domain.ServiceTypes.Server.ServerServiceEvent<TargetLifterMoveInfoContract> TargetLifterMoveInfo = new ServerServiceEvent<TargetLifterMoveInfoContract>(nameof(TargetLifterInterfaceFileType.TargetLifter), nameof(ServerServiceLibraryDefinitions.TargetLifterMoveInfo));
+        public ServiceInteractions.Domain.ServiceTypes.Server.ServerServiceState<TargetLifterPositionsContract> TargetLifterPositions = new ServerServiceState<TargetLifterPositionsContract>(TargetLifterNaming.LibraryName, TargetLifterNaming.Objects.TargetLifterPositions);
+        public ServiceInteractions.Domain.ServiceTypes.Server.ServerServiceState<TargetLifterStateContract> TargetLifterState = new ServerServiceState<TargetLifterStateContract>(TargetLifterNaming.LibraryName, TargetLifterNaming.Objects.TargetLifterState);
+        public ServiceInteractions.Domain.ServiceTypes.Server.ServerServiceAction<TargetLifterActionContract> TargetLifterAction = new ServerServiceAction<TargetLifterActionContract>(TargetLifterNaming.LibraryName, TargetLifterNaming.Objects.TargetLifterAction);
+        public ServiceInteractions.Domain.ServiceTypes.Server.ServerServiceEvent<TargetLifterMoveInfoContract> TargetLifterMoveInfo = new ServerServiceEvent<TargetLifterMoveInfoContract>(TargetLifterNaming.LibraryName, TargetLifterNaming.Objects.TargetLifterMoveInfo);
 
         /// <summary>
         /// The states need an initial value so clients get a value at once. Actions and events

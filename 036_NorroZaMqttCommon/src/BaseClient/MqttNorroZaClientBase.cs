@@ -5,7 +5,7 @@ using System.Net.Sockets;
 using System.Text.Json;
 using System.Threading.Tasks;
 using MQTTnet;
-using MQTTnet.Client;
+using System.Buffers;
 using MQTTnet.Extensions.ManagedClient;
 using Telvedor.ErrorHandling;
 using Serilog;
@@ -86,7 +86,7 @@ public abstract class MqttNorroZaClientBase : IMqttNorroZaClient
         _mqttDecorators = mqttDecorators ?? new List<IMqttDecorator>();
         _specificConnectionError = expectedConnectionErrorIfNoConnectionIsPossible;
 
-        MqttFactory mqttFactory = new MqttFactory();
+        MqttClientFactory mqttFactory = new MqttClientFactory();
         _managedMqttClient = mqttFactory.CreateManagedMqttClient();
 
         _managedMqttClient.ApplicationMessageReceivedAsync += async e =>
@@ -182,25 +182,25 @@ public abstract class MqttNorroZaClientBase : IMqttNorroZaClient
         await Task.Delay(1100);
     }
 
-    public async Task<bool> Publish(string topic, string payload, bool retainFlag, QualityOfServiceLevel qualityOfServiceLevel = QualityOfServiceLevel.AtMostOnce)
+    public async Task<bool> Publish(string topic, string payload = "", bool isRetainedMessage = false, QualityOfServiceLevel qosLevel = QualityOfServiceLevel.AtMostOnce)
     {
         MqttApplicationMessage applicationMessage = new MqttApplicationMessageBuilder()
             .WithTopic(topic)
             .WithPayload(payload)
-            .WithQualityOfServiceLevel(qualityOfServiceLevel)
-            .WithRetainFlag(retainFlag)
+            .WithQualityOfServiceLevel((MQTTnet.Protocol.MqttQualityOfServiceLevel)qosLevel)
+            .WithRetainFlag(isRetainedMessage)
             .Build();
 
         try
         {
-            Log.Logger.Debug("{Prefix} Publishing message on topic '{Topic}' and retain flag '{Flag}'", LogPrefix, topic, retainFlag);
+            Log.Logger.Debug("{Prefix} Publishing message on topic '{Topic}' and retain flag '{Flag}'", LogPrefix, topic, isRetainedMessage);
             await _managedMqttClientStartTask;
             await ManagedMqttClient.EnqueueAsync(applicationMessage);
             return true;
         }
         catch (Exception e)
         {
-            Log.Logger.Error("Publish of message on topic '{Topic}' and retain flag '{Flag}' failed: {Message}", topic, retainFlag, e.Message);
+            Log.Logger.Error("Publish of message on topic '{Topic}' and retain flag '{Flag}' failed: {Message}", topic, isRetainedMessage, e.Message);
             return false;
         }
     }
@@ -236,12 +236,12 @@ public abstract class MqttNorroZaClientBase : IMqttNorroZaClient
         }
     }
 
-    public async Task<IBravorioSubscription> Subscribe(string topic, EventHandler<SubscribeMessageReceivedEventArgs> messageReceivedEventHandler, QualityOfServiceLevel qualityOfServiceLevel = QualityOfServiceLevel.AtMostOnce)
+    public async Task<IBravorioSubscription> Subscribe(string topic, EventHandler<SubscribeMessageReceivedEventArgs> messageReceivedEventHandler, QualityOfServiceLevel qosLevel = QualityOfServiceLevel.AtMostOnce)
     {
         try
         {
             BravorioSubscription subscription = new BravorioSubscription(topic, messageReceivedEventHandler);
-            await CreateSubscriber(topic, messageReceivedEventHandler, qualityOfServiceLevel);
+            await CreateSubscriber(topic, messageReceivedEventHandler, qosLevel);
 
             return subscription;
         }
@@ -319,7 +319,7 @@ public abstract class MqttNorroZaClientBase : IMqttNorroZaClient
         else
         {
             await _managedMqttClientStartTask;
-            await ManagedMqttClient.SubscribeAsync(topic, qualityOfServiceLevel);
+            await ManagedMqttClient.SubscribeAsync(topic, (MQTTnet.Protocol.MqttQualityOfServiceLevel)qualityOfServiceLevel);
         }
 
         return messagingSubscriber;
@@ -332,7 +332,7 @@ public abstract class MqttNorroZaClientBase : IMqttNorroZaClient
         var mqttApplicationMessage = new MqttApplicationMessageBuilder()
             .WithTopic(topic)
             .WithPayload(messageBody)
-            .WithQualityOfServiceLevel(qualityOfServiceLevel)
+            .WithQualityOfServiceLevel((MQTTnet.Protocol.MqttQualityOfServiceLevel)qualityOfServiceLevel)
             .Build();
 
         // Continuations run asynchronously, so the awaiting requester does not resume inline on
@@ -435,7 +435,7 @@ public abstract class MqttNorroZaClientBase : IMqttNorroZaClient
             e.ApplicationMessage.Topic,
             e.ApplicationMessage.QualityOfServiceLevel,
             e.ApplicationMessage.Retain,
-            e.ApplicationMessage.PayloadSegment.Array);
+            e.ApplicationMessage.Payload.ToArray());
 
         //invoke message received event of the appropriate subscriber instance
         foreach (INorroZaSubscriber subscriber in TopicSubscribers.Values)
@@ -445,9 +445,8 @@ public abstract class MqttNorroZaClientBase : IMqttNorroZaClient
             // therefore reach several subscribers.
             if (MqttTopicFilterComparer.Compare(e.ApplicationMessage.Topic, subscriber.Topic) == MqttTopicFilterCompareResult.IsMatch)
             {
-                // This passes the whole backing array of the payload segment. It matches the
-                // payload only when the segment starts at offset 0 and spans the full array.
-                subscriber.InvokeSubscribedMessageReceived(e.ApplicationMessage.Topic, e.ApplicationMessage.PayloadSegment.Array);
+                // Each subscriber gets a copy of exactly the payload bytes.
+                subscriber.InvokeSubscribedMessageReceived(e.ApplicationMessage.Topic, e.ApplicationMessage.Payload.ToArray());
             }
         }
 

@@ -1,5 +1,5 @@
 using System.Threading.Tasks;
-using MQTTnet.Client;
+using MQTTnet;
 using MQTTnet.Extensions.ManagedClient;
 using NorroZa.Mqtt.Common.Interfaces;
 

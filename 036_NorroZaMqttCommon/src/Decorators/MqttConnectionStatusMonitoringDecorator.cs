@@ -1,5 +1,6 @@
+using System.Buffers;
 using System.Threading.Tasks;
-using MQTTnet.Client;
+using MQTTnet;
 using MQTTnet.Extensions.ManagedClient;
 using NorroZa.Common;
 using NorroZa.Mqtt.Common.Decorators.ConnectionStatusDiscovery;
@@ -22,7 +23,7 @@ public class MqttConnectionStatusMonitoringDecorator : IMqttDecorator
         var disconnectedConnectionStatusMessage = _mqttConnectionStatusDiscovery.GetConnectionStatusMessage(ConnectionStatus.Disconnected);
 
         mqttClientOptionsBuilder.WithWillTopic(disconnectedConnectionStatusMessage.Topic);
-        mqttClientOptionsBuilder.WithWillPayload(disconnectedConnectionStatusMessage.PayloadSegment);
+        mqttClientOptionsBuilder.WithWillPayload(disconnectedConnectionStatusMessage.Payload.ToArray());
         mqttClientOptionsBuilder.WithWillRetain(disconnectedConnectionStatusMessage.Retain);
     }
 

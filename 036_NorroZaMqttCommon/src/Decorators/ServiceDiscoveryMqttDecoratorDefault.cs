@@ -1,9 +1,9 @@
 using System;
+using System.Buffers;
 using System.Text;
 using System.Text.Json;
 using System.Threading.Tasks;
 using MQTTnet;
-using MQTTnet.Client;
 using MQTTnet.Extensions.ManagedClient;
 using Telvedor.Common;
 using Telvedor.Common.Interfaces;
@@ -37,7 +37,7 @@ public class ServiceDiscoveryMqttDecoratorDefault : IServiceDiscoveryMqttDecorat
         var disconnectedConnectionStatusMessage = GetConnectionStatusMessage(ConnectionStatus.Disconnected);
 
         mqttClientOptionsBuilder.WithWillTopic(disconnectedConnectionStatusMessage.Topic);
-        mqttClientOptionsBuilder.WithWillPayload(disconnectedConnectionStatusMessage.PayloadSegment);
+        mqttClientOptionsBuilder.WithWillPayload(disconnectedConnectionStatusMessage.Payload.ToArray());
         mqttClientOptionsBuilder.WithWillRetain(disconnectedConnectionStatusMessage.Retain);
     }
 

@@ -1,6 +1,5 @@
 using System.Threading.Tasks;
 using MQTTnet;
-using MQTTnet.Client;
 using MQTTnet.Extensions.ManagedClient;
 using Telvedor.Common;
 using Telvedor.Common.Interfaces;

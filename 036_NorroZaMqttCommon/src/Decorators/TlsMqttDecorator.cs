@@ -1,7 +1,7 @@
 using System;
 using System.Security.Authentication;
 using System.Threading.Tasks;
-using MQTTnet.Client;
+using MQTTnet;
 using MQTTnet.Extensions.ManagedClient;
 using Serilog;
 using NorroZa.Mqtt.Common.Interfaces;
@@ -22,16 +22,13 @@ public class TlsMqttDecorator : IInfrastructureRangesNorroZaClientMqttDecorator
         try
         {
             var certificate = _certificateProvider.GetCertificate();
-            var mqttClientOptionsBuilderTlsParameters = new MqttClientOptionsBuilderTlsParameters
-            {
-                AllowUntrustedCertificates = false,
-                UseTls = true,
-                SslProtocol = SslProtocols.Tls12,
-                Certificates = new[] { certificate },
-                IgnoreCertificateChainErrors = false,
-                IgnoreCertificateRevocationErrors = false
-            };
-            mqttClientOptionsBuilder.WithTls(mqttClientOptionsBuilderTlsParameters);
+            mqttClientOptionsBuilder.WithTlsOptions(tls => tls
+                .WithAllowUntrustedCertificates(false)
+                .UseTls(true)
+                .WithSslProtocols(SslProtocols.Tls12)
+                .WithClientCertificates(new[] { certificate })
+                .WithIgnoreCertificateChainErrors(false)
+                .WithIgnoreCertificateRevocationErrors(false));
         }
         catch (Exception e)
         {

@@ -627,6 +627,7 @@ public sealed class InfrastructureNorroZaClient : MqttNorroZaClientBase, IInfras
             var rangeLanguageSettings = _serviceProvider.GetRequiredService<IOptions<RangeLanguageSettings>>();
             RangeLanguageIdentifier = rangeLanguageSettings.Value.RangeLanguageIdentifier;
 
+            _rangeLanguageTopicSubscribed = true;
             await base.Subscribe("range/rangelanguagechange", (sender, args) =>
             {
                 OnRangeLanguageChanged(args.Payload);
@@ -677,6 +678,7 @@ public sealed class InfrastructureNorroZaClient : MqttNorroZaClientBase, IInfras
     // region RangeLanguage
 
     public event EventHandler<RangeLanguageChangedEventArgs>? RangeLanguageChanged;
+    private bool _rangeLanguageTopicSubscribed;
 
     public async Task<bool> PublishRangeLanguageChanged(RangeLanguageChangedMessage rangeLanguageChangedMessage)
     {
@@ -685,8 +687,11 @@ public sealed class InfrastructureNorroZaClient : MqttNorroZaClientBase, IInfras
 
     public async Task SubscribeToRangeLanguageChanged(EventHandler<RangeLanguageChangedEventArgs> handler)
     {
-        if (RangeLanguageChanged == null)
+        // InitializeAsync may already hold the topic subscription; a second one would handle
+        // every message twice.
+        if (RangeLanguageChanged == null && !_rangeLanguageTopicSubscribed)
         {
+            _rangeLanguageTopicSubscribed = true;
             RangeLanguageChanged += handler;
             await base.Subscribe("range/rangelanguagechange", (sender, args) =>
             {
@@ -769,6 +774,7 @@ public sealed class InfrastructureNorroZaClient : MqttNorroZaClientBase, IInfras
         if (string.IsNullOrEmpty(payload))
         {
             CurrentSCloudEnvironment = null;
+            SCloudInteractionChanged?.Invoke(this, new InfrastructureModel.EventArgs.SCloudInteractionChangedEventArgs(null!));
             return;
         }
         InfrastructureModel.Messages.SCloudInteractionChangedMessage? sCloudInteractionMessage;
@@ -812,6 +818,7 @@ public sealed class InfrastructureNorroZaClient : MqttNorroZaClientBase, IInfras
                 _telvedorSettingsStorage.UpdateSpecificCustomerSetting(this, "StyxNetworkMediatorClientSettings.StyxNetworkMediatorAddress", styxNetworkMasterAddress);
             }
         }
+        SCloudInteractionChanged?.Invoke(this, new InfrastructureModel.EventArgs.SCloudInteractionChangedEventArgs(CurrentSCloudEnvironment?.ToString()!));
     }
 
     // endregion

@@ -3,7 +3,6 @@ using System.Reactive.Subjects;
 using System.Threading.Tasks;
 using Telvedor.Common.UpdateMessage;
 using Telvedor.Services.CollectionComparison;
-using NorroZa.Common.Messages;
 using NorroZa.Mqtt.Infrastructure.Models.Messages.RangeNotifications;
 
 namespace NorroZa.Mqtt.Infrastructure.Services
@@ -36,7 +35,7 @@ namespace NorroZa.Mqtt.Infrastructure.Services
                     // Comparing messages of different types is a usage error rather than a change.
                     if (!_elementEqualityComparer(x, y)) throw new ArgumentException("Can only compare changes to one single logical element");
                     // Only MessageValue decides whether a matched element changed.
-                    return !(x.MessageValue == y.MessageValue);
+                    return !Equals(x.MessageValue, y.MessageValue);
                 };
 
             // A null message counts as empty.
@@ -46,7 +45,7 @@ namespace NorroZa.Mqtt.Infrastructure.Services
             {
                 // Subject is checked for null and disposal before comparison runs, so it is not
                 // checked again here.
-                Subject.OnNext(UpdateMessageArgs.CreateNew(item, UpdateMessageType.Delete));
+                Subject.OnNext(UpdateMessageArgs.CreateNew(item, UpdateMessageType.Remove));
             };
             _insertAction = async item =>
             {

@@ -173,7 +173,7 @@ public class RangeNotificationService : IRangeNotificationService
     {
         // At-most-once delivery: a message may be lost but is never duplicated.
         return await _infrastructureNorroZaClient.Publish(topic: topic, payload 
-            : payload, retainFlag: retainFlag, qosLevel: QualityOfServiceLevel.AtMostOnceDelivery);
+            : payload, isRetainedMessage: retainFlag, qosLevel: QualityOfServiceLevel.AtMostOnce);
     }
 
     private async Task<IBravorioSubscription> Subscribe(string topic,
@@ -182,7 +182,7 @@ public class RangeNotificationService : IRangeNotificationService
         return await _infrastructureNorroZaClient.Subscribe(
             topic: topic,
             messageReceivedEventHandler: messageReceivedEventHandler,
-            qosLevel: QualityOfServiceLevel.AtMostOnceDelivery);
+            qosLevel: QualityOfServiceLevel.AtMostOnce);
     }
 
     private void SetLastMessage<TMessage>(TMessage message)

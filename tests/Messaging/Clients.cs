@@ -1,0 +1,33 @@
+using Microsoft.Extensions.Options;
+using NorroZa.Mqtt.Common.BaseClient;
+using NorroZa.Mqtt.Common.Interfaces;
+using NorroZa.Mqtt.Common.ProjectSettings;
+using NorroZa.Mqtt.Kanopus.KanopusClient;
+using NorroZa.Mqtt.Kanopus.ProjectSettings;
+using Telvedor.ErrorHandling;
+
+namespace FsaDataRecorderStyx.Tests.Messaging;
+
+public static class Clients
+{
+    /// <summary>
+    /// A Kanopus client whose settings point at the test broker.
+    /// </summary>
+    public static async Task<KanopusNorroZaClient> KanopusAsync(TestBroker broker)
+    {
+        var client = new KanopusNorroZaClient(Options.Create(new KanopusNorroZaSettings
+        {
+            MqttNorroZaSettings = new MqttNorroZaSettings { MqttTcpServer = broker.Host, MqttPort = broker.Port }
+        }));
+        await client.Initialization;
+        await Wait.Until(() => client.Connected);
+        return client;
+    }
+}
+
+/// <summary>
+/// A client with decorators, as the infrastructure client builds one.
+/// </summary>
+public sealed class DecoratedClient(TestBroker broker, params IMqttDecorator[] decorators)
+    : MqttNorroZaClientBase(broker.Host, broker.Port, null, decorators.ToList(),
+        new BravorioRaisedError { BravorioErrorCode = BravorioErrorCodes.InfrastructureBrokerConnectionLost });

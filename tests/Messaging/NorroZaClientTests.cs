@@ -1,0 +1,121 @@
+using NorroZa.Common.Models;
+using NorroZa.Mqtt.Kanopus.KanopusClient;
+using Xunit;
+
+namespace FsaDataRecorderStyx.Tests.Messaging;
+
+public sealed class NorroZaClientFixture : IAsyncLifetime
+{
+    public TestBroker Broker { get; private set; } = null!;
+    public KanopusNorroZaClient A { get; private set; } = null!;
+    public KanopusNorroZaClient B { get; private set; } = null!;
+
+    public async Task InitializeAsync()
+    {
+        Broker = await TestBroker.StartAsync();
+        var clients = await Task.WhenAll(Clients.KanopusAsync(Broker), Clients.KanopusAsync(Broker));
+        (A, B) = (clients[0], clients[1]);
+    }
+
+    public async Task DisposeAsync()
+    {
+        A.Dispose();
+        B.Dispose();
+        await Broker.DisposeAsync();
+    }
+}
+
+/// <summary>
+/// Publish/subscribe and request/response of the MQTT client base between two clients.
+/// </summary>
+public class NorroZaClientTests(NorroZaClientFixture fixture) : IClassFixture<NorroZaClientFixture>
+{
+    private KanopusNorroZaClient A => fixture.A;
+    private KanopusNorroZaClient B => fixture.B;
+
+    [Fact]
+    public async Task M1_retained_message_and_two_handlers_share_one_filter()
+    {
+        const string topic = "m1/retained/lane_001";
+        Assert.True(await A.PublishRetained(topic, "kept"));
+        await Wait.Until(() => fixture.Broker.HasRetainedAsync(topic).Result);
+
+        var first = new List<string>();
+        var second = new List<string>();
+        var subscriptionOne = await B.Subscribe("m1/retained/+", (_, e) => { lock (first) first.Add(e.Payload); });
+        await Wait.Until(() => first.Contains("kept"));
+        await B.Subscribe("m1/retained/+", (_, e) => { lock (second) second.Add(e.Payload); });
+
+        await A.Publish(topic, "live");
+        await Wait.Until(() => first.Contains("live") && second.Contains("live"));
+
+        // Dropping one handler keeps the broker subscription for the other.
+        await B.Unsubscribe(subscriptionOne);
+        await A.Publish(topic, "after");
+        await Wait.Until(() => second.Contains("after"));
+        Assert.DoesNotContain("after", first);
+        Assert.Equal(["kept", "live"], first);
+    }
+
+    [Fact]
+    public async Task M1_request_is_answered_through_the_broker()
+    {
+        await using var responder = await B.CreateResponder("m1/request/echo", (string request) => Task.FromResult("echo:" + request));
+
+        var reply = await A.StandardRequester.Request("m1/request/echo", "ping", TimeSpan.FromSeconds(5));
+
+        Assert.Equal("echo:ping", reply);
+    }
+
+    [Fact]
+    public async Task Wildcard_responder_gets_the_topic_of_each_request()
+    {
+        await using var responder = await B.CreateResponder("m1/lanes/+/request",
+            (SerializedMqttRequestWithTopic request) => Task.FromResult(request.Topic + "|" + request.SerializedMqttRequest));
+
+        var replies = await Task.WhenAll(
+            A.StandardRequester.Request("m1/lanes/lane_001/request", "one", TimeSpan.FromSeconds(5)),
+            A.StandardRequester.Request("m1/lanes/lane_002/request", "two", TimeSpan.FromSeconds(5)));
+
+        Assert.Equal(["m1/lanes/lane_001/request|one", "m1/lanes/lane_002/request|two"], replies);
+    }
+
+    [Fact]
+    public async Task Request_without_responder_times_out()
+    {
+        await Assert.ThrowsAsync<TimeoutException>(() =>
+            A.StandardRequester.Request("m1/request/nobody", "ping", TimeSpan.FromMilliseconds(300)));
+    }
+
+    [Fact]
+    public async Task Disposed_responder_answers_no_more()
+    {
+        var responder = await B.CreateResponder("m1/request/gone", (string request) => Task.FromResult("here"));
+        await responder.DisposeAsync();
+
+        await Assert.ThrowsAsync<TimeoutException>(() =>
+            A.StandardRequester.Request("m1/request/gone", "ping", TimeSpan.FromMilliseconds(300)));
+    }
+
+    [Fact]
+    public async Task Message_reaches_every_subscriber_whose_filter_matches()
+    {
+        var received = new List<string>();
+        void Record(string name, SubscribeMessageReceivedEventArgs e) { lock (received) received.Add(name + ":" + e.Topic); }
+        await B.Subscribe("m1/filter/#", (_, e) => Record("hash", e));
+        await B.Subscribe("m1/filter/+/state", (_, e) => Record("plus", e));
+        await B.Subscribe("m1/filter/x/state", (_, e) => Record("exact", e));
+
+        await A.Publish("m1/filter/a/state", "1");
+        await A.Publish("m1/filter/a/b/state", "2");
+        await A.Publish("m1/filter/end", "3");
+        await Wait.Until(() => received.Contains("hash:m1/filter/end"));
+
+        lock (received)
+        {
+            Assert.Equal(
+                ["hash:m1/filter/a/b/state", "hash:m1/filter/a/state", "hash:m1/filter/end", "plus:m1/filter/a/state"],
+                received.Order());
+        }
+    }
+}
