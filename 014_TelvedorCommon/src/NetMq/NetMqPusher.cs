@@ -22,6 +22,7 @@ public class NetMqPusher
         try
         {
             using var pusher = new PushSocket(_publisherEndpoint);
+            pusher.Options.Linger = TimeSpan.FromSeconds(1);
             pusher.SendMultipartMessage(message);
         }
         catch (Exception ex)
