@@ -2,7 +2,7 @@ using Telvedor.Services.CollectionComparison;
 using Telvedor.Services.DynamicAsyncProcessingQueue;
 using Xunit;
 
-namespace FsaDataRecorderStyx.Tests.Telvedor;
+namespace FsaDataRecorderStyx.Tests.TelvedorCommon;
 
 public class CollectionAndQueueTests
 {

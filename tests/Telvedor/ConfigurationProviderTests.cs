@@ -3,7 +3,7 @@ using Telvedor.Configuration;
 using Telvedor.ErrorHandling;
 using Xunit;
 
-namespace FsaDataRecorderStyx.Tests.Telvedor;
+namespace FsaDataRecorderStyx.Tests.TelvedorCommon;
 
 [Collection(WorkingDirectoryCollection.Name)]
 public class ConfigurationProviderTests : IDisposable

@@ -4,7 +4,7 @@ using Microsoft.Extensions.Options;
 using Telvedor.Services.DataDownload;
 using Xunit;
 
-namespace FsaDataRecorderStyx.Tests.Telvedor;
+namespace FsaDataRecorderStyx.Tests.TelvedorCommon;
 
 public class DataDownloadServiceTests : IDisposable
 {

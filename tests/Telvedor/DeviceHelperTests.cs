@@ -8,7 +8,7 @@ using Telvedor.Common.Network;
 using Telvedor.Common.ProcessManagement;
 using Xunit;
 
-namespace FsaDataRecorderStyx.Tests.Telvedor;
+namespace FsaDataRecorderStyx.Tests.TelvedorCommon;
 
 public class DeviceHelperTests
 {

@@ -2,7 +2,7 @@ using System.Runtime.Loader;
 using Telvedor.ErrorHandling;
 using Xunit;
 
-namespace FsaDataRecorderStyx.Tests.Telvedor;
+namespace FsaDataRecorderStyx.Tests.TelvedorCommon;
 
 public class ErrorHandlingTests
 {

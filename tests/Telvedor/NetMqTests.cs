@@ -2,7 +2,7 @@ using NetMQ;
 using Telvedor.Common.NetMq;
 using Xunit;
 
-namespace FsaDataRecorderStyx.Tests.Telvedor;
+namespace FsaDataRecorderStyx.Tests.TelvedorCommon;
 
 public class NetMqTests
 {

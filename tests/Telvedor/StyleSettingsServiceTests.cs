@@ -2,7 +2,7 @@ using Telvedor.GuiComponents.Common;
 using Telvedor.Services.VendorTheme;
 using Xunit;
 
-namespace FsaDataRecorderStyx.Tests.Telvedor;
+namespace FsaDataRecorderStyx.Tests.TelvedorCommon;
 
 /// <summary>
 /// Writes a small Styles/ folder (colour names, the Oris theme and its pictures) into the working

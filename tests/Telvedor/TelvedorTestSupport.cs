@@ -2,7 +2,7 @@ using System.Net;
 using System.Net.Sockets;
 using Xunit;
 
-namespace FsaDataRecorderStyx.Tests.Telvedor;
+namespace FsaDataRecorderStyx.Tests.TelvedorCommon;
 
 /// <summary>
 /// The Telvedor parts read their files relative to the working directory (Styles/, i18n/,

@@ -3,7 +3,7 @@ using Telvedor.Services;
 using Telvedor.Services.LanguagesAndTranslation;
 using Xunit;
 
-namespace FsaDataRecorderStyx.Tests.Telvedor;
+namespace FsaDataRecorderStyx.Tests.TelvedorCommon;
 
 /// <summary>
 /// Writes i18n/en.json and i18n/de.json into the working directory, where the repository reads them.
