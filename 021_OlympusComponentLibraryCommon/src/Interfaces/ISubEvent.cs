@@ -1,9 +1,6 @@
-using Artemis.Common.DataModels.ViewModel;
 using Artemis.Common.DataModels;
 using System;
 using System.Text.Json.Serialization;
-using Olympus.ComponentLibrary.Common.Identifiers;
-using Olympus.ComponentLibrary.Common.Models.CompetitionForExercise;
 using Olympus.ComponentLibrary.Common.Models.RankingData;
 using Olympus.ComponentLibrary.Common.Models;
 

@@ -1,5 +1,4 @@
 using Artemis.Common.TypeDefinitions;
-using GuiComponents.Common.Models;
 
 namespace Artemis.ComponentLibrary.Common.Models.ExerciseCommandButtons
 {
@@ -20,20 +19,20 @@ namespace Artemis.ComponentLibrary.Common.Models.ExerciseCommandButtons
         {
             switch (exerciseState)
             {
-                case ExerciseState.Sighting:
+                case ExerciseState.InSighting:
                     this.Caption = "i18n.Generic.Sighting";
                     break;
-                case ExerciseState.Competition:
+                case ExerciseState.InCompetition:
                     this.Caption = "i18n.Generic.Match";
                     // Match and shoot-off are marked as Continue and cancel as Abort; sighting and
                     // any other state keep the default functionality.
                     this.FunctionalityType = FunctionalityTypeEnum.Continue;
                     break;
-                case ExerciseState.ShootOff:
+                case ExerciseState.InShootOff:
                     this.Caption = "i18n.Generic.ShootOff";
                     this.FunctionalityType = FunctionalityTypeEnum.Continue;
                     break;
-                case ExerciseState.Cancel:
+                case ExerciseState.Canceled:
                     this.Caption = "i18n.Generic.Abort";
                     this.FunctionalityType = FunctionalityTypeEnum.Abort;
                     break;

@@ -1,14 +1,11 @@
 using Artemis.Common.DataModels;
 using Artemis.Common.DataModels.ViewModels;
-using Artemis.Common.DataModels.ViewModels.Extensions;
 using Artemis.Common.Interfaces;
 using Artemis.Common.TypeDefinitions;
-using Artemis.Common.Utility;
 using Artemis.ComponentLibrary.Common.Models.ExerciseResults.FunctionalityInterfaces;
 using Artemis.ComponentLibrary.Common.Models.ExerciseSpecialEvents;
 using Hephaistos.Common.Exceptions;
 using Hephaistos.Common.ResultData;
-using Hephaistos.Common.Serialization;
 using Telvedor.Services.LanguagesAndTranslation;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
@@ -36,7 +33,7 @@ namespace Artemis.ComponentLibrary.Common.Models.ExerciseResults
         public string ExerciseProgress { get; set; } = string.Empty;
         public List<ExerciseSpecialEvent> ExerciseSpecialEvents { get; set; } = new List<ExerciseSpecialEvent>();
         [JsonConverter(typeof(StringEnumConverter))]
-        public ExerciseState CurrentExerciseState { get; set; } = ExerciseState.None;
+        public ExerciseState CurrentExerciseState { get; set; } = ExerciseState.NoExercise;
 
         public string ExerciseName { get; set; } = string.Empty;
         public string TotalString { get; set; } = string.Empty;
@@ -207,9 +204,9 @@ namespace Artemis.ComponentLibrary.Common.Models.ExerciseResults
         {
             // Zero competition shots means not started; any shots mean running. A stopped state
             // overrides both with finished.
-            ExerciseResultProgressState result = NrOfCompetitionShots == 0 ? ExerciseResultProgressState.NotStarted : ExerciseResultProgressState.Running;
+            ExerciseResultProgressState result = NrOfCompetitionShots == 0 ? ExerciseResultProgressState.NotYetStarted : ExerciseResultProgressState.Intermediate;
 
-            if (CurrentExerciseState == ExerciseState.IsStopped)
+            if (CurrentExerciseState == ExerciseState.IsFinished)
             {
                 result = ExerciseResultProgressState.Finished;
             }

@@ -1,4 +1,5 @@
 using Artemis.Common.DataModels;
+using Artemis.ComponentLibrary.Common.Models.ExerciseCommandButtons;
 using Hephaistos.Common.Models;
 using Olympus.Common.Models.ViewModels;
 using System;
@@ -6,16 +7,6 @@ using System.Text.Json.Serialization;
 
 namespace Olympus.ComponentLibrary.Common.Models.CompetitionCommandButtons
 {
-    /// <summary>
-    /// Sets which side may use a button. The default is All.
-    /// </summary>
-    public enum ControlLevelType
-    {
-        Local,
-        Remote,
-        All
-    }
-
     /// <summary>
     /// The discriminators 0 to 5 are written into serialized JSON, so renumbering breaks data
     /// already stored. A new subclass needs its own entry here or it cannot be serialized

@@ -1,4 +1,3 @@
-using Artemis.Common.DataModels.ViewModels.Extensions;
 using Artemis.Common.DataModels.ViewModels;
 using Artemis.ComponentLibrary.Common.Models.ExerciseResults.FunctionalityInterfaces;
 using Telvedor.Services.LanguagesAndTranslation;

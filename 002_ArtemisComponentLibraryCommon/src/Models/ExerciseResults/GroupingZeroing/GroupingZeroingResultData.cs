@@ -47,7 +47,7 @@ namespace Artemis.ComponentLibrary.Common.Models.ExerciseResults.GroupingZeroing
         private string FormatShot(ArtemisShot shot)
         {
             return
-                $"{shot.ShotNumber}{(shot.FireKind == FireKindEnum.RegularShot ? "P" : string.Empty)} {shot.FormatPrimaryScoreWithAppendices(false)} x={shot.XCoordinateInM * 1000,7:F2}\ty={shot.YCoordinateInM * 1000,7:F2}";
+                $"{shot.ShotNumber}{(shot.FireKind == FireKindEnum.ShotByShot ? "P" : string.Empty)} {shot.FormatPrimaryScoreWithAppendices(false)} x={shot.XCoordinateInM * 1000,7:F2}\ty={shot.YCoordinateInM * 1000,7:F2}";
         }
 
         public override string FormatAsSingleLineListStringWithoutRank()

@@ -63,14 +63,14 @@ namespace Artemis.ComponentLibrary.Common.Models.ExerciseResults.IssfMultiStage
             StageResultData currentStage = StageResults[CurrentStageIndex];
             result += "CurrentStage: " + currentStage.StageName + Environment.NewLine;
             result += "GroupTotals:";
-            currentStage.GroupTotalStrings.ForEach(x => { result += $"\t{x}"; });
+            currentStage.GroupTotalStrings.ForEach(x => { result += $"\t{string.Join("/", x)}"; });
             result += Environment.NewLine +
                       "StageTotal: " + currentStage.StageTotalStrings[0] + Environment.NewLine;
             //Print current shots
             result += "CurrentShots: " + Environment.NewLine;
             // In sighting the last sighting group is shown and Last() throws if there is none; in
             // competition a stage with no groups yet prints no shots.
-            if (currentStage.StageState == ExerciseState.Sighting)
+            if (currentStage.StageState == ExerciseState.InSighting)
             {
                 currentStage.SightingShots.Last().Shots.ForEach(x =>
                     result += "\t" + FormatShot(x) + Environment.NewLine);
@@ -96,7 +96,7 @@ namespace Artemis.ComponentLibrary.Common.Models.ExerciseResults.IssfMultiStage
             {
                 result += "\t" + StageResults[i].StageTotalStrings[0];
             }
-            StageResults[CurrentStageIndex].GroupTotalStrings.ForEach(x => { result += $"\t{x}"; });
+            StageResults[CurrentStageIndex].GroupTotalStrings.ForEach(x => { result += $"\t{string.Join("/", x)}"; });
             result += "\t" + StageResults[CurrentStageIndex].StageTotalStrings[0];
             result += $"\t{TotalString}\t{GetPrimaryAverage()}\t{CurrentExerciseState}";
 
@@ -108,7 +108,7 @@ namespace Artemis.ComponentLibrary.Common.Models.ExerciseResults.IssfMultiStage
             // Coordinates are stored in metres and printed in millimetres, e.g. 0.00123 m gives "
             // 1.23".
             return
-                $"{shot.ShotNumber}{(shot.FireKind == FireKindEnum.RegularShot? "P" : string.Empty)} {shot.FormatPrimaryScoreWithAppendices(false)} x={shot.XCoordinateInM * 1000,7:F2}\ty={shot.YCoordinateInM * 1000,7:F2}";
+                $"{shot.ShotNumber}{(shot.FireKind == FireKindEnum.ShotByShot? "P" : string.Empty)} {shot.FormatPrimaryScoreWithAppendices(false)} x={shot.XCoordinateInM * 1000,7:F2}\ty={shot.YCoordinateInM * 1000,7:F2}";
         }
 
         public override ExerciseViewData GetExerciseViewData(ITranslationService translationService)
@@ -120,7 +120,7 @@ namespace Artemis.ComponentLibrary.Common.Models.ExerciseResults.IssfMultiStage
                 SessionId = UserSessionInformation?.SessionId ?? Guid.Empty,
                 ExerciseAssignmentId = ExerciseAssignmentId,
                 ExerciseState = CurrentExerciseState,
-                IsSighting = (CurrentExerciseState == ExerciseState.Sighting),
+                IsSighting = (CurrentExerciseState == ExerciseState.InSighting),
                 LaneNumber = FiringPoint,
                 PracticeName = currentStage.StageName,
                 ShootName = ExerciseName,
@@ -158,7 +158,7 @@ namespace Artemis.ComponentLibrary.Common.Models.ExerciseResults.IssfMultiStage
             // SightingShots must hold at least one group, because Last() is evaluated even when
             // the exercise is past sighting.
             GroupData currentGroup = currentStage.SightingShots.Last();
-            if (CurrentExerciseState != ExerciseState.Sighting)
+            if (CurrentExerciseState != ExerciseState.InSighting)
             {
                 currentGroup = currentStage.CompetitionGroups.LastOrDefault();
             }

@@ -25,6 +25,6 @@ namespace Artemis.ComponentLibrary.Common.Models.ExerciseResults.IssfMultiStage
         /// </summary>
         public List<string> StageTotalStrings { get; set; } = new List<string>();
         public Guid CurrentTargetPictureId { get; set; } = Guid.Empty;
-        public ExerciseState StageState { get; set; } = ExerciseState.Undefined;
+        public ExerciseState StageState { get; set; } = ExerciseState.NoExercise;
     }
 }

@@ -125,7 +125,7 @@ namespace Artemis.ComponentLibrary.Common.Models.ExerciseResults.IssfSingleStage
         // Helper method to format a shot
         private static string FormatShot(ArtemisShot shot)
         {
-            return $"{shot.ShotNumber}{(shot.FireKind == FireKindEnum.Competition ? "P" : string.Empty)} " +
+            return $"{shot.ShotNumber}{(shot.FireKind == FireKindEnum.ShotByShot ? "P" : string.Empty)} " +
                    $"{shot.FormatPrimaryScoreWithAppendices(false)} " +
                    $"x={shot.XCoordinateInM * 1000,7:F2}\ty={shot.YCoordinateInM * 1000,7:F2}";
         }

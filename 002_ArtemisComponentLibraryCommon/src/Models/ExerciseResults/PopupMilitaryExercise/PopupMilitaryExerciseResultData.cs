@@ -100,7 +100,7 @@ namespace Artemis.ComponentLibrary.Common.Models.ExerciseResults.PopupMilitaryEx
             // Shot number, a "P" suffix for competition shots only, the score, then coordinates
             // converted from metres to millimetres, right-aligned to width 7 with two decimals;
             // 0.01234 m becomes "  12.34".
-            return $"{shot.ShotNumber}{(shot.FireKind == FireKindEnum.Competition ? "P" : string.Empty)} " +
+            return $"{shot.ShotNumber}{(shot.FireKind == FireKindEnum.ShotByShot ? "P" : string.Empty)} " +
                    $"{shot.FormatPrimaryScoreWithAppendices(false)} " +
                    $"x={shot.XCoordinateInM * 1000,7:F2}\ty={shot.YCoordinateInM * 1000,7:F2}";
         }

@@ -18,9 +18,9 @@ namespace Artemis.ComponentLibrary.Common.Models.ExerciseResults.ShootPracticeGr
         /// </summary>
         public List<decimal> Totals { get; set; } = new List<decimal>();
         public List<string> DisplayTotalStrings { get; set; } = new List<string>();
-        public FireKindEnum FireKind { get; set; } = FireKindEnum.UnKnown;
+        public FireKindEnum FireKind { get; set; } = FireKindEnum.Undefined;
         /// <summary>
-        /// For SingleA fire, shots up to and including this index are shown normally; -1 shows none
+        /// For Deferred fire, shots up to and including this index are shown normally; -1 shows none
         /// of them.
         /// </summary>
         public int ShowIndex { get; set; } = -1;

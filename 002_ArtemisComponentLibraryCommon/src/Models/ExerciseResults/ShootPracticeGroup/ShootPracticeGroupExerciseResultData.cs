@@ -31,7 +31,7 @@ namespace Artemis.ComponentLibrary.Common.Models.ExerciseResults.ShootPracticeGr
         public bool IsLegacy { get; set; }
 
         /// <summary>
-        /// Builds screen data for the current practice and group. For SingleA groups, shots after
+        /// Builds screen data for the current practice and group. For Deferred groups, shots after
         /// ShowIndex are hidden, and their scores are taken off every total shown.
         /// </summary>
         public override ExerciseViewData GetExerciseViewData(ITranslationService translationService)
@@ -45,9 +45,9 @@ namespace Artemis.ComponentLibrary.Common.Models.ExerciseResults.ShootPracticeGr
                 LaneNumber = FiringPoint,
                 PracticeName = string.Empty,
                 ShootName = ExerciseName,
-                PracticeTotals = Practices.Select(practice => practice.DisplayTotalStrings).ToList(),
+                PracticeTotals = Practices.Select(practice => practice.DisplayTotalStrings.ToList()).ToList(),
                 User = UserSessionInformation?.UserData,
-                ShootTotal = DisplayTotalStrings,
+                ShootTotal = DisplayTotalStrings.ToList(),
                 RangeId = RangeId,
                 RangeName = RangeName,
                 LanguageIdentifier = LanguageIdentifier,
@@ -95,17 +95,17 @@ namespace Artemis.ComponentLibrary.Common.Models.ExerciseResults.ShootPracticeGr
             returnedExerciseViewData.CurrentPracticeIndex = Practices.FindIndex(x => x.Equals(currentPractice));
 
             // Sighting groups are left out of the group totals.
-            returnedExerciseViewData.GroupTotals = currentPractice.Groups.Where(group => group.FireKind != FireKindEnum.Sighting).Select(group => group.DisplayTotalStrings).ToList();
+            returnedExerciseViewData.GroupTotals = currentPractice.Groups.Where(group => group.FireKind != FireKindEnum.Sighters).Select(group => group.DisplayTotalStrings.ToList()).ToList();
 
             GroupResultData currentGroup = currentPractice.Groups.LastOrDefault();
             if (currentGroup != null)
             {
-                returnedExerciseViewData.IsSighting = currentGroup.FireKind == FireKindEnum.Sighting;
+                returnedExerciseViewData.IsSighting = currentGroup.FireKind == FireKindEnum.Sighters;
 
                 List<ShotViewData> currentGroupShots = currentGroup.Shots.Select(ShotViewData.ConvertFromArtemisShot).ToList();
 
                 returnedExerciseViewData.CurrentGroupIndex = currentPractice.Groups.FindIndex(x => x.Equals(currentGroup));
-                if (currentGroup.FireKind != FireKindEnum.SingleA)
+                if (currentGroup.FireKind != FireKindEnum.Deferred)
                 {
                     returnedExerciseViewData.ShotsInGroup = currentGroupShots;
                 }

@@ -38,7 +38,7 @@ namespace Olympus.ComponentLibrary.Common.Models.SubEventResults.MultiStageResul
 		/// <summary>
 		/// Gets the exercise state of the athlete result.
 		/// </summary>
-		public ExerciseState ExerciseState { get; set; } = Artemis.Common.TypeDefinitions.ExerciseState.NotSet;
+		public ExerciseState ExerciseState { get; set; } = Artemis.Common.TypeDefinitions.ExerciseState.NoExercise;
 
 		/// <summary>
 		/// Gets the remarks for the athlete result.
@@ -108,10 +108,10 @@ namespace Olympus.ComponentLibrary.Common.Models.SubEventResults.MultiStageResul
 			// No shots means not started, any shot means started; Finished overrides both.
 			ExerciseResultProgressState progressState =
 				NrOfCompetitionShots == 0
-					? ExerciseResultProgressState.NotStarted
-					: ExerciseResultProgressState.Started;
+					? ExerciseResultProgressState.NotYetStarted
+					: ExerciseResultProgressState.Intermediate;
 
-			if (ExerciseState == ExerciseState.Finished)
+			if (ExerciseState == ExerciseState.IsFinished)
 			{
 				progressState = ExerciseResultProgressState.Finished;
 			}

@@ -38,7 +38,7 @@ namespace Olympus.ComponentLibrary.Common.Models.SubEventResults.SingleStageResu
 		/// <summary>
 		/// Gets the exercise state of the athlete result.
 		/// </summary>
-		public ExerciseState ExerciseState { get; set; } = Artemis.Common.TypeDefinitions.ExerciseState.NotSet;
+		public ExerciseState ExerciseState { get; set; } = Artemis.Common.TypeDefinitions.ExerciseState.NoExercise;
 
 		/// <summary>
 		/// Gets the remarks for the athlete result.
@@ -105,10 +105,10 @@ namespace Olympus.ComponentLibrary.Common.Models.SubEventResults.SingleStageResu
 			// overrides both, even with zero shots.
 			ExerciseResultProgressState progressState =
 				NrOfCompetitionShots == 0
-					? ExerciseResultProgressState.NotStarted
-					: ExerciseResultProgressState.Started;
+					? ExerciseResultProgressState.NotYetStarted
+					: ExerciseResultProgressState.Intermediate;
 
-			if (ExerciseState == ExerciseState.Finished)
+			if (ExerciseState == ExerciseState.IsFinished)
 			{
 				progressState = ExerciseResultProgressState.Finished;
 			}
