@@ -38,9 +38,7 @@ namespace Hephaistos.Controller
                 return;
             }
             var split = ControllerId.Split('/');
-            // Unlike the base class, this appends to the existing id instead of replacing it, so a
-            // second call grows the id.
-            this.ControllerId = this.ControllerId + split[0] +"/" + controllerFilter;
+            this.ControllerId = split[0] +"/" + controllerFilter;
         }
 
         public void ConnectToController()
@@ -148,7 +146,7 @@ namespace Hephaistos.Controller
                 {
                     new ServiceActionContract<HephaistosEventContract>()
                     {
-                        Mode = TimedMode.OneTime,
+                        Mode = TimedMode.Immediate,
                         Properties = new HephaistosEventContract()
                         {
                             Event = controllerEvent

@@ -210,7 +210,7 @@ namespace Hephaistos.Controller
                     // Assumes a component is hosted; unlike the other commands, there is no null
                     // check here.
                     await MainComponent.ProcessEvent(controllerEvent);
-                    FireComponentStatusChanged(ComponentStatusChangeType.CorrelationIdChanged);
+                    FireComponentStatusChanged(ComponentStatusChangeType.CorrelationIdSet);
                     
                 }
                 else

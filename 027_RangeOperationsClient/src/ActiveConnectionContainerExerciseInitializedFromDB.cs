@@ -69,9 +69,9 @@ public class ActiveConnectionContainerExerciseInitializedFromDB : ActiveConnecti
                 if (!string.IsNullOrEmpty(exerciseDataWithActiveConnection.ActiveConnectionDefinition) && exerciseDataWithActiveConnection.ActiveConnectionDefinition != "Suspended")
                 {
                     CreateActiveConnectionForCorrelationId(correlationId, exerciseDataWithActiveConnection.ActiveConnectionDefinition!);
-                    // The state is set to Connected directly after creation, without waiting for
+                    // The state is set to Active directly after creation, without waiting for
                     // any confirmation.
-                    _activeConnectionInformation[correlationId].CurrentState = ConnectionState.Connected;
+                    _activeConnectionInformation[correlationId].CurrentState = ConnectionState.Active;
                 }
                 
             }

@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using Artemis.Common.DataModels;
 using Artemis.Common.DataModels.SCloud;
 using Artemis.Common.DataModels.SmartTags;
-using Artemis.Common.Enums;
 using Artemis.ComponentLibrary.Common.Models;
 using RangeOperations.Common;
 using RangeOperations.Common.Enums;

@@ -83,8 +83,8 @@ namespace ResourceServer.Client
         #endregion
 
         #region PenaltyDefinitionResources
-        public static PenaltyModelContract PenaltyDefinitionFirstFallback => null;
-        public static IEnumerable<PenaltyModelContract> GetPenaltiesFallback => Enumerable.Empty<PenaltyModelContract>();
+        public static PenaltyModel PenaltyDefinitionFirstFallback => null;
+        public static IEnumerable<PenaltyModel> GetPenaltiesFallback => Enumerable.Empty<PenaltyModel>();
 
         #endregion
 

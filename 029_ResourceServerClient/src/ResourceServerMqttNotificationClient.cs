@@ -68,8 +68,8 @@ public class ResourceServerMqttNotificationClient : IResourceServerNotificationC
             // below.
             ResourceChanged?.Invoke(this, contract);
 
-            if (contract.Type == ResourceType.Users && contract.Operation ==
-                ResourceOperationType.Deletion && !string.IsNullOrEmpty(contract.AdditionalData))
+            if (contract.Type == ResourceType.User && contract.Operation ==
+                ResourceOperationType.Delete && !string.IsNullOrEmpty(contract.AdditionalData))
             {
                 try
                 {

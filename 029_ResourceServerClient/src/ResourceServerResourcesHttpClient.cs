@@ -117,7 +117,7 @@ public class ResourceServerResourcesHttpClient : IResourceServerResourcesClient
         CustomTranslations = new CustomTranslationsResourceArea(genericResourceCache, clientFactory, settings, resourceServerClientConnectivityHandler, jsonSerializerOptions);
         // PackageArea takes only the factory and settings, so it has no caching and no
         // connectivity handling.
-        PackageArea = new ResourceServer.Client.Client.Implementations.PackageArea(clientFactory, settings);
+        PackageArea = new ResourceServer.Client.PackageArea(clientFactory, settings);
         ScoreMethods = new ResourceServer.Client.Client.Implementations.ScoreMethodsResourceArea(genericResourceCache, clientFactory, settings, resourceServerClientConnectivityHandler, jsonSerializerOptions);
     }
 }

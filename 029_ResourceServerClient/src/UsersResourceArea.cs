@@ -4,7 +4,6 @@ using Artemis.Common.DataModels;
 using Framework.Common;
 using Microsoft.AspNetCore.WebUtilities;
 using Microsoft.Extensions.Options;
-using Olympus.ComponentLibrary.Common.EditFormModels;
 using RangeOperations.Common.Models;
 using ResourceServer.Client.Abstractions;
 using ResourceServer.Client.Caching;
@@ -17,7 +16,6 @@ using ResourceServer.Common.Models.Resources.Classes;
 using ResourceServer.Common.Models.Resources.Organizations;
 using ResourceServer.Common.Models.Resources.UserFilters;
 using ResourceServer.Common.Models.Resources.UserGroups;
-using ResourceServer.ServiceInteractionLibrary.Abstractions;
 using Serilog;
 
 namespace ResourceServer.Client;
@@ -181,7 +179,7 @@ public class UsersResourceArea: ResourceAreaBase, IUsersResourceArea
     {
         return Execute(async () =>
         {
-            var content = new StringContent(JsonSerializer.Serialize(new FilteringModel
+            var content = new StringContent(JsonSerializer.Serialize(new SearchParameters
             {
                 Take = filterParameters.Take,
                 Skip = filterParameters.Skip,

@@ -37,6 +37,7 @@ public class ResourcesServerLibrary
 
     public void FlushClientCache()
     {
+        FlushCache.FireEvent(new FlushCacheContract(), DateTimeOffset.Now);
     }
 
     public void InitializeWithCommunicator(IServiceServerCommunicator communicator)

@@ -36,7 +36,7 @@ namespace Hephaistos.ActiveConnection.MqttServiceInteraction
              _serviceCommunicator = new MqttExplicitSubscriptionClientCommunicator(
                 _kanopusNorroZaClient,
                 _mqttServiceInteractionParameters.ComponentType,
-                _mqttServiceInteractionParameters.Positioning ?? new SingletonPositioning());
+                (ServiceInteractions.Domain.IPositioning)_mqttServiceInteractionParameters.Positioning ?? new SingletonPositioning());
             _hephaistosClientLibrary.InitializeWithCommunicator(_serviceCommunicator);
         }
 
@@ -46,7 +46,7 @@ namespace Hephaistos.ActiveConnection.MqttServiceInteraction
             _hephaistosClientLibrary.ProcessEvent.SetActionList(new System.Collections.Generic.List<ServiceActionContract<HephaistosEventContract>>() {
                 new ServiceActionContract<HephaistosEventContract>()
                 {
-                    Mode = TimedMode.AsSoonAsPossible,
+                    Mode = TimedMode.Immediate,
                     Properties = new HephaistosEventContract
                     {
                         Event = eventData

@@ -1,7 +1,6 @@
 using Framework.Common;
 using ResourceServer.Common.Models;
 using ResourceServer.Common.Models.Resources;
-using ServiceInteractions.Domain.DataModel;
 
 namespace ResourceServer.Client.Client.Abstractions;
 

@@ -5,7 +5,7 @@ namespace ResourceServer.Client.Client.Abstractions;
 /// <summary>
 /// Provides functionalities for retrieval of penalty related data.
 /// </summary>
-public interface IPenaltyDefinitionsResourceArea : ResourceServer.Client.Abstractions.IGenericDefinitionResourceArea<ResourceServer.Common.Models.PenaltyModelContract>
+public interface IPenaltyDefinitionsResourceArea : ResourceServer.Client.Abstractions.IGenericDefinitionResourceArea<Artemis.Common.DataModels.PenaltyModel>
 {
     /// <summary>
     /// Creates a penalty definition from scratch.

@@ -1,0 +1,9 @@
+using System;
+
+namespace ResourceServer.Common.Models
+{
+    public class GetOrganizationUsersContract
+    {
+        public Guid OrganizationId { get; set; }
+    }
+}
