@@ -1,14 +1,13 @@
+using Artemis.ComponentLibrary.Common.Models.ExerciseResults.PopupMilitaryExercise;
 using Hephaistos.Common.Exceptions;
 using Hephaistos.Common.ResultData;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
-namespace FsaDataRecorderStyx.Tests.Hephaistos;
+namespace FsaDataRecorderStyx.Tests.HephaistosParts;
 
 public class ResultDataFactoryTests
 {
-    private static readonly string TestAssembly = typeof(ResultDataFactoryTests).Assembly.GetName().Name!;
-
     // H1: a result is created, written as JSON, checked and read back as its own type.
     [Fact]
     public void Result_round_trips_through_the_factory_as_its_concrete_type()
@@ -32,25 +31,22 @@ public class ResultDataFactoryTests
     [Fact]
     public void Old_popup_result_is_migrated_before_it_is_read()
     {
-        var read = ResultDataFactory.CreateResultDataFromString(PopupJson("3.1.0"))!;
-        var migrated = JObject.Parse(ResultDataFactory.SerializeResultData(read));
+        var read = Assert.IsType<PopupMilitaryExerciseResultData>(ResultDataFactory.CreateResultDataFromString(PopupJson("3.1.0")));
 
-        Assert.Equal("LiveCompetitionResultsView", migrated["FaceSelector"]!.Value<string>());
-        Assert.Equal("", migrated["FaceSpecificData"]!.Value<string>());
-        Assert.Equal(new[] { 42m }, migrated["Totals"]!.Values<decimal>());
-        Assert.Equal(new[] { "42" }, migrated["TotalStrings"]!.Values<string>());
-        Assert.Equal(new[] { 30m }, migrated["ScoreToPass"]!.Values<decimal>());
-        var targets = migrated["TargetSpecificResultData"]!.Children<JObject>().ToList();
-        Assert.Equal(2, targets.Count);
-        Assert.Equal(new[] { 20m }, targets[0]["Totals"]!.Values<decimal>());
-        Assert.Equal(new[] { "22" }, targets[1]["TotalStrings"]!.Values<string>());
-        Assert.All(targets, t => Assert.Equal(JTokenType.Null, t["TotalString"]!.Type));
+        Assert.Equal("LiveCompetitionResultsView", read.FaceSelector);
+        Assert.Equal("", read.FaceSpecificData);
+        Assert.Equal(new[] { 42m }, read.Totals);
+        Assert.Equal(new[] { "42" }, read.TotalStrings);
+        Assert.Equal(new decimal?[] { 30m }, read.ScoreToPass);
+        Assert.Equal(2, read.TargetSpecificResultData.Count);
+        Assert.Equal(new[] { 20m }, read.TargetSpecificResultData[0].Totals);
+        Assert.Equal(new[] { "22" }, read.TargetSpecificResultData[1].TotalStrings);
 
         // From 3.2.0 on the layout is current and nothing is touched.
-        var current = JObject.Parse(ResultDataFactory.SerializeResultData(ResultDataFactory.CreateResultDataFromString(PopupJson("3.2.0"))!));
-        Assert.Equal("ScoreBoard", current["FaceSelector"]!.Value<string>());
-        Assert.Equal(JTokenType.Null, current["Totals"]!.Type);
-        Assert.Equal("20", current["TargetSpecificResultData"]![0]!["TotalString"]!.Value<string>());
+        var current = Assert.IsType<PopupMilitaryExerciseResultData>(ResultDataFactory.CreateResultDataFromString(PopupJson("3.2.0")));
+        Assert.Equal("ScoreBoard", current.FaceSelector);
+        Assert.Empty(current.Totals);
+        Assert.Empty(current.TargetSpecificResultData[0].TotalStrings);
     }
 
     [Fact]
@@ -76,7 +72,7 @@ public class ResultDataFactoryTests
     {
         var json = new JObject
         {
-            ["ResultDataType"] = "Artemis.ComponentLibrary.Common.Models.ExerciseResults.PopupMilitaryExercise.PopupMilitaryExerciseResultData, " + TestAssembly,
+            ["ResultDataType"] = typeof(PopupMilitaryExerciseResultData).AssemblyQualifiedName,
             ["ProductVersion"] = productVersion,
             ["FaceSelector"] = "ScoreBoard",
             ["FaceSpecificData"] = "{\"Rows\":3}",

@@ -1,0 +1,92 @@
+using System.Collections.Concurrent;
+using Hephaistos.Common.Models;
+using Hephaistos.Common.Models.EventPayloads;
+using Hephaistos.Controller;
+using Newtonsoft.Json;
+using RangeDevices.Common.Models;
+using ServiceInteractions.Domain.Communicator.Mqtt;
+using Xunit;
+
+namespace FsaDataRecorderStyx.Tests.HephaistosParts;
+
+public class ControllerOverMqttTests
+{
+    // H3: an event sent through the MQTT client reaches the controller behind the MQTT server on
+    // the lane; its view data, result data, status event and processed notice come back.
+    [Fact]
+    public async Task Event_sent_by_the_client_reaches_the_served_controller_and_its_data_comes_back()
+    {
+        await using var broker = await HephaistosBroker.StartAsync();
+        var lane = new Positioning { Lane = 3 };
+        var factory = new CountingComponentFactory();
+        var controller = new LaneExerciseController(factory);
+        _ = new HephaistosControllerMqttServer(new MqttExplicitSubscriptionServerCommunicator(await broker.ConnectKanopusAsync(), "exercise", lane), controller);
+
+        var client = new HephaistosControllerMqttClient(new MqttExplicitSubscriptionClientCommunicator(await broker.ConnectKanopusAsync(), "exercise", lane));
+        var fired = new ConcurrentQueue<HephaistosEvent>();
+        var processed = new ConcurrentQueue<HephaistosControllerEventProcessed>();
+        var errors = new ConcurrentQueue<HephaistosError>();
+        client.ControllerEventFired += (_, e) => fired.Enqueue(e);
+        client.ControllerEventProcessed += (_, e) => processed.Enqueue(e);
+        client.ControllerErrorFired += (_, e) => errors.Enqueue(e);
+        client.ConnectToControllerWithId("ExerciseController");
+        client.SubscribeToEventFeed();
+        client.SubscribeToEventProcessedFeed();
+        client.SubscribeToErrorFeed();
+        client.SubscribeToResultData();
+        client.SubscribeToViewData();
+        await Wait.Until(() => broker.Subscribed(t => t.Contains("/hephaistoscontroller/")) == 9);
+
+        var setupId = Guid.NewGuid();
+        client.EnqueueEvent(new HephaistosEvent
+        {
+            Id = setupId,
+            Receiver = "Controller",
+            EventType = "SetupComponent",
+            Payload = JsonConvert.SerializeObject(new SetupComponentPayload { SetupDefinition = "P10" })
+        });
+
+        await Wait.Until(() => processed.Any(p => p.CorrelationId == setupId) && client.CurrentControllerViewData == "view:P10" && client.CurrentControllerData == "data:P10" && !fired.IsEmpty);
+        Assert.True(processed.Single(p => p.CorrelationId == setupId).Succeeded);
+        var status = fired.Single(e => e.EventType == "ComponentStatusChanged");
+        Assert.Equal(ComponentStatusChangeType.Initialized, JsonConvert.DeserializeObject<ComponentStatusChangedPayload>(status.Payload)!.StatusChange);
+
+        // A component event and a component error travel back the same way.
+        client.EnqueueEvent(new HephaistosEvent { Id = Guid.NewGuid(), Receiver = "Target", EventType = "Artemis.Exercise.Fail", Payload = "jam" });
+        await Wait.Until(() => !errors.IsEmpty && client.CurrentControllerData == "P10:Artemis.Exercise.Fail");
+        Assert.Equal("ExerciseController/P10", errors.Single().Sender);
+        Assert.Equal("Target", factory.Created.Single().Received.Single().Receiver);
+    }
+
+    [Fact]
+    public async Task Simple_result_and_view_data_clients_follow_the_served_controller()
+    {
+        await using var broker = await HephaistosBroker.StartAsync();
+        var lane = new Positioning { Lane = 6 };
+        _ = new HephaistosControllerMqttServer(new MqttExplicitSubscriptionServerCommunicator(await broker.ConnectKanopusAsync(), "exercise", lane),
+            new LaneExerciseController(new CountingComponentFactory()));
+        var results = new SimpleHephaistosResultMqttClient(new MqttExplicitSubscriptionClientCommunicator(await broker.ConnectKanopusAsync(), "exercise", lane));
+        var views = new SimpleHephaistosViewDataMqttClient(new MqttExplicitSubscriptionClientCommunicator(await broker.ConnectKanopusAsync(), "exercise", lane));
+        var viewData = new ConcurrentQueue<string>();
+        var processed = new ConcurrentQueue<HephaistosControllerEventProcessed>();
+        views.ControllerViewDataChanged += (_, e) => viewData.Enqueue(e);
+        results.ControllerEventProcessed += (_, e) => processed.Enqueue(e);
+        results.Connect();
+        views.Connect();
+        await Wait.Until(() => broker.Subscribed(t => t.Contains("/hephaistoscontroller/")) == 7);
+
+        var setupId = Guid.NewGuid();
+        results.SendEvent(new HephaistosEvent
+        {
+            Id = setupId,
+            Receiver = "Controller",
+            EventType = "SetupComponent",
+            Payload = JsonConvert.SerializeObject(new SetupComponentPayload { SetupDefinition = "P50" })
+        });
+
+        await Wait.Until(() => processed.Any(p => p.CorrelationId == setupId) && results.CurrentExerciseData == "data:P50" && viewData.Contains("view:P50"));
+        Assert.True(processed.Single(p => p.CorrelationId == setupId).Succeeded);
+        Assert.True(results.Connected);
+        Assert.True(views.Connected);
+    }
+}
