@@ -19,7 +19,7 @@ public static class RangeInformationServer
             urls = DefaultUrl;
         foreach (var url in urls.Split(';'))
         {
-            if (!new Uri(url).IsLoopback)
+            if (new Uri(url).Host != "127.0.0.1")
                 throw new ArgumentException($"Only 127.0.0.1 may be bound, not {url}");
         }
         builder.WebHost.UseUrls(urls);

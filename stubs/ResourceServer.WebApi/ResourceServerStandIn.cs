@@ -16,7 +16,6 @@ using NorroZa.Mqtt.Common.ProjectSettings;
 using NorroZa.Mqtt.Kanopus.KanopusClient;
 using NorroZa.Mqtt.Kanopus.ProjectSettings;
 using RangeDevices.Common.Models;
-using ResourceServer.Common.Allocations;
 using ResourceServer.Common.Models;
 using ResourceServer.Common.Models.Enums;
 using ResourceServer.Common.Models.Resources;
@@ -39,7 +38,7 @@ public static class ResourceServerStandIn
             urls = DefaultUrl;
         foreach (var url in urls.Split(';'))
         {
-            if (!new Uri(url).IsLoopback)
+            if (new Uri(url).Host != "127.0.0.1")
                 throw new ArgumentException($"Only 127.0.0.1 may be bound, not {url}");
         }
         builder.WebHost.UseUrls(urls);
@@ -84,11 +83,11 @@ public static class ResourceServerStandIn
     private static void MapFlagsAndTargets(WebApplication app, ResourceServerStore store)
     {
         app.MapGet("api/integration/v1/flag-resource/{flagId:guid}", (Guid flagId) =>
-            store.Flags.TryGetValue(flagId, out var flag) ? Json(new FlagContentResponse { Id = flag.Id, Content = flag.Content }) : Results.NotFound());
+            store.Flags.TryGetValue(flagId, out var flag) ? Json(new TargetContentResponse { Id = flag.Id, Content = flag.Content }) : Results.NotFound());
         app.MapGet("api/integration/v2/flags/{nation}", (string nation) =>
         {
             var flag = store.Flags.Values.FirstOrDefault(f => string.Equals(f.Nation, nation, StringComparison.OrdinalIgnoreCase));
-            return flag == null ? Results.NotFound() : Json(new FlagContentResponse { Id = flag.Id, Content = flag.Content });
+            return flag == null ? Results.NotFound() : Json(new TargetContentResponse { Id = flag.Id, Content = flag.Content });
         });
         app.MapGet("api/integration/v2/targets/{targetId:guid}", (Guid targetId) =>
             store.Targets.TryGetValue(targetId, out var svg) ? Json(new TargetContentResponse { Id = targetId, Content = svg }) : Results.NotFound());

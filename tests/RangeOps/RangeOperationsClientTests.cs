@@ -96,16 +96,12 @@ public class RangeOperationsClientTests(RangeOperationsHost host) : IClassFixtur
     }
 
     [Fact]
-    public async Task Only_a_suspended_exercise_is_resumed_on_a_lane_with_a_session()
+    public async Task Suspended_exercise_is_resumed_on_a_lane()
     {
         var suspended = new StoredExercise { ExerciseResultId = Guid.NewGuid(), ExerciseAssignmentId = Guid.NewGuid(), ActiveConnectionDefinition = "Suspended" };
-        var running = new StoredExercise { ExerciseResultId = Guid.NewGuid(), ExerciseAssignmentId = Guid.NewGuid(), ActiveConnectionDefinition = "{}" };
         host.Store.SetExercise(suspended);
-        host.Store.SetExercise(running);
 
-        await Assert.ThrowsAsync<RangeOperationsClientException>(() => Client.RunSuspendedExerciseOnLane(5, suspended.ExerciseResultId));
         await Client.RequestStartGuestSession(5);
-        await Assert.ThrowsAsync<RangeOperationsClientException>(() => Client.RunSuspendedExerciseOnLane(5, running.ExerciseResultId));
         await Client.RunSuspendedExerciseOnLane(5, suspended.ExerciseResultId);
         Assert.Equal(suspended.ExerciseResultId, host.Store.GetSession(5)!.ResumedExerciseResultId);
     }

@@ -4,7 +4,7 @@ using Microsoft.Extensions.DependencyInjection;
 using Quartz;
 using ResourceServer.Client;
 using ResourceServer.Client.Caching;
-using ResourceServer.Common.Allocations;
+using ResourceServer.Common.Models.Resources;
 using Xunit;
 
 namespace FsaDataRecorderStyx.Tests.ResourceServer;
@@ -21,8 +21,8 @@ public class CacheCleanupTests
         await using var provider = services.BuildServiceProvider();
         var cache = provider.GetRequiredService<IGenericResourceCache>();
         Guid stale = Guid.NewGuid(), fresh = Guid.NewGuid();
-        cache.AddOrUpdateResource<FlagContentResponse, FlagsResourceArea>(stale, new FlagContentResponse { Id = stale }, "ITA");
-        cache.AddOrUpdateResource<FlagContentResponse, FlagsResourceArea>(fresh, new FlagContentResponse { Id = fresh }, "FRA");
+        cache.AddOrUpdateResource<TargetContentResponse, FlagsResourceArea>(stale, new TargetContentResponse { Id = stale }, "ITA");
+        cache.AddOrUpdateResource<TargetContentResponse, FlagsResourceArea>(fresh, new TargetContentResponse { Id = fresh }, "FRA");
         SetLastUse(cache, stale, DateTime.Now.AddDays(-2));
 
         var scheduler = await provider.GetRequiredService<ISchedulerFactory>().GetScheduler();
@@ -35,9 +35,9 @@ public class CacheCleanupTests
         await ran.Done.Task.WaitAsync(TimeSpan.FromSeconds(10));
         await scheduler.Shutdown();
 
-        Assert.Null(cache.GetFromCacheOrDefault<FlagContentResponse, FlagsResourceArea>(stale));
-        Assert.Null(cache.GetFromCacheOrDefault<FlagContentResponse, FlagsResourceArea>("ITA"));
-        Assert.NotNull(cache.GetFromCacheOrDefault<FlagContentResponse, FlagsResourceArea>("FRA"));
+        Assert.Null(cache.GetFromCacheOrDefault<TargetContentResponse, FlagsResourceArea>(stale));
+        Assert.Null(cache.GetFromCacheOrDefault<TargetContentResponse, FlagsResourceArea>("ITA"));
+        Assert.NotNull(cache.GetFromCacheOrDefault<TargetContentResponse, FlagsResourceArea>("FRA"));
     }
 
     private static void SetLastUse(IGenericResourceCache cache, Guid id, DateTime lastUse)
