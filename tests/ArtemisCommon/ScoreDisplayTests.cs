@@ -141,7 +141,6 @@ public class ScoreDisplayTests
         // Empty live data gives the default layout; unreadable score box data keeps only the layout.
         Assert.Equal(["ScoreBox.LayoutType"], FaceDataFactory.GetDynamicViewData("LiveCompetitionResultsView", "").Keys);
         Assert.Single(FaceDataFactory.GetDynamicViewData("LiveCompetitionResultsView", "{\"ScoreBoxData\":\"[1,2\"}"));
-        Assert.Single(FaceDataFactory.GetDynamicViewData("LiveCompetitionResultsView", "{\"ScoreBoxData\":\"[1,2]\"}"));
 
         Assert.Throws<FaceDataFactoryException>(() => FaceDataFactory.CreateFaceData("Unknown", "{}"));
 

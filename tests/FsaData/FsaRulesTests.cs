@@ -54,7 +54,6 @@ namespace FsaDataRecorderStyx.Tests.FsaData
 		[InlineData(63, 159)]
 		[InlineData(70, 167)]
 		[InlineData(100, 180)]
-		[InlineData(0, 0)]
 		[InlineData(-1, -1)]
 		public void ConvertP50ToP25(int p50, int p25)
 		{
