@@ -28,6 +28,11 @@ public static class Clients
 /// <summary>
 /// A client with decorators, as the infrastructure client builds one.
 /// </summary>
-public sealed class DecoratedClient(TestBroker broker, params IMqttDecorator[] decorators)
-    : MqttNorroZaClientBase(broker.Host, broker.Port, null, decorators.ToList(),
-        new BravorioRaisedError { BravorioErrorCode = BravorioErrorCodes.InfrastructureBrokerConnectionLost });
+public sealed class DecoratedClient(string host, int port, params IMqttDecorator[] decorators)
+    : MqttNorroZaClientBase(host, port, null, decorators.ToList(),
+        new BravorioRaisedError { BravorioErrorCode = BravorioErrorCodes.InfrastructureBrokerConnectionLost })
+{
+    public DecoratedClient(TestBroker broker, params IMqttDecorator[] decorators) : this(broker.Host, broker.Port, decorators)
+    {
+    }
+}

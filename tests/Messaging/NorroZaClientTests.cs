@@ -81,6 +81,16 @@ public class NorroZaClientTests(NorroZaClientFixture fixture) : IClassFixture<No
     }
 
     [Fact]
+    public async Task Requester_with_its_own_response_topic_gets_only_its_replies()
+    {
+        await using var responder = await B.CreateResponder("m1/request/own", (string request) => Task.FromResult(request.ToUpperInvariant()));
+        using var requester = await A.CreateRequester("responsetopic/m1-own");
+
+        Assert.Equal("LANE 7", await requester.Request("m1/request/own", "lane 7", TimeSpan.FromSeconds(5)));
+        Assert.Equal("LANE 8", await A.StandardRequester.Request("m1/request/own", "lane 8", TimeSpan.FromSeconds(5)));
+    }
+
+    [Fact]
     public async Task Request_without_responder_times_out()
     {
         await Assert.ThrowsAsync<TimeoutException>(() =>

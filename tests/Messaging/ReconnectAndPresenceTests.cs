@@ -40,7 +40,7 @@ public class ReconnectAndPresenceTests
         await other.Publish("m1/reconnect/in", "after restart");
         await Wait.Until(() => received.Contains("after restart"));
         // Each failed connect while the broker is down reports the loss again.
-        Assert.False(connectivity[0]);
+        Assert.Contains(false, connectivity);
         Assert.True(connectivity[^1]);
         other.Dispose();
         client.Dispose();

@@ -60,7 +60,7 @@ public sealed class TestBroker : IAsyncDisposable
         return new MqttServerFactory().CreateMqttServer(options);
     }
 
-    private static int FreePort()
+    public static int FreePort()
     {
         var listener = new TcpListener(IPAddress.Loopback, 0);
         listener.Start();
