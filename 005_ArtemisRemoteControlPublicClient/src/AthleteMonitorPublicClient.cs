@@ -6,7 +6,6 @@ using Artemis.ComponentLibrary.Common.Models;
 using Artemis.ComponentLibrary.Common.Models.ExerciseCommandButtons;
 using Artemis.GuiComponents.Common.DataModels.Payload.Dialog;
 using Artemis.RemoteControl.Client.AthleteMonitor;
-using Artemis.RemoteControl.Client.Common;
 using Artemis.ServiceInteractionLibraries.AthleteMonitorSetupConfigurationLibrary;
 using Hephaistos.Common.Models;
 using Microsoft.Extensions.Options;
@@ -364,15 +363,9 @@ internal sealed class AthleteMonitorPublicClient : IAthleteMonitorPublicClient
                     _internalClient.CurrentSetupConfigurationSettingsChanged -= OnClientCurrentSetupConfigurationSettingsChanged;
                     _internalClient.ErrorRaised -= OnClientErrorRaised;
                 }
-                // Dispose internal API
+                // Dispose internal API; the range operations client is shared with the other lanes
+                // and stays with its owner.
                 _internalClient.Dispose();
-
-                // This client takes ownership of the range operations client passed to it: it is
-                // disposed here whenever it implements IDisposable.
-                if (_rangeOperationsClient is IDisposable disposableClient)
-                {
-                    disposableClient.Dispose();
-                }
             }
             catch (Exception ex)
             {

@@ -22,8 +22,8 @@ public static class ServiceCollectionExtensions
                                                                                                                                 "AthleteMonitor Remote Control Public Client",
                                                                                                                                 null)));
         serviceCollection.AddSingleton<AthleteMonitorPublicClientContainer>();
-        // Scoped, so each scope gets its own factory, while the container above is shared across
-        // the whole provider.
-        serviceCollection.AddScoped<AthleteMonitorPublicClientFactory>();
+        // A singleton like the container above, which depends on it; the factory holds only the
+        // shared messaging and range operations clients.
+        serviceCollection.AddSingleton<AthleteMonitorPublicClientFactory>();
     }
 }

@@ -76,6 +76,9 @@ namespace FsaDataRecorderStyx
 					services.AddResourceServerClient(options => options.UseDefaultConnectivityErrorHandler());
 
 					services.AddAthleteMonitorPublicClientFactoryWithContainer();
+					// broker of the Kanopus and infrastructure clients, from appsettings.json
+					services.Configure<NorroZa.Mqtt.Kanopus.ProjectSettings.KanopusNorroZaSettings>(hostContext.Configuration.GetSection("KanopusNorroZaSettings"));
+					services.Configure<NorroZa.Mqtt.Infrastructure.ProjectSettings.InfrastructureNorroZaSettings>(hostContext.Configuration.GetSection("InfrastructureNorroZaSettings"));
 
 
 

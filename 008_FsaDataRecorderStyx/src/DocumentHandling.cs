@@ -22,7 +22,7 @@ namespace FsaDataRecorderStyx
                 foreach (var responseBag in serviceActionContracts)
                 {
 
-                    if (responseBag.Properties.Type == DocumentType.Hephaistos)
+                    if (responseBag.Properties.Type == DocumentType.HephaistosResult)
                     {
                         string result = responseBag.Properties.Data;
                         HephaistosResultReceived?.Invoke(this, result);

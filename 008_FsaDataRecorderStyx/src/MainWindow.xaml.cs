@@ -22,7 +22,6 @@ using Microsoft.Extensions.DependencyInjection;
 using UtilitiesCore;
 using System.Windows.Controls.Ribbon;
 using NReco.Logging.File;
-using FsaDataRecorderStyx.Models.Interface;
 
 
 namespace FsaDataRecorderStyx

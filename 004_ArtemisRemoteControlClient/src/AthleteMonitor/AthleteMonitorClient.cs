@@ -11,16 +11,13 @@ using Artemis.Common.ProjectSettings;
 using Artemis.Common.TypeDefinitions;
 using Artemis.ComponentLibrary.Common.Models;
 using Artemis.ComponentLibrary.Common.Models.ExerciseCommandButtons;
-using Artemis.ComponentLibrary.Common.Models.ExerciseCommandButtons.ExerciseCommandDialogButtons;
-using Artemis.ComponentLibrary.Common.Models.ExerciseCommandButtons.ExerciseCommandCalibrationBasedSensorParameterButtons;
-using Artemis.GuiComponents.Common.DataModels.Interfaces;
 using Artemis.GuiComponents.Common.DataModels.Payload;
 using Artemis.GuiComponents.Common.DataModels.Payload.Dialog;
 using Artemis.RemoteControl.Client.AthleteMonitor;
 using Artemis.ServiceInteractionLibraries.AthleteMonitorControllLibrary;
 using Artemis.ServiceInteractionLibraries.AthleteMonitorSetupConfigurationLibrary;
 using Artemis.ServiceInteractionLibraries.AthleteMonitorStatusLibrary;
-using Artemis.ServiceInteractionLibraries.AthleteMonitorStatusLibrary.AthleteMonitorStatusDefinitions;
+using static Artemis.ServiceInteractionLibraries.AthleteMonitorStatusLibrary.AthleteMonitorStatusDefinitions;
 using Artemis.ServiceInteractionLibraries.ExerciseControllerLibrary;
 using Artemis.ServiceInteractionLibraries.UserSessionLibrary;
 using Framework.Json.SystemText;
@@ -381,7 +378,7 @@ namespace Artemis.RemoteControl.Client.AthleteMonitor
         if (!string.IsNullOrEmpty(_currentConnectedMessage.Serial ))
           connectionStatus = _infrastructureNorroZaClient.GetCurrentConnectionStatusBySerialNumberAndServiceName(_currentConnectedMessage.Serial, AthleteMonitorApplication.ServiceName);
         else
-          _infrastructureNorroZaClient.Publish($"requestconnectionstatus/athletemonitor/{new Positioning() {Lane = _lane }}");
+          _infrastructureNorroZaClient.Publish($"requestconnectionstatus/athletemonitor/{new Positioning() {Lane = _lane }.GetPositionAppendix()}");
       }
 
       if (connectionStatus != ClientHardwareConnected)
@@ -441,9 +438,9 @@ namespace Artemis.RemoteControl.Client.AthleteMonitor
       
       CurrentExerciseViewData = JsonSerializer.Deserialize<ExerciseViewData>(e.State.Data, SystemTextOptions.Options);
 
-      // Returning to Idle drops the buttons of the finished exercise. Subscribers then receive the
+      // Returning to NoExercise drops the buttons of the finished exercise. Subscribers then receive the
       // filtered, now empty, list before the view data event.
-      if (CurrentExerciseViewData.ExerciseState == ExerciseState.Idle)
+      if (CurrentExerciseViewData.ExerciseState == ExerciseState.NoExercise)
       {
         _currentExerciseCommandsRaw.Clear();
         FilterAndFireNewExerciseCommandButtons();
@@ -498,7 +495,7 @@ namespace Artemis.RemoteControl.Client.AthleteMonitor
       {
         new()
         {
-          Mode = ServiceInteractions.Domain.ServiceTypes.ServiceTypePayloads.TimedMode.Explicit,
+          Mode = ServiceInteractions.Domain.ServiceTypes.ServiceTypePayloads.TimedMode.Immediate,
           Properties = new HephaistosEventContract()
           {
             Event = controllerEvent
@@ -523,7 +520,7 @@ namespace Artemis.RemoteControl.Client.AthleteMonitor
         await Task.Delay(TimeSpan.FromSeconds(10));
         _logoutResetDelay = false;
       });
-      _ = _athleteMonitorControlClientLibrary?.SendResetAutologoutTimerCommand();
+      _athleteMonitorControlClientLibrary?.SendResetAutologoutTimerCommand();
     }
 
     private void RefreshData()
@@ -637,11 +634,11 @@ namespace Artemis.RemoteControl.Client.AthleteMonitor
       // true.
       if (CurrentSetupConfigurationSettings.DemoShotFunctionalityActive == null || !CurrentSetupConfigurationSettings.DemoShotFunctionalityActive.Value)
       {
-        _currentExerciseCommandsFiltered = _currentExerciseCommandsFiltered.Where<ExerciseCommandButtonAbstract>(button => button.FunctionalityType != FunctionalityTypeEnum.SimulateSingleShotButton).ToList();
+        _currentExerciseCommandsFiltered = _currentExerciseCommandsFiltered.Where<ExerciseCommandButtonAbstract>(button => button.FunctionalityType != FunctionalityTypeEnum.DemoShotFunctionality).ToList();
       }
       if (CurrentSetupConfigurationSettings.SimulationFunctionalityActive == null || !CurrentSetupConfigurationSettings.SimulationFunctionalityActive.Value)
       {
-        _currentExerciseCommandsFiltered = _currentExerciseCommandsFiltered.Where<ExerciseCommandButtonAbstract>(button => button.FunctionalityType != FunctionalityTypeEnum.ShowSimulationSettingsDialog).ToList();
+        _currentExerciseCommandsFiltered = _currentExerciseCommandsFiltered.Where<ExerciseCommandButtonAbstract>(button => button.FunctionalityType != FunctionalityTypeEnum.SimulationFunctionality).ToList();
       }
 
       ExerciseCommandItemsChanged?.Invoke(this, _currentExerciseCommandsFiltered);
@@ -841,7 +838,7 @@ namespace Artemis.RemoteControl.Client.AthleteMonitor
       EnqueueEvent(new()
       {
         EventType = "Artemis.Exercise.ChangeExerciseState",
-        Payload = ExerciseState.Aborting.ToString()
+        Payload = ExerciseState.Canceled.ToString()
       });
     }
 
@@ -1057,7 +1054,7 @@ namespace Artemis.RemoteControl.Client.AthleteMonitor
         {
           Properties = new AthleteMonitorSetupConfigurationSettingsActionContract()
           {
-            Action = ConfigurationActionType.ShowDefaultSettings
+            Action = ConfigurationActionType.SetToFactoryDefaults
           }
         }
       });

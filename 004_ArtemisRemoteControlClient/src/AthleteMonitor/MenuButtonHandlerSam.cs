@@ -74,9 +74,9 @@ namespace Artemis.RemoteControl.Client.AthleteMonitor
 
         private void LoginGuiControllerOnCloudPromoteStateChanged(object sender, EventArgs e)
         {
-            // The NFC entry is shown only while the cloud promote state is Connection and hidden
+            // The NFC entry is shown only while the cloud promote state is PromoteWithCloudId and hidden
             // in every other state.
-            SetMenuItem(MenuButtonIdentifier.NetbowNfc, _loginGuiController.CloudPromote == CloudPromoteState.Connection);
+            SetMenuItem(MenuButtonIdentifier.NetbowNfc, _loginGuiController.CloudPromote == CloudPromoteState.PromoteWithCloudId);
         }
 
         private void LoginGuiControllerOnCloudConnectionStateChanged(object sender, EventArgs e)
@@ -147,7 +147,7 @@ namespace Artemis.RemoteControl.Client.AthleteMonitor
                     IsActive = item.IsActive,
                     IsVisible = item.IsVisible,
                     Caption = string.IsNullOrEmpty(item.CaptionKey) ? string.Empty : _translationService.Translate(item.CaptionKey),
-                    AlternateCaption = string.IsNullOrEmpty(item.AlternateCaption) ? string.Empty : _translationService.Translate(item.AlternateCaptionKey),
+                    AlternateCaption = string.IsNullOrEmpty(item.AlternateCaptionKey) ? string.Empty : _translationService.Translate(item.AlternateCaptionKey),
                     IconName = item.IconName,
                     ActionId = item.ActionId,
                     ChangeStack = item.ChangeStack,
@@ -261,7 +261,7 @@ namespace Artemis.RemoteControl.Client.AthleteMonitor
         {
             // Only ordered lists reload after an exercise finishes, since the server's active
             // collection for that type advances as exercises complete.
-            if (_activeExerciseMenuType == ExerciseCollectionType.Ordered_List)
+            if (_activeExerciseMenuType == ExerciseCollectionType.RangeOperationsAssignmentList)
             {
                 await LoadMenu();
             }
@@ -293,7 +293,7 @@ namespace Artemis.RemoteControl.Client.AthleteMonitor
                         // For an ad hoc selection collection, a change of the active exercise on
                         // the range server does not rebuild the menu; every other event type, and
                         // any event whose processing throws, falls through to a reload.
-                        adHocActive = _activeExerciseMenuType == ExerciseCollectionType.Ad_Hoc_Selection;
+                        adHocActive = _activeExerciseMenuType == ExerciseCollectionType.Local;
                         break;
                 }
             }
@@ -468,7 +468,7 @@ namespace Artemis.RemoteControl.Client.AthleteMonitor
 
                 ExecuteExerciseCommandButton buttonModel = new ExecuteExerciseCommandButton(button);
 
-                if (button.FunctionalityType == FunctionalityTypeEnum.Accepted)
+                if (button.FunctionalityType == FunctionalityTypeEnum.Abort)
                 {
                     buttonModel.BackgroundColor = "red";
                 }
@@ -509,7 +509,7 @@ namespace Artemis.RemoteControl.Client.AthleteMonitor
                     IsActive = item.IsActive,
                     IsVisible = item.IsVisible,
                     Caption = string.IsNullOrEmpty(item.CaptionKey) ? string.Empty : _translationService.Translate(item.CaptionKey),
-                    AlternateCaption = string.IsNullOrEmpty(item.AlternateCaption) ? string.Empty : _translationService.Translate(item.AlternateCaptionKey),
+                    AlternateCaption = string.IsNullOrEmpty(item.AlternateCaptionKey) ? string.Empty : _translationService.Translate(item.AlternateCaptionKey),
                     IconName = item.IconName,
                     ActionId = item.ActionId,
                     ChangeStack = item.ChangeStack

@@ -1,6 +1,5 @@
 using System;
 using Artemis.Common.DataModels;
-using Artemis.Common.DataModels.EventPayloads;
 using Artemis.Common.DataModels.ViewModels;
 using Artemis.Common.ProjectSettings;
 using Artemis.ComponentLibrary.Common.Models.EventPayloads;

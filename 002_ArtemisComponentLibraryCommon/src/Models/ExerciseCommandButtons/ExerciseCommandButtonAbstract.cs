@@ -11,7 +11,8 @@ namespace Artemis.ComponentLibrary.Common.Models.ExerciseCommandButtons
         /// </summary>
         Local,      //Only available when no session is present
         Remote,     //Only available when session is present
-        All         //Always available
+        All,        //Always available
+        SoftControl //Not shown among the athlete monitor's program control buttons
     }
 
     /// <summary>

@@ -5,7 +5,7 @@ using Artemis.ComponentLibrary.Common.Models;
 using Artemis.ComponentLibrary.Common.Models.ExerciseCommandButtons;
 using Artemis.ComponentLibrary.Common.Models.ExerciseSpecialEvents;
 using Artemis.ServiceInteractionLibraries.AthleteMonitorSetupConfigurationLibrary;
-using Artemis.ServiceInteractionLibraries.AthleteMonitorStatusLibrary.AthleteMonitorStatusDefinitions;
+using static Artemis.ServiceInteractionLibraries.AthleteMonitorStatusLibrary.AthleteMonitorStatusDefinitions;
 using Hephaistos.Common.Models;
 using RangeDevices.Common.DeviceInterfaces;
 using System;

@@ -14,10 +14,9 @@ using Artemis.ComponentLibrary.Common.Models;
 using Artemis.ComponentLibrary.Common.Models.EventPayloads;
 using Artemis.ComponentLibrary.Common.Models.ExerciseCommandButtons;
 using Artemis.ComponentLibrary.Common.Models.ExerciseSpecialEvents;
-using Artemis.RemoteControl.Client.AthleteMonitor.Base;
 using Artemis.ServiceInteractionLibraries.AthleteMonitorSetupConfigurationLibrary;
 using Artemis.ServiceInteractionLibraries.AthleteMonitorStatusLibrary;
-using Artemis.ServiceInteractionLibraries.AthleteMonitorStatusLibrary.AthleteMonitorStatusDefinitions;
+using static Artemis.ServiceInteractionLibraries.AthleteMonitorStatusLibrary.AthleteMonitorStatusDefinitions;
 using Artemis.ServiceInteractionLibraries.ControllerServiceConnectionLibrary;
 using Artemis.ServiceInteractionLibraries.UserSessionLibrary;
 using Framework.Json.SystemText;
@@ -589,7 +588,7 @@ namespace Artemis.RemoteControl.Client.AthleteMonitor.WatchTower
 					{
 						Lane = _lane
 					};
-					_infrastructureNorroZaClient.Publish($"requestconnectionstatus/athletemonitor/{position}", string.Empty);
+					_infrastructureNorroZaClient.Publish($"requestconnectionstatus/athletemonitor/{position.GetPositionAppendix()}", string.Empty);
 				}
 			}
 
@@ -719,7 +718,7 @@ namespace Artemis.RemoteControl.Client.AthleteMonitor.WatchTower
 			CurrentExerciseViewData = JsonSerializer.Deserialize<ExerciseViewData>(exerciseViewDataString, SystemTextOptions.Options);
 			// With no exercise running, the raw command list is cleared and the filtered list is
 			// published again as empty.
-			if(CurrentExerciseViewData.ExerciseState == ExerciseState.NoExerciseRunning)
+			if(CurrentExerciseViewData.ExerciseState == ExerciseState.NoExercise)
 			{
 				_currentExerciseCommandsRaw.Clear();
 				FilterAndFireNewExerciseCommandButtons();
@@ -736,11 +735,11 @@ namespace Artemis.RemoteControl.Client.AthleteMonitor.WatchTower
 
 				if(_transactionObject.Type == TransactionType.SetupExercise)
 				{
-					// A setup counts as acknowledged only when the exercise is in Setup, Running
-					// or Paused and every target already has a picture id. A view-data update that
-					// reaches Setup while some TargetPictureId is still Guid.Empty does not
-					// release the waiting setup step.
-					if(CurrentExerciseViewData.ExerciseState is ExerciseState.Setup or ExerciseState.Running or ExerciseState.Paused
+					// A setup counts as acknowledged only when the exercise is in Setup (Initializing),
+					// Running (a shooting phase) or Paused (between phases) and every target already
+					// has a picture id. A view-data update that reaches Setup while some
+					// TargetPictureId is still Guid.Empty does not release the waiting setup step.
+					if(CurrentExerciseViewData.ExerciseState is ExerciseState.Initializing or ExerciseState.InSighting or ExerciseState.InCompetition or ExerciseState.InShootOff or ExerciseState.WaitingForShootOff or ExerciseState.ReadyForNextPhase or ExerciseState.NeedsShootOff
 						&& !CurrentExerciseViewData.TargetsViewData.Any(t => t.TargetPictureId == Guid.Empty))
 					{
 						Log.Information("{class} Lane {lane}: {transactionStep} ACK received.", ClassName, _lane, nameof(SetupExerciseInternal));
@@ -751,7 +750,7 @@ namespace Artemis.RemoteControl.Client.AthleteMonitor.WatchTower
 				{
 					// Abort is acknowledged by either end state, because it is requested as a
 					// change to Finished and the controller may report NoExerciseRunning instead.
-					if(CurrentExerciseViewData.ExerciseState == ExerciseState.NoExerciseRunning || CurrentExerciseViewData.ExerciseState == ExerciseState.Finished)
+					if(CurrentExerciseViewData.ExerciseState == ExerciseState.NoExercise || CurrentExerciseViewData.ExerciseState == ExerciseState.IsFinished)
 					{
 						Log.Information("{class} Lane {lane}: {transactionStep} ACK received.", ClassName, _lane, nameof(AbortExerciseInternal));
 						_transactionObject.Completed.Release();
@@ -841,14 +840,14 @@ namespace Artemis.RemoteControl.Client.AthleteMonitor.WatchTower
 			// functionality is explicitly true.
 			if(CurrentSetupConfigurationSettings.DemoShotFunctionalityActive == null || !CurrentSetupConfigurationSettings.DemoShotFunctionalityActive.Value)
 			{
-				_currentExerciseCommandsFiltered = _currentExerciseCommandsFiltered.Where(button => button.FunctionalityType != FunctionalityTypeEnum.TestShot).ToList();
+				_currentExerciseCommandsFiltered = _currentExerciseCommandsFiltered.Where(button => button.FunctionalityType != FunctionalityTypeEnum.DemoShotFunctionality).ToList();
 			}
 
 			// Shot-simulation buttons follow the same rule: they are hidden unless the setting is
 			// explicitly true.
 			if(CurrentSetupConfigurationSettings.SimulationFunctionalityActive == null || !CurrentSetupConfigurationSettings.SimulationFunctionalityActive.Value)
 			{
-				_currentExerciseCommandsFiltered = _currentExerciseCommandsFiltered.Where(button => button.FunctionalityType != FunctionalityTypeEnum.ShotSimulation).ToList();
+				_currentExerciseCommandsFiltered = _currentExerciseCommandsFiltered.Where(button => button.FunctionalityType != FunctionalityTypeEnum.SimulationFunctionality).ToList();
 			}
 
 			ExerciseCommandItemsChanged?.Invoke(this, _currentExerciseCommandsFiltered);
@@ -1039,7 +1038,7 @@ namespace Artemis.RemoteControl.Client.AthleteMonitor.WatchTower
 			// A running exercise is aborted before the stop is requested. The abort result is not
 			// checked here, but any error it raised still makes this step return Failed through
 			// RaisedErrors.
-			if(CurrentExerciseViewData != null && CurrentExerciseViewData.ExerciseState != ExerciseState.NoExerciseRunning && CurrentExerciseViewData.ExerciseState != ExerciseState.Finished)
+			if(CurrentExerciseViewData != null && CurrentExerciseViewData.ExerciseState != ExerciseState.NoExercise && CurrentExerciseViewData.ExerciseState != ExerciseState.IsFinished)
 			{
 				await AbortExerciseInternal();
 			}
@@ -1090,7 +1089,7 @@ namespace Artemis.RemoteControl.Client.AthleteMonitor.WatchTower
 		{
 			// Any active exercise is aborted first, and setup continues only if that abort
 			// succeeded.
-			if(CurrentExerciseViewData != null && CurrentExerciseViewData.ExerciseState != ExerciseState.NoExerciseRunning && CurrentExerciseViewData.ExerciseState != ExerciseState.Finished)
+			if(CurrentExerciseViewData != null && CurrentExerciseViewData.ExerciseState != ExerciseState.NoExercise && CurrentExerciseViewData.ExerciseState != ExerciseState.IsFinished)
 			{
 				var abortResult = await AbortExerciseInternal();
 				if (abortResult != SuccessCodeType.Success)
@@ -1147,7 +1146,7 @@ namespace Artemis.RemoteControl.Client.AthleteMonitor.WatchTower
 			var result = await EnqueueEventAndAwaitResponse(new HephaistosEvent
 			{
 				EventType = "Artemis.Exercise.ChangeExerciseState",
-				Payload = ExerciseState.Finished.ToString(),
+				Payload = ExerciseState.IsFinished.ToString(),
 			}, EventProcessedTimeoutInSeconds * 1000);
 
 			if(result != SuccessCodeType.Success)
@@ -1543,7 +1542,7 @@ namespace Artemis.RemoteControl.Client.AthleteMonitor.WatchTower
 			}
 
 			// Nothing to abort, so this returns Success without starting a transaction.
-			if(CurrentExerciseViewData == null || CurrentExerciseViewData.ExerciseState == ExerciseState.NoExerciseRunning || CurrentExerciseViewData.ExerciseState == ExerciseState.Finished)
+			if(CurrentExerciseViewData == null || CurrentExerciseViewData.ExerciseState == ExerciseState.NoExercise || CurrentExerciseViewData.ExerciseState == ExerciseState.IsFinished)
 			{
 				return new AthleteMonitorClientTransactionResult {Lane = _lane, SuccessCode = SuccessCodeType.Success};
 			}
@@ -1594,7 +1593,7 @@ namespace Artemis.RemoteControl.Client.AthleteMonitor.WatchTower
 
 			// Only NoExerciseRunning skips the call. A Finished exercise still gets its
 			// correlation id set.
-			if(CurrentExerciseViewData == null || CurrentExerciseViewData.ExerciseState == ExerciseState.NoExerciseRunning)
+			if(CurrentExerciseViewData == null || CurrentExerciseViewData.ExerciseState == ExerciseState.NoExercise)
 			{
 				return new AthleteMonitorClientTransactionResult {Lane = _lane, SuccessCode = SuccessCodeType.Success};
 			}
@@ -1649,7 +1648,7 @@ namespace Artemis.RemoteControl.Client.AthleteMonitor.WatchTower
 			_exerciseControllerClient.EnqueueEvent(new HephaistosEvent
 			{
 				EventType = "Artemis.Exercise.ChangeExerciseState",
-				Payload = ExerciseState.Finished.ToString()
+				Payload = ExerciseState.IsFinished.ToString()
 			});
 		}
 
@@ -1850,7 +1849,7 @@ namespace Artemis.RemoteControl.Client.AthleteMonitor.WatchTower
 		{
 			Log.Information("AthleteMonitorClient Lane {Lane}: Automatic Logout with active Exercise and no activity set to {timeout}", _lane, timeoutInSor0ifInactive > 0 ? $"{timeoutInSor0ifInactive}s" : "disabled");
 
-			_setupConfigurationLibrary.SetupConfigurationSettings.ChangeSettings(new AthleteMonitorSetupConfigurationSettingsContract { LogoutWithoutActiveExerciseAfterS = timeoutInSor0ifInactive });
+			_setupConfigurationLibrary.SetupConfigurationSettings.ChangeSettings(new AthleteMonitorSetupConfigurationSettingsContract { LogoutDuringExerciseAfterInactiveForS = timeoutInSor0ifInactive });
 		}
 
 		/// <summary>
@@ -1860,7 +1859,7 @@ namespace Artemis.RemoteControl.Client.AthleteMonitor.WatchTower
 		{
 			Log.Information("AthleteMonitorClient Lane {Lane}: Resetting configuration settings to factory defaults", _lane);
 
-			_setupConfigurationLibrary.SetupConfigurationAction.SetActionList(new List<ServiceActionContract<AthleteMonitorSetupConfigurationSettingsActionContract>> {new ServiceActionContract<AthleteMonitorSetupConfigurationSettingsActionContract> {Properties = new AthleteMonitorSetupConfigurationSettingsActionContract {Action = ConfigurationActionType.FactoryDefaults}}});
+			_setupConfigurationLibrary.SetupConfigurationAction.SetActionList(new List<ServiceActionContract<AthleteMonitorSetupConfigurationSettingsActionContract>> {new ServiceActionContract<AthleteMonitorSetupConfigurationSettingsActionContract> {Properties = new AthleteMonitorSetupConfigurationSettingsActionContract {Action = ConfigurationActionType.SetToFactoryDefaults}}});
 		}
 
 		/// <summary>

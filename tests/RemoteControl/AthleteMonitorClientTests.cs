@@ -1,0 +1,82 @@
+using Artemis.AthleteMonitor;
+using Artemis.Common.DataModels;
+using Artemis.Common.ProjectSettings;
+using Artemis.Common.TypeDefinitions;
+using Artemis.ComponentLibrary.Common.Models.ExerciseCommandButtons;
+using Artemis.ExerciseController;
+using Artemis.RemoteControl.Client.AthleteMonitor;
+using Microsoft.Extensions.Options;
+using RangeDevices.RemoteConnection.Client;
+using RangeOperations.Client;
+using Xunit;
+
+namespace FsaDataRecorderStyx.Tests.RemoteControl;
+
+public class AthleteMonitorClientTests(RemoteHost host) : IClassFixture<RemoteHost>
+{
+    private async Task<(AthleteMonitorClient Client, LaneAthleteMonitor Monitor, LaneExerciseController Controller)> LaneAsync(int lane)
+    {
+        var monitor = await host.AthleteMonitorAsync(lane);
+        var controller = host.ExerciseController(lane);
+        var client = new AthleteMonitorClient(host.ClientSide, host.ClientInfrastructure, Options.Create(new ArtemisCommonSettings { DeviceIndex = lane }),
+            new LaneDeviceContainerClient(host.ClientSide), new RangeOperationsClientDummy(), new ExerciseDeviceMonitoringClient(host.ClientSide));
+        await client.Initialization!;
+        await host.LaneSubscribed(lane);
+        await RemoteHost.Until(() => client.CurrentSetupConfigurationSettings?.RemoteControlled == true, "setup settings mirrored");
+        return (client, monitor, controller);
+    }
+
+    // R1: the client of lane 3 mirrors the lane's view data, commands and hardware connection, and
+    // ExecuteCommand reaches the exercise controller.
+    [Fact]
+    public async Task ClientMirrorsLaneAndExecutesCommand()
+    {
+        var (client, _, controller) = await LaneAsync(3);
+        using var _ = client;
+        await RemoteHost.Until(() => client.ClientHardwareConnected, "hardware connection message");
+
+        client.SetupProgram("{\"Name\":\"Air rifle 10\"}");
+        await RemoteHost.Until(() => client.CurrentExerciseViewData?.ExerciseState == ExerciseState.InSighting && client.CurrentExerciseCommands.Count == 2, "exercise set up", RemoteHost.Resend(controller));
+        Assert.Equal("Air rifle 10", client.CurrentExerciseViewData!.ShootName);
+        Assert.Equal(3, client.CurrentExerciseViewData.LaneNumber);
+
+        client.ExecuteCommand(client.CurrentExerciseCommands.Single(c => c.Caption == "i18n.Generic.Match"));
+        await RemoteHost.Until(() => client.CurrentExerciseViewData?.ExerciseState == ExerciseState.InCompetition, "match started", RemoteHost.Resend(controller));
+        Assert.Contains(controller.ReceivedEvents, e => e.EventType == "Artemis.Exercise.ChangeExerciseState" && e.Payload == "InCompetition");
+    }
+
+    // The demo-shot button and SimulateSingleShot follow the demo-shot setting, a factory reset
+    // takes it back, Abort ends the exercise and the buttons go with it; the logout-timer reset
+    // reaches the monitor.
+    [Fact]
+    public async Task SettingsFilterButtonsAndAbortClearsThem()
+    {
+        var (client, monitor, controller) = await LaneAsync(4);
+        using var _ = client;
+        var shots = new List<ArtemisShot>();
+        client.CrossShotDetected += (_, shot) => shots.Add(shot);
+        client.SetupProgram("{\"Name\":\"Pistol 25\"}");
+        await RemoteHost.Until(() => client.CurrentExerciseCommands.Count == 2, "buttons without demo shot", RemoteHost.Resend(controller));
+        client.SimulateSingleShot();
+
+        client.SetDemoShotFunctionality(true);
+        await RemoteHost.Until(() => client.CurrentExerciseCommands.Any(c => c is SimulateSingleShotCommand), "demo-shot button shown", () => client.SetDemoShotFunctionality(true));
+        Assert.True(monitor.Settings.DemoShotFunctionalityActive);
+        Assert.True(monitor.Settings.RemoteControlled);
+        client.SimulateSingleShot();
+        await RemoteHost.Until(() => shots.Count == 1, "demo shot");
+        Assert.Equal(1, shots[0].ShotNumber);
+        Assert.Single(controller.ReceivedEvents, e => e.EventType == "Artemis.SimulatSingleShot");
+
+        client.ResetSetupConfigurationSettingsToFactoryDefaults();
+        await RemoteHost.Until(() => client.CurrentExerciseCommands.Count == 2, "demo-shot button hidden again", client.ResetSetupConfigurationSettingsToFactoryDefaults);
+        Assert.Null(client.CurrentSetupConfigurationSettings!.DemoShotFunctionalityActive);
+
+        client.Abort();
+        await RemoteHost.Until(() => client.CurrentExerciseViewData?.ExerciseState == ExerciseState.NoExercise && client.CurrentExerciseCommands.Count == 0, "exercise aborted", RemoteHost.Resend(controller));
+        Assert.Contains(controller.ReceivedEvents, e => e.EventType == "Artemis.Exercise.ChangeExerciseState" && e.Payload == "Canceled");
+
+        client.ResetLogoutTimerNoExcercise();
+        await RemoteHost.Until(() => monitor.LastLogoutTimerReset != null, "logout timer reset");
+    }
+}
