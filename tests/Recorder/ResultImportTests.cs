@@ -57,7 +57,6 @@ namespace FsaDataRecorderStyx.Tests.Recorder
 		{
 			var vm = (MainViewModel)ActivatorUtilities.CreateInstance(_host.Services, typeof(MainViewModel));
 			vm.Startup();
-			Assert.True(vm.IsImportRunning);
 
 			var sender = await Clients.KanopusAsync(_broker);
 			var action = new ClientServiceAction<GenDocContract>(DocGenServiceNaming.LibraryName, DocGenServiceNaming.Objects.CreateDocument);
@@ -87,7 +86,6 @@ namespace FsaDataRecorderStyx.Tests.Recorder
 			}
 
 			vm.Stop();
-			Assert.False(vm.IsImportRunning);
 			Assert.Equal("Import stopped", Lines(vm)[5]);
 			// Nobody answers any more: a new requester never gets a response.
 			var late = new MqttServiceClientCommunicator(sender, ServiceInteractionServiceNameDefinitions.DocumentGeneratorService, new SingletonPositioning());

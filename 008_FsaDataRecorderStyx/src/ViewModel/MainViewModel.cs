@@ -73,13 +73,6 @@ namespace FsaDataRecorderStyx.ViewModel
 		public ICommand StopCommand { get; }
 		public ICommand SettingsCommand { get; }
 
-		private bool _isImportRunning;
-		public bool IsImportRunning
-		{
-			get => _isImportRunning;
-			private set => SetProperty(ref _isImportRunning, value);
-		}
-
 		public void Startup()
 		{
 			Start();
@@ -110,7 +103,6 @@ namespace FsaDataRecorderStyx.ViewModel
 			var docGenServerLib = _docGenServerLib;
 			Task.Run(() => docGenServerLib.InitializeWithCommunicator(communicator)).GetAwaiter().GetResult();
 
-			IsImportRunning = true;
 			AddLine(ShotImportLines, $"Import started (event {_eventId})");
 			_logger.LogInformation("Result import started for event {EventId}", _eventId);
 		}
@@ -130,7 +122,6 @@ namespace FsaDataRecorderStyx.ViewModel
 			_docGenServerLib = null;
 			_documentHandling = null;
 
-			IsImportRunning = false;
 			AddLine(ShotImportLines, "Import stopped");
 			_logger.LogInformation("Result import stopped");
 		}
