@@ -58,6 +58,16 @@ public class ControllerOverMqttTests
         Assert.Equal("Target", factory.Created.Single().Received.Single().Receiver);
     }
 
+    // A second filter replaces the first one, as in the controller base class.
+    [Fact]
+    public void Setting_the_filter_again_replaces_it()
+    {
+        var client = new HephaistosControllerMqttClient(null!);
+        client.SetControllerFilter("lane_001");
+        client.SetControllerFilter("lane_002");
+        Assert.Equal("/lane_002", client.ControllerId);
+    }
+
     [Fact]
     public async Task Simple_result_and_view_data_clients_follow_the_served_controller()
     {

@@ -5,6 +5,7 @@ using Artemis.Common.TypeDefinitions;
 using Artemis.ComponentLibrary.Common.Models.ExerciseCommandButtons;
 using Artemis.ExerciseController;
 using Artemis.RemoteControl.Client.AthleteMonitor;
+using Artemis.RemoteControl.Client.AthleteMonitor.WatchTower;
 using Microsoft.Extensions.Options;
 using RangeDevices.RemoteConnection.Client;
 using RangeOperations.Client;
@@ -78,5 +79,26 @@ public class AthleteMonitorClientTests(RemoteHost host) : IClassFixture<RemoteHo
 
         client.ResetLogoutTimerNoExcercise();
         await RemoteHost.Until(() => monitor.LastLogoutTimerReset != null, "logout timer reset");
+    }
+
+    // While no monitor has answered, both athlete-monitor clients ask for the connection message
+    // again on the lane's topic once their infrastructure connection comes back (the watch tower
+    // sends its first and timed requests with the lane as payload, the one after a reconnect empty).
+    [Fact]
+    public async Task ReconnectWithoutSerialRequestsConnectionMessageOnLaneTopic()
+    {
+        var requests = new System.Collections.Concurrent.ConcurrentQueue<(string Topic, string Payload)>();
+        var subscription = await host.RangeInfrastructure.Subscribe("requestconnectionstatus/athletemonitor/+", (_, e) => requests.Enqueue((e.Topic, e.Payload)));
+        var (infrastructure, id) = await host.OwnInfrastructureAsync("remote");
+        using var client = new AthleteMonitorClient(host.ClientSide, infrastructure, Options.Create(new ArtemisCommonSettings { DeviceIndex = 11 }),
+            new LaneDeviceContainerClient(host.ClientSide), new RangeOperationsClientDummy(), new ExerciseDeviceMonitoringClient(host.ClientSide));
+        using var watchTower = new WatchTowerAthleteMonitorClient(host.ClientSide, infrastructure, new RangeOperationsClientDummy(), 12);
+        await client.Initialization!;
+        await RemoteHost.Until(() => requests.Contains(("requestconnectionstatus/athletemonitor/lane_011", "")) && requests.Contains(("requestconnectionstatus/athletemonitor/lane_012", "lane_012")), "first requests");
+
+        await host.DropAsync(id);
+        await RemoteHost.Until(() => requests.Count(r => r == ("requestconnectionstatus/athletemonitor/lane_011", "")) == 2
+            && requests.Contains(("requestconnectionstatus/athletemonitor/lane_012", "")), "requests after the reconnect");
+        await host.RangeInfrastructure.Unsubscribe(subscription);
     }
 }

@@ -3,6 +3,7 @@ using Artemis.Common.DataModels;
 using Artemis.Common.ProjectSettings;
 using Artemis.Common.TypeDefinitions;
 using Artemis.GuiComponents.Common.Interfaces;
+using Artemis.GuiComponents.Common.TypeDefinitions;
 using Artemis.RemoteControl.Client.AthleteMonitor;
 using Artemis.RemoteControl.Client.LegacyCuLonRangeProxy;
 using Framework.Json.SystemText;
@@ -91,6 +92,8 @@ public class LegacyProxyAndMenuTests(RemoteHost host) : IClassFixture<RemoteHost
         Assert.Equal("icon Service", handler.MenuItems[3].IconBase64);
         Assert.False(handler.MenuItems.Single(m => m.MenuButtonIdentifier == (int)MenuButtonIdentifier.NetbowNfc).IsVisible);
         Assert.Equal("<i18n.Generic.Settings>", handler.SubMenuItems[1][0].Caption);
+        handler.SetSubMenu(4, [new SubMenuItemDefs { CaptionKey = "i18n.Generic.Show", AlternateCaptionKey = "i18n.Generic.Hide" }]);
+        Assert.Equal("<i18n.Generic.Hide>", handler.SubMenuItems[4][0].AlternateCaption);
         Assert.Equal("<i18n.Generic.PaperFeed>", handler.ServiceButtons[0]!["Caption"]!.ToString());
 
         login.CloudPromote = CloudPromoteState.PromoteWithCloudId;

@@ -80,13 +80,10 @@ public class PublicClientAndLibraryTests(RemoteHost host) : IClassFixture<Remote
         session.SessionStatus.StateChanged += (_, e) => { if (e.State.LoggedIn) answers.Add("session " + e.State.SessionData.SessionId); };
         session.InitializeWithCommunicator(communicator);
         var sessionId = Guid.NewGuid();
-        session.LoginAction.SetActionList([new ServiceActionContract<LoginActionContract>
-            { Properties = new LoginActionContract { LoginAction = LoginActionType.SetSession, SessionData = new UserSessionInformation { SessionId = sessionId } } }]);
 
         var setup = new AthleteMonitorSetupConfigurationClientLibrary();
         setup.SetupConfigurationSettings.SettingsChanged += (_, e) => { if (e.ShotSensorEnabled == true && e.RemoteControlled == true) answers.Add("settings"); };
         setup.InitializeWithCommunicator(communicator);
-        setup.SetupConfigurationSettings.ChangeSettings(new AthleteMonitorSetupConfigurationSettingsContract { ShotSensorEnabled = true });
 
         var control = new AthleteMonitorControlClientLibrary();
         control.InitializeWithCommunicator(communicator);
@@ -99,7 +96,6 @@ public class PublicClientAndLibraryTests(RemoteHost host) : IClassFixture<Remote
         var connection = new ControllerServiceConnectionClientLibrary();
         connection.StartupInformation.StateChanged += (_, e) => { if (e.State.ConnectionEstablished) answers.Add("connection"); };
         connection.InitializeWithCommunicator(explicitCommunicator);
-        connection.ConnectionStatus.ChangeSettings(new ConnectionStatusSettingsContract { ConnectionEstablished = true });
 
         var print = new ExerciseControllerClientLibrary();
         print.PrintStreamEvent.EventRaised += (_, e) => answers.Add(e.Event.PrintData);
@@ -109,9 +105,19 @@ public class PublicClientAndLibraryTests(RemoteHost host) : IClassFixture<Remote
         await RemoteHost.Until(() => monitor.LastLogoutTimerReset != null, "logout timer reset");
         await host.Subscribed("serviceinteraction/information/athletemonitor/+/lane_009");
         await host.Subscribed("serviceinteractionspecific/information/exercise/exercisecontroller/printstream/lane_009");
-        monitor.SetJuryCall(true);
+        // The communicators subscribe in the background: the idempotent requests are sent again
+        // while the answers are awaited, so none is lost to a subscription not yet made.
+        void Send()
+        {
+            session.LoginAction.SetActionList([new ServiceActionContract<LoginActionContract>
+                { Properties = new LoginActionContract { LoginAction = LoginActionType.SetSession, SessionData = new UserSessionInformation { SessionId = sessionId } } }]);
+            setup.SetupConfigurationSettings.ChangeSettings(new AthleteMonitorSetupConfigurationSettingsContract { ShotSensorEnabled = true });
+            connection.ConnectionStatus.ChangeSettings(new ConnectionStatusSettingsContract { ConnectionEstablished = true });
+            monitor.SetJuryCall(true);
+        }
+        Send();
         controller.EnqueueEvent(new HephaistosEvent { EventType = "Artemis.SendBarcode", Payload = "{\"Barcode\":\"42\"}" });
-        await RemoteHost.Until(() => answers.Distinct().Count() == 5, "answers of all pairs");
+        await RemoteHost.Until(() => answers.Distinct().Count() == 5, "answers of all pairs", Send);
         Assert.Equal(new[] { "Barcode 42", "connection", "jury call", "session " + sessionId, "settings" }, answers.Distinct().Order());
     }
 }

@@ -93,6 +93,21 @@ public sealed class RemoteHost : IAsyncLifetime
         return client;
     }
 
+    /// <summary>
+    /// An infrastructure client of its own with the broker's id of its connection, which
+    /// <see cref="DropAsync"/> ends.
+    /// </summary>
+    public async Task<(IInfrastructureNorroZaClient Client, string Id)> OwnInfrastructureAsync(string application)
+    {
+        var before = (await _server.GetClientsAsync()).Select(c => c.Id).ToList();
+        var client = await InfrastructureAsync(application);
+        return (client, (await _server.GetClientsAsync()).Single(c => !before.Contains(c.Id)).Id);
+    }
+
+    /// <summary>Ends a client's connection from the broker side; the client connects again by itself.</summary>
+    public async Task DropAsync(string id) =>
+        await (await _server.GetClientsAsync()).Single(c => c.Id == id).DisconnectAsync(new MqttServerClientDisconnectOptionsBuilder().Build());
+
     /// <summary>The athlete monitor stand-in of the lane, with the monitor's hardware serial.</summary>
     public async Task<LaneAthleteMonitor> AthleteMonitorAsync(int lane)
     {
