@@ -2,6 +2,7 @@ using Microsoft.Extensions.Options;
 using ResourceServer.Client.Abstractions;
 using ResourceServer.Client.ProjectSettings;
 using ResourceServer.Client.Services;
+using FlagContentResponse = ResourceServer.Common.Models.Resources.TargetContentResponse;
 using ResourceServer.Common.Exceptions;
 using ResourceServer.Common.Models.Resources;
 using System;
@@ -13,7 +14,7 @@ using ResourceServer.Client.Caching;
 namespace ResourceServer.Client
 {
     /// <summary>
-    /// Fetches flag images by id or nation and caches them as TargetContentResponse entries.
+    /// Fetches flag images by id or nation and caches them as FlagContentResponse entries.
     /// </summary>
     public class FlagsResourceArea : ResourceAreaBase, IFlagsResourceArea
     {
@@ -45,7 +46,7 @@ namespace ResourceServer.Client
             {
                 // Cached by the id the server returns, so a later id lookup finds flags that were
                 // first fetched by nation.
-                var flagResponse = GenericResourceCache.GetFromCacheOrDefault<TargetContentResponse, FlagsResourceArea>(flagId);
+                var flagResponse = GenericResourceCache.GetFromCacheOrDefault<FlagContentResponse, FlagsResourceArea>(flagId);
 
                 if (flagResponse == null)
                 {
@@ -58,10 +59,10 @@ namespace ResourceServer.Client
                             throw new ResourceNotFoundException($"Flag for id \"{flagId}\" not found");
                         }
 
-                        var flagResponseValue = JsonSerializer.Deserialize<TargetContentResponse>(await response.Content.ReadAsStringAsync(), _serializerOptions);
+                        var flagResponseValue = JsonSerializer.Deserialize<FlagContentResponse>(await response.Content.ReadAsStringAsync(), _serializerOptions);
                         // Stored without a nation key, so a later nation lookup for this flag
                         // still goes to the server.
-                        GenericResourceCache.AddOrUpdateResource<TargetContentResponse, FlagsResourceArea>(flagResponseValue.Id, flagResponseValue);
+                        GenericResourceCache.AddOrUpdateResource<FlagContentResponse, FlagsResourceArea>(flagResponseValue.Id, flagResponseValue);
 
                         return flagResponseValue.Content;
                     }
@@ -75,7 +76,7 @@ namespace ResourceServer.Client
         {
             // Hits only if the flag was stored earlier with this exact nation string as its
             // secondary key.
-            var flagResponse = GenericResourceCache.GetFromCacheOrDefault<TargetContentResponse, FlagsResourceArea>(nation);
+            var flagResponse = GenericResourceCache.GetFromCacheOrDefault<FlagContentResponse, FlagsResourceArea>(nation);
             if (flagResponse == null)
             {
                 var endpointAddress = new Uri($"{BaseUri}{flagResponseUrl}{nation}");
@@ -87,10 +88,10 @@ namespace ResourceServer.Client
                         throw new ResourceNotFoundException($"Flag for nation \"{nation}\" not found");
                     }
 
-                    var flagResponseValue = JsonSerializer.Deserialize<TargetContentResponse>(await response.Content.ReadAsStringAsync(), _serializerOptions);
+                    var flagResponseValue = JsonSerializer.Deserialize<FlagContentResponse>(await response.Content.ReadAsStringAsync(), _serializerOptions);
                     // Stored under both its id and the requested nation string, so both lookups
                     // hit afterwards.
-                    GenericResourceCache.AddOrUpdateResource<TargetContentResponse, FlagsResourceArea>(flagResponseValue.Id, flagResponseValue, nation);
+                    GenericResourceCache.AddOrUpdateResource<FlagContentResponse, FlagsResourceArea>(flagResponseValue.Id, flagResponseValue, nation);
                     return flagResponseValue.Content;
                 }
             }

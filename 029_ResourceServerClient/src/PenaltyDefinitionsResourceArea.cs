@@ -1,4 +1,4 @@
-using Artemis.Common.DataModels;
+using PenaltyModelContract = Artemis.Common.DataModels.PenaltyModel;
 using System.Text;
 using System.Text.Json;
 using Microsoft.Extensions.Options;
@@ -16,7 +16,7 @@ namespace ResourceServer.Client
     /// Penalty definitions. Unlike the definition area, results are never cached here, so every
     /// call hits the server.
     /// </summary>
-    public class PenaltyDefinitionsResourceArea : ResourceAreaBase, IPenaltyDefinitionsResourceArea, IGenericDefinitionResourceArea<PenaltyModel>
+    public class PenaltyDefinitionsResourceArea : ResourceAreaBase, IPenaltyDefinitionsResourceArea, IGenericDefinitionResourceArea<PenaltyModelContract>
         {
             private JsonSerializerOptions _serializerOptions;
 
@@ -30,7 +30,7 @@ namespace ResourceServer.Client
             /// </summary>
             /// <param name="id">the id of the penalty definition</param>
             /// <returns>an operation result containing the definition</returns>
-            public async Task<SingleItemResponse<PenaltyModel>> First(Guid id)
+            public async Task<SingleItemResponse<PenaltyModelContract>> First(Guid id)
             {
                 return await Execute(async () =>
                 {
@@ -46,7 +46,7 @@ namespace ResourceServer.Client
                         var contentString = await result.Content.ReadAsStringAsync(); // from api
                         // A JSON "null" body yields a response wrapping null rather than an
                         // exception.
-                        return SingleItemResponse<PenaltyModel>.Build(JsonSerializer.Deserialize<PenaltyModel>(contentString, _serializerOptions));
+                        return SingleItemResponse<PenaltyModelContract>.Build(JsonSerializer.Deserialize<PenaltyModelContract>(contentString, _serializerOptions));
                     }
                 });
             }
@@ -56,12 +56,12 @@ namespace ResourceServer.Client
             /// </summary>
             /// <param name="id">the id of the penalty definition</param>
             /// <returns>an operation result containing the definition</returns>
-            public Task<SingleItemResponse<PenaltyModel>> FirstOrFallback(Guid id)
+            public Task<SingleItemResponse<PenaltyModelContract>> FirstOrFallback(Guid id)
             {
-                return SafelyExecute(() => First(id), SingleItemResponse<PenaltyModel>.Build(Fallbacks.PenaltyDefinitionFirstFallback));
+                return SafelyExecute(() => First(id), SingleItemResponse<PenaltyModelContract>.Build(Fallbacks.PenaltyDefinitionFirstFallback));
             }
             
-            public async Task<MultipleItemsResponse<PenaltyModel>> GetAll()
+            public async Task<MultipleItemsResponse<PenaltyModelContract>> GetAll()
             {
                 return await Execute(async () =>
                 {
@@ -73,23 +73,23 @@ namespace ResourceServer.Client
                     else
                     {
                         var contentString = await result.Content.ReadAsStringAsync();
-                        return MultipleItemsResponse<PenaltyModel>.Build(JsonSerializer.Deserialize<List<PenaltyModel>>(contentString, _serializerOptions));
+                        return MultipleItemsResponse<PenaltyModelContract>.Build(JsonSerializer.Deserialize<List<PenaltyModelContract>>(contentString, _serializerOptions));
                     }
                 });
             }
             
-            public Task<MultipleItemsResponse<PenaltyModel>> GetAllOrFallback()
+            public Task<MultipleItemsResponse<PenaltyModelContract>> GetAllOrFallback()
             {
                 // Any failure, including an empty or unreachable server, returns the fallback
                 // penalty list.
-                return SafelyExecute(GetAll, MultipleItemsResponse<PenaltyModel>.Build(Fallbacks.GetPenaltiesFallback));
+                return SafelyExecute(GetAll, MultipleItemsResponse<PenaltyModelContract>.Build(Fallbacks.GetPenaltiesFallback));
             }
             
             public Task CreatePenaltyDefinition(string rule, string description, decimal deductionValue)
             {
                 return Execute(async () =>
                 {
-                    var jsonContent = new StringContent(JsonSerializer.Serialize(new PenaltyModel()
+                    var jsonContent = new StringContent(JsonSerializer.Serialize(new PenaltyModelContract()
                     {
                         Rule = rule,
                         Description = description,

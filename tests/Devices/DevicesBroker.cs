@@ -1,8 +1,6 @@
 using System.Collections.Concurrent;
-using System.Net;
-using System.Net.Sockets;
 using Microsoft.Extensions.Options;
-using MQTTnet.Server;
+using FsaDataRecorderStyx.Tests.Messaging;
 using NorroZa.Mqtt.Common.ProjectSettings;
 using NorroZa.Mqtt.Kanopus.KanopusClient;
 using NorroZa.Mqtt.Kanopus.ProjectSettings;
@@ -16,32 +14,16 @@ namespace FsaDataRecorderStyx.Tests.Devices;
 /// </summary>
 public sealed class DevicesBroker : IAsyncLifetime
 {
-    private MqttServer _server = null!;
+    private TestBroker _broker = null!;
 
-    public int Port { get; private set; }
-    public ConcurrentQueue<string> SubscribedTopics { get; } = new();
+    public int Port => _broker.Port;
+    public ConcurrentQueue<string> SubscribedTopics => _broker.SubscribedTopics;
     public KanopusNorroZaClient DeviceSide { get; private set; } = null!;
     public KanopusNorroZaClient ControllerSide { get; private set; } = null!;
 
     public async Task InitializeAsync()
     {
-        var listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        Port = ((IPEndPoint)listener.LocalEndpoint).Port;
-        listener.Stop();
-        var options = new MqttServerOptionsBuilder()
-            .WithDefaultEndpoint()
-            .WithDefaultEndpointBoundIPAddress(IPAddress.Loopback)
-            .WithDefaultEndpointBoundIPV6Address(IPAddress.None)
-            .WithDefaultEndpointPort(Port)
-            .Build();
-        _server = new MqttServerFactory().CreateMqttServer(options);
-        _server.ClientSubscribedTopicAsync += e =>
-        {
-            SubscribedTopics.Enqueue(e.TopicFilter.Topic);
-            return Task.CompletedTask;
-        };
-        await _server.StartAsync();
+        _broker = await TestBroker.StartAsync();
         DeviceSide = await ConnectKanopusAsync();
         ControllerSide = await ConnectKanopusAsync();
     }
@@ -73,7 +55,6 @@ public sealed class DevicesBroker : IAsyncLifetime
     {
         DeviceSide.Dispose();
         ControllerSide.Dispose();
-        await _server.StopAsync();
-        _server.Dispose();
+        await _broker.DisposeAsync();
     }
 }

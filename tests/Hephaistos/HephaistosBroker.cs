@@ -1,8 +1,6 @@
 using System.Collections.Concurrent;
-using System.Net;
-using System.Net.Sockets;
 using Microsoft.Extensions.Options;
-using MQTTnet.Server;
+using FsaDataRecorderStyx.Tests.Messaging;
 using NorroZa.Mqtt.Common.ProjectSettings;
 using NorroZa.Mqtt.Kanopus.KanopusClient;
 using NorroZa.Mqtt.Kanopus.ProjectSettings;
@@ -15,47 +13,21 @@ namespace FsaDataRecorderStyx.Tests.HephaistosParts;
 /// </summary>
 public sealed class HephaistosBroker : IAsyncDisposable
 {
-    private readonly MqttServer _server;
+    private readonly TestBroker _broker;
     private readonly List<KanopusNorroZaClient> _clients = new();
 
-    public int Port { get; }
+    public int Port => _broker.Port;
 
-    public ConcurrentQueue<string> SubscribedTopics { get; } = new();
+    public ConcurrentQueue<string> SubscribedTopics => _broker.SubscribedTopics;
 
-    public ConcurrentQueue<string> UnsubscribedTopics { get; } = new();
+    public ConcurrentQueue<string> UnsubscribedTopics => _broker.UnsubscribedTopics;
 
-    private HephaistosBroker(int port)
+    private HephaistosBroker(TestBroker broker)
     {
-        Port = port;
-        var options = new MqttServerOptionsBuilder()
-            .WithDefaultEndpoint()
-            .WithDefaultEndpointBoundIPAddress(IPAddress.Loopback)
-            .WithDefaultEndpointBoundIPV6Address(IPAddress.None)
-            .WithDefaultEndpointPort(port)
-            .Build();
-        _server = new MqttServerFactory().CreateMqttServer(options);
-        _server.ClientSubscribedTopicAsync += e =>
-        {
-            SubscribedTopics.Enqueue(e.TopicFilter.Topic);
-            return Task.CompletedTask;
-        };
-        _server.ClientUnsubscribedTopicAsync += e =>
-        {
-            UnsubscribedTopics.Enqueue(e.TopicFilter);
-            return Task.CompletedTask;
-        };
+        _broker = broker;
     }
 
-    public static async Task<HephaistosBroker> StartAsync()
-    {
-        var listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-        listener.Stop();
-        var broker = new HephaistosBroker(port);
-        await broker._server.StartAsync();
-        return broker;
-    }
+    public static async Task<HephaistosBroker> StartAsync() => new(await TestBroker.StartAsync());
 
     /// <summary>
     /// Distinct subscribed topic filters that match; a resubscription after a reconnect counts once.
@@ -83,7 +55,6 @@ public sealed class HephaistosBroker : IAsyncDisposable
         {
             client.Dispose();
         }
-        await _server.StopAsync();
-        _server.Dispose();
+        await _broker.DisposeAsync();
     }
 }

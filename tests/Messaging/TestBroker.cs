@@ -1,3 +1,4 @@
+using System.Collections.Concurrent;
 using System.Net;
 using System.Net.Sockets;
 using MQTTnet.Server;
@@ -14,6 +15,13 @@ public sealed class TestBroker : IAsyncDisposable
     public string Host => "127.0.0.1";
 
     public int Port { get; }
+
+    /// <summary>
+    /// Topic filters clients subscribed to and dropped, so a test can wait until both ends listen.
+    /// </summary>
+    public ConcurrentQueue<string> SubscribedTopics { get; } = new();
+
+    public ConcurrentQueue<string> UnsubscribedTopics { get; } = new();
 
     private TestBroker(int port)
     {
@@ -49,7 +57,7 @@ public sealed class TestBroker : IAsyncDisposable
         _server.Dispose();
     }
 
-    private static MqttServer Create(int port)
+    private MqttServer Create(int port)
     {
         var options = new MqttServerOptionsBuilder()
             .WithDefaultEndpoint()
@@ -57,7 +65,18 @@ public sealed class TestBroker : IAsyncDisposable
             .WithDefaultEndpointBoundIPV6Address(IPAddress.None)
             .WithDefaultEndpointPort(port)
             .Build();
-        return new MqttServerFactory().CreateMqttServer(options);
+        var server = new MqttServerFactory().CreateMqttServer(options);
+        server.ClientSubscribedTopicAsync += e =>
+        {
+            SubscribedTopics.Enqueue(e.TopicFilter.Topic);
+            return Task.CompletedTask;
+        };
+        server.ClientUnsubscribedTopicAsync += e =>
+        {
+            UnsubscribedTopics.Enqueue(e.TopicFilter);
+            return Task.CompletedTask;
+        };
+        return server;
     }
 
     public static int FreePort()

@@ -1,10 +1,8 @@
 using System.Collections.Concurrent;
-using System.Net;
-using System.Net.Sockets;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Options;
-using MQTTnet.Server;
+using FsaDataRecorderStyx.Tests.Messaging;
 using NorroZa.Mqtt.Common.ProjectSettings;
 using NorroZa.Mqtt.Kanopus.KanopusClient;
 using NorroZa.Mqtt.Kanopus.ProjectSettings;
@@ -22,11 +20,11 @@ namespace FsaDataRecorderStyx.Tests.RangeOps;
 /// </summary>
 public sealed class RangeOperationsHost : IAsyncLifetime
 {
-    private MqttServer _broker = null!;
+    private TestBroker _broker = null!;
     private readonly List<KanopusNorroZaClient> _clients = new();
 
-    public int BrokerPort { get; private set; }
-    public ConcurrentQueue<string> SubscribedTopics { get; } = new();
+    public int BrokerPort => _broker.Port;
+    public ConcurrentQueue<string> SubscribedTopics => _broker.SubscribedTopics;
     public WebApplication Server { get; private set; } = null!;
     public RangeOperationsStore Store => Server.Services.GetRequiredService<RangeOperationsStore>();
     public RangeOperationsNotifier Notifier => Server.Services.GetRequiredService<RangeOperationsNotifier>();
@@ -36,22 +34,7 @@ public sealed class RangeOperationsHost : IAsyncLifetime
 
     public async Task InitializeAsync()
     {
-        var listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        BrokerPort = ((IPEndPoint)listener.LocalEndpoint).Port;
-        listener.Stop();
-        _broker = new MqttServerFactory().CreateMqttServer(new MqttServerOptionsBuilder()
-            .WithDefaultEndpoint()
-            .WithDefaultEndpointBoundIPAddress(IPAddress.Loopback)
-            .WithDefaultEndpointBoundIPV6Address(IPAddress.None)
-            .WithDefaultEndpointPort(BrokerPort)
-            .Build());
-        _broker.ClientSubscribedTopicAsync += e =>
-        {
-            SubscribedTopics.Enqueue(e.TopicFilter.Topic);
-            return Task.CompletedTask;
-        };
-        await _broker.StartAsync();
+        _broker = await TestBroker.StartAsync();
 
         Server = RangeOperationsServer.Create(new[]
         {
@@ -105,7 +88,6 @@ public sealed class RangeOperationsHost : IAsyncLifetime
         await Server.StopAsync();
         await Server.DisposeAsync();
         _clients.ForEach(client => client.Dispose());
-        await _broker.StopAsync();
-        _broker.Dispose();
+        await _broker.DisposeAsync();
     }
 }

@@ -1,10 +1,8 @@
 using System.Collections.Concurrent;
-using System.Net;
-using System.Net.Sockets;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Options;
-using MQTTnet.Server;
+using FsaDataRecorderStyx.Tests.Messaging;
 using NorroZa.Mqtt.Common.ProjectSettings;
 using NorroZa.Mqtt.Kanopus.KanopusClient;
 using NorroZa.Mqtt.Kanopus.ProjectSettings;
@@ -22,8 +20,7 @@ namespace FsaDataRecorderStyx.Tests.ResourceServer;
 /// </summary>
 public sealed class ResourceServerSetup : IAsyncLifetime
 {
-    private MqttServer _broker = null!;
-    private readonly ConcurrentQueue<string> _subscriptions = new();
+    private TestBroker _broker = null!;
     private KanopusNorroZaClient _clientSide = null!;
 
     public WebApplication Server { get; private set; } = null!;
@@ -35,21 +32,10 @@ public sealed class ResourceServerSetup : IAsyncLifetime
 
     public async Task InitializeAsync()
     {
-        var brokerPort = FreePort();
-        _broker = new MqttServerFactory().CreateMqttServer(new MqttServerOptionsBuilder()
-            .WithDefaultEndpoint()
-            .WithDefaultEndpointBoundIPAddress(IPAddress.Loopback)
-            .WithDefaultEndpointBoundIPV6Address(IPAddress.None)
-            .WithDefaultEndpointPort(brokerPort)
-            .Build());
-        _broker.ClientSubscribedTopicAsync += e =>
-        {
-            _subscriptions.Enqueue(e.TopicFilter.Topic);
-            return Task.CompletedTask;
-        };
-        await _broker.StartAsync();
+        _broker = await TestBroker.StartAsync();
+        var brokerPort = _broker.Port;
 
-        var url = $"http://127.0.0.1:{FreePort()}";
+        var url = $"http://127.0.0.1:{TestBroker.FreePort()}";
         Server = await ResourceServerStandIn.CreateAsync(new[] { "--urls", url, "--mqtt-host", "127.0.0.1", "--mqtt-port", brokerPort.ToString() });
         await Server.StartAsync();
 
@@ -70,7 +56,7 @@ public sealed class ResourceServerSetup : IAsyncLifetime
         services.AddHttpClient(Options.DefaultName).AddHttpMessageHandler(() => new RecordingHandler(Requests));
         Services = services.BuildServiceProvider();
         Services.UseCachingInvalidationClient();
-        await Until(() => _subscriptions.Contains("serviceinteraction/information/resourceserver/+"), "notification subscription");
+        await Until(() => _broker.SubscribedTopics.Contains("serviceinteraction/information/resourceserver/+"), "notification subscription");
     }
 
     public static async Task Until(Func<Task<bool>> condition, string what, int seconds = 10)
@@ -91,17 +77,7 @@ public sealed class ResourceServerSetup : IAsyncLifetime
         _clientSide.Dispose();
         await Server.StopAsync();
         await Server.DisposeAsync();
-        await _broker.StopAsync();
-        _broker.Dispose();
-    }
-
-    private static int FreePort()
-    {
-        var listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-        listener.Stop();
-        return port;
+        await _broker.DisposeAsync();
     }
 
     private sealed class RecordingHandler(ConcurrentQueue<string> requests) : DelegatingHandler
