@@ -213,9 +213,9 @@ namespace Localisation
                 Load();
             }
 
-            // Matching runs against the full cache key including the language suffix, so EndsWith
-            // and Equals compare searchTerm with text such as "Title.en".
+            // Matching runs against the cache key without its language suffix ("Title" of "Title.en").
             string langSuffix = "." + language;
+            string BareKey(string key) => key.Substring(0, key.Length - langSuffix.Length);
 
             Dictionary<string, string> dicResultsRaw;
 
@@ -223,32 +223,32 @@ namespace Localisation
             {
                 case MatchType.StartsWith:
                     dicResultsRaw = dic
-                        .Where(kv => kv.Key.StartsWith(searchTerm, comparison) && kv.Key.EndsWith(langSuffix))
+                        .Where(kv => kv.Key.EndsWith(langSuffix) && BareKey(kv.Key).StartsWith(searchTerm, comparison))
                         .ToDictionary(kv => kv.Key, kv => kv.Value);
                     break;
 
                 case MatchType.EndsWith:
                     dicResultsRaw = dic
-                        .Where(kv => kv.Key.EndsWith(searchTerm, comparison) && kv.Key.EndsWith(langSuffix))
+                        .Where(kv => kv.Key.EndsWith(langSuffix) && BareKey(kv.Key).EndsWith(searchTerm, comparison))
                         .ToDictionary(kv => kv.Key, kv => kv.Value);
                     break;
 
                 case MatchType.Equals:
                     dicResultsRaw = dic
-                        .Where(kv => kv.Key.Equals(searchTerm, comparison) && kv.Key.EndsWith(langSuffix))
+                        .Where(kv => kv.Key.EndsWith(langSuffix) && BareKey(kv.Key).Equals(searchTerm, comparison))
                         .ToDictionary(kv => kv.Key, kv => kv.Value);
                     break;
 
                 case MatchType.Contains:
                 default:
                     dicResultsRaw = dic
-                        .Where(kv => kv.Key.Contains(searchTerm, comparison) && kv.Key.EndsWith(langSuffix))
+                        .Where(kv => kv.Key.EndsWith(langSuffix) && BareKey(kv.Key).Contains(searchTerm, comparison))
                         .ToDictionary(kv => kv.Key, kv => kv.Value);
                     break;
             }
 
             // Suffix entfernen und die Sprach-Prüfungen nicht verbosen machen.
-            return dicResultsRaw.ToDictionary(kvp => kvp.Key.Replace(langSuffix, ""), kvp => kvp.Value);
+            return dicResultsRaw.ToDictionary(kvp => BareKey(kvp.Key), kvp => kvp.Value);
         }
 
         /// <summary>

@@ -27,14 +27,9 @@ namespace ResourceServer.Client
                 }
                 else
                 {
-                    // Delete notifications evict nothing here, so entries for deleted ids stay
-                    // cached.
-                    if (contract.Operation != Common.Models.Enums.ResourceOperationType.Delete)
+                    foreach (Guid id in contract.Ids)
                     {
-                        foreach (Guid id in contract.Ids)
-                        {
-                            _genericResourceCache.InvalidateCache(id);
-                        }
+                        _genericResourceCache.InvalidateCache(id);
                     }
                 }
             };

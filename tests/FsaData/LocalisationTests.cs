@@ -47,6 +47,7 @@ namespace FsaDataRecorderStyx.Tests.FsaData
             Assert.False(loc.Add("de", "Menu.Start", "Anders"));
             Assert.True(loc.Add("fr", "Menu.Start", "Démarrer {0}"));
             Assert.True(loc.Add("de", "Menu.Stop", "Stopp"));
+            Assert.True(loc.Add("de", "Lane.description", "Bahn"));
 
             Assert.Equal("Start {0}", loc.Translate("de", "Menu.Start"));
             Assert.Equal("Démarrer 3", loc.TranslateFmt("fr", "Menu.Start", 3));
@@ -59,6 +60,9 @@ namespace FsaDataRecorderStyx.Tests.FsaData
             Assert.Equal(new Dictionary<string, string> { ["Menu.Start"] = "Start {0}", ["Menu.Stop"] = "Stopp" }, loc.SearchTranslations("de", "menu."));
             Assert.Equal(new[] { "Menu.Stop" }, loc.SearchTranslations("de", "Menu.Sto", MatchType.StartsWith, StringComparison.Ordinal).Keys);
             Assert.Empty(loc.SearchTranslations("de", "menu.", MatchType.Contains, StringComparison.Ordinal));
+            // Equals and EndsWith see the key without its language suffix, and only that suffix goes.
+            Assert.Equal(new[] { "Menu.Stop" }, loc.SearchTranslations("de", "menu.stop", MatchType.Equals).Keys);
+            Assert.Equal(new[] { "Lane.description" }, loc.SearchTranslations("de", "description", MatchType.EndsWith).Keys);
 
             var culture = CultureInfo.CurrentCulture;
             try

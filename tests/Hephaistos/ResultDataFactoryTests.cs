@@ -1,4 +1,5 @@
 using Artemis.ComponentLibrary.Common.Models.ExerciseResults.PopupMilitaryExercise;
+using Artemis.ComponentLibrary.Common.Models.ParameterResults;
 using Hephaistos.Common.Exceptions;
 using Hephaistos.Common.ResultData;
 using Newtonsoft.Json.Linq;
@@ -47,6 +48,30 @@ public class ResultDataFactoryTests
         Assert.Equal("ScoreBoard", current.FaceSelector);
         Assert.Empty(current.Totals);
         Assert.Empty(current.TargetSpecificResultData[0].TotalStrings);
+
+        // A result this build writes is current: read back, its face stays as written.
+        var written = new PopupMilitaryExerciseResultData { FaceSelector = "ScoreBoard", FaceSpecificData = "{\"Rows\":3}" };
+        var reread = Assert.IsType<PopupMilitaryExerciseResultData>(ResultDataFactory.CreateResultDataFromString(ResultDataFactory.SerializeResultData(written)));
+        Assert.Equal(("ScoreBoard", "{\"Rows\":3}"), (reread.FaceSelector, reread.FaceSpecificData));
+    }
+
+    // Parameter results written before 2025.3.0-alpha.615 keep their values in today's Result.
+    [Fact]
+    public void Old_parameter_results_are_read_into_their_current_result()
+    {
+        var mpi = ReadOld<ParameterResultMPI>(new JObject { ["XInM"] = 0.002, ["YInM"] = -0.001 });
+        Assert.Equal((0.002, -0.001), (mpi.Result.XInM, mpi.Result.YInM));
+        var cloud = ReadOld<ParameterResultCloud>(new JObject { ["CenterXInM"] = 0.01, ["CenterYInM"] = -0.02, ["RadiusInM"] = 0.015 });
+        Assert.Equal((0.01, -0.02, 0.015), (cloud.Result.CenterXInM, cloud.Result.CenterYInM, cloud.Result.RadiusInM));
+        var box = ReadOld<ParameterResultBoundingBox>(new JObject { ["CenterXInM"] = 0.0, ["CenterYInM"] = 1.0, ["WidthInM"] = 2.0, ["HeightInM"] = 4.0 });
+        Assert.Equal((-1.0, 1.0, -1.0, 3.0), (box.Result.MinXInM, box.Result.MaxXInM, box.Result.MinYInM, box.Result.MaxYInM));
+    }
+
+    private static T ReadOld<T>(JObject json) where T : HephaistosResultData
+    {
+        json["ResultDataType"] = typeof(T).AssemblyQualifiedName;
+        json["ProductVersion"] = "2025.2.0";
+        return Assert.IsType<T>(ResultDataFactory.CreateResultDataFromString(json.ToString()));
     }
 
     [Fact]

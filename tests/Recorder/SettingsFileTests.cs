@@ -1,5 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Xml.Linq;
 using FsaDataRecorderStyx.Helpers;
 using FsaLibrary;
 using Microsoft.Extensions.Configuration;
@@ -58,6 +61,21 @@ namespace FsaDataRecorderStyx.Tests.Recorder
 			Assert.Throws<NotSupportedException>(() => UserSettings.Get<int>("Lists:Import:Columns"));
 			Assert.Contains("\"Columns\": 2", File.ReadAllText(path));
 		}
+
+		// P3: the settings dialog offers the disciplines the FSA rules handle, the value taken from
+		// the Tag as for the language (the dialog is WPF, so its XAML is read).
+		[Fact]
+		public void P3_DialogSettings_offers_the_disciplines_of_the_rules()
+		{
+			var xaml = XDocument.Load(Path.Combine(SourceFolder(), "..", "..", "008_FsaDataRecorderStyx", "src", "Views", "DialogSettings.xaml"));
+			XNamespace x = "http://schemas.microsoft.com/winfx/2006/xaml";
+			var box = xaml.Descendants().Single(e => (string)e.Attribute(x + "Name") == "cbDiscipline");
+
+			Assert.Equal("Tag", (string)box.Attribute("SelectedValuePath"));
+			Assert.Equal(new[] { "G300", "P50", "P25" }, box.Elements().Select(item => (string)item.Attribute("Tag")));
+		}
+
+		private static string SourceFolder([CallerFilePath] string file = "") => Path.GetDirectoryName(file);
 
 		/// <summary>
 		/// Keeps a file's content (or its absence) and restores it on Dispose.

@@ -81,6 +81,24 @@ public class AthleteMonitorClientTests(RemoteHost host) : IClassFixture<RemoteHo
         await RemoteHost.Until(() => monitor.LastLogoutTimerReset != null, "logout timer reset");
     }
 
+    // Going from one lane straight to another leaves the old lane: its view data no longer arrives.
+    [Fact]
+    public async Task SwitchingLanesLeavesTheOldLane()
+    {
+        var (client, _, oldController) = await LaneAsync(7);
+        using var _ = client;
+        await host.AthleteMonitorAsync(8);
+        var controller = host.ExerciseController(8);
+
+        await client.ConnectToLane(8);
+        await host.LaneSubscribed(8);
+        client.SetupProgram("{\"Name\":\"Lane 8\"}");
+        await RemoteHost.Until(() => client.CurrentExerciseViewData?.ShootName == "Lane 8", "exercise of the new lane", RemoteHost.Resend(controller));
+        RemoteHost.Resend(oldController)();
+        await Task.Delay(1000);
+        Assert.Equal(8, client.CurrentExerciseViewData!.LaneNumber);
+    }
+
     // While no monitor has answered, both athlete-monitor clients ask for the connection message
     // again on the lane's topic once their infrastructure connection comes back (the watch tower
     // sends its first and timed requests with the lane as payload, the one after a reconnect empty).

@@ -108,7 +108,7 @@ public class ResourceServerClientTests : IClassFixture<ResourceServerSetup>
     }
 
     // S2: a change the server announces through ResourcesServerLibrary evicts the cached user, a
-    // flush empties the cache, and a deletion reaches UsersDeleted with the deleted user.
+    // flush empties the cache, and a deletion reaches UsersDeleted with the deleted user and evicts it.
     [Fact]
     public async Task NotificationsEvictAndFlushTheCache()
     {
@@ -135,9 +135,11 @@ public class ResourceServerClientTests : IClassFixture<ResourceServerSetup>
 
         var deleted = new TaskCompletionSource<List<UserContract>>();
         _setup.Services.GetRequiredService<IResourceServerNotificationClient>().UsersDeleted += (_, list) => deleted.TrySetResult(list);
+        await users.First(search);
         await users.DeleteUser(id);
         var deletedUser = Assert.Single(await deleted.Task.WaitAsync(TimeSpan.FromSeconds(10)));
         Assert.Equal(("S2-1", "Meier"), (deletedUser.UserId, deletedUser.Name));
+        await ResourceServerSetup.Until(async () => (await users.FirstOrFallback(search)).Item?.Name != "Meier", "the deleted user evicted");
     }
 
     // A refused connection raises ResourceServerConnectionException; the fallback variants answer

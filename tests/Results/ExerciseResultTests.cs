@@ -138,9 +138,9 @@ public class ExerciseResultTests : IDisposable
         Assert.Contains("StageTotal: 117", readable);
     }
 
-    // In sighting the last sighting group is shown; it is not a competition group.
+    // In sighting the last sighting group is shown, single or multi stage; it is not a competition group.
     [Fact]
-    public void Multi_stage_in_sighting_shows_the_sighting_group()
+    public void Single_and_multi_stage_in_sighting_show_the_sighting_group()
     {
         var multi = MultiStage(ExerciseState.InSighting);
 
@@ -150,6 +150,15 @@ public class ExerciseResultTests : IDisposable
         Assert.Equal(["8.5"], view.ShotsInGroup.Select(s => s.Scores[0]));
         Assert.Equal(-1, view.CurrentGroupIndex);
         Assert.Contains("CurrentShots: " + Environment.NewLine + "\t1 8.5 ", multi.FormatAsReadableString());
+
+        var single = SingleStage();
+        single.CurrentExerciseState = ExerciseState.InSighting;
+        var singleView = single.GetExerciseViewData(_i18n.Translation);
+
+        Assert.True(singleView.IsSighting);
+        Assert.Equal(["9.1"], singleView.ShotsInGroup.Select(s => s.Scores[0]));
+        Assert.Equal(-1, singleView.CurrentGroupIndex);
+        Assert.Contains("CurrentShots: " + Environment.NewLine + "\t1 9.1 ", single.FormatAsReadableString());
     }
 
     // Deferred groups show the shots up to ShowIndex; the hidden ones become dummy shots and are
@@ -234,6 +243,11 @@ public class ExerciseResultTests : IDisposable
             new ExerciseResultData { PrintStreamData = "Total 98" + nl + "123456789" }
                 .GetPrintStreamDataCopy(new PrintStreamFormatterConfiguration { ColumnFormat = ColumnFormatType.LeftAndRight, PrintWidth = 18 }));
         Assert.Empty(result.GetPrintStreamDataCopy(new PrintStreamFormatterConfiguration { ColumnFormat = ColumnFormatType.NoPrinting }));
+        // A line one character shorter than its column or the print width ends in the mark too.
+        Assert.Equal(["1234567 C" + nl], new ExerciseResultData { PrintStreamData = "12345678" }
+            .GetPrintStreamDataCopy(new PrintStreamFormatterConfiguration { ColumnFormat = ColumnFormatType.Left, PrintWidth = 18 }));
+        Assert.Equal(["0123456789ABCDEF C" + nl], new ExerciseResultData { PrintStreamData = "0123456789ABCDEFG" }
+            .GetPrintStreamDataCopy(new PrintStreamFormatterConfiguration { ColumnFormat = ColumnFormatType.Right, PrintWidth = 18 }));
     }
 
     // A6: stored result JSON is read back as the type named in it, nested parameter results

@@ -227,6 +227,10 @@ namespace Artemis.RemoteControl.Client.AthleteMonitor
         return;
       }
 
+      // Switching straight from one lane to another tears the old lane down first.
+      if (_lane != -1)
+        Disconnect();
+
       // The lane is published before any subscriptions exist, so early listeners may see the new
       // lane before its data arrives.
       _lane = lane;

@@ -55,13 +55,13 @@ namespace FsaDataRecorderStyx.Views
 
         private void buttonOk_Click(object sender, RoutedEventArgs e)
         {
-            // DisziplinKey is not read back here, so the caller keeps its old value.
             DialogResult = true;
             SqlServerInstance = GetCleanedSqlInstanceName(txSqlInstanceName.Text);
             ProcessDemoShots = cbProcessDemoShots.IsChecked ?? false;
             LaneRange = txTargetRange.Text;
             // The language is the two-letter Tag, such as "fr".
             CurrLanguage = cbLanguage.SelectedValue.ToString();
+            DisziplinKey = cbDiscipline.SelectedValue.ToString();
         }
 
         private string GetHostNameFromInstanceStr(string input)

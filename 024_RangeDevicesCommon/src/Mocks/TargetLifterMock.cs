@@ -158,15 +158,13 @@ namespace RangeDevices.Common.Mocks
 
         public Task Calibrate()
         {
-            // NotOperational blocks MoveToPositionInM, so this call returns before the timer
-            // starts and calibration does not go ahead.
+            // NotOperational while calibrating; MoveToPositionInM lets the calibration move go ahead.
             CurrentState = TargetLifterState.NotOperational;
             TargetLifterStateChanged?.Invoke(this, CurrentState);
             _stateToReach = TargetLifterState.InPosition;
             Log.Information("{Description}: calibrating..", Description);
             _calibrating = true;
-            // Calibration ignores _positionInMToReach, so the timer delay is computed from
-            // whatever target the previous move left behind.
+            _positionInMToReach = MaximumPosition;
             MoveToPositionInM(MaximumPosition, 0.05);
             return Task.CompletedTask;
         }
@@ -288,7 +286,7 @@ namespace RangeDevices.Common.Mocks
 
         private void MoveToPositionInM(double position, double speedInMperS = 0.1)
         {
-            if (CurrentState is TargetLifterState.NotOperational or TargetLifterState.InMaintenancePosition)
+            if (!_calibrating && CurrentState is TargetLifterState.NotOperational or TargetLifterState.InMaintenancePosition)
             {
                 Log.Warning("{Description} is {status} and will not move until operation is resumed.", Description, CurrentState);
                 return;

@@ -103,9 +103,9 @@ namespace Artemis.ComponentLibrary.Common.Models.ExerciseResults
                         {
                             if (sb.Length >= 2)
                             {
-                                // The index comes from columnWidth, not from the line length, so
-                                // it lies inside the builder only because the line is longer than
-                                // columnWidth - 2.
+                                // A line one character shorter than the column is lengthened by
+                                // one, so the mark ends at the column's last position.
+                                sb.Length = Math.Max(sb.Length, columnWidth);
                                 sb[columnWidth - 2] = ' ';
                                 sb[columnWidth - 1] = 'C';
                             }
@@ -125,6 +125,7 @@ namespace Artemis.ComponentLibrary.Common.Models.ExerciseResults
                         {
                             if (sb.Length >= 2)
                             {
+                                sb.Length = Math.Max(sb.Length, configuration.PrintWidth);
                                 sb[configuration.PrintWidth - 2] = ' ';
                                 sb[configuration.PrintWidth - 1] = 'C';
                             }

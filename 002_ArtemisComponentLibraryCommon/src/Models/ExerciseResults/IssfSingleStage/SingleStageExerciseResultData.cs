@@ -106,7 +106,7 @@ namespace Artemis.ComponentLibrary.Common.Models.ExerciseResults.IssfSingleStage
                          "GroupTotals: " + FormatTotals() + Environment.NewLine +
                          "Total: " + TotalString + Environment.NewLine +
                          "CurrentShots: " + Environment.NewLine;
-            if (CurrentExerciseState == ExerciseState.NoExercise)
+            if (CurrentExerciseState == ExerciseState.InSighting)
             {
                 // In sighting state at least one sighting group must exist; Last() throws on an
                 // empty list.
@@ -172,7 +172,7 @@ namespace Artemis.ComponentLibrary.Common.Models.ExerciseResults.IssfSingleStage
                 SessionId = UserSessionInformation?.SessionId ?? Guid.Empty,
                 ExerciseAssignmentId = ExerciseAssignmentId,
                 ExerciseState = CurrentExerciseState,
-                IsSighting = CurrentExerciseState == ExerciseState.NoExercise,
+                IsSighting = CurrentExerciseState == ExerciseState.InSighting,
                 LaneNumber = FiringPoint,
                 PracticeName = string.Empty,
                 ShootName = ExerciseName,
@@ -211,7 +211,7 @@ namespace Artemis.ComponentLibrary.Common.Models.ExerciseResults.IssfSingleStage
             // last competition group, and a shoot-off group overrides it whenever one exists.
             // Sighting groups must not be empty, because Last() runs before the state check.
             GroupData currentGroup = SightingShots.Last();
-            if (CurrentExerciseState != ExerciseState.NoExercise)
+            if (CurrentExerciseState != ExerciseState.InSighting)
             {
                 currentGroup = CompetitionGroups.LastOrDefault();
                 if (ShootOffShots.Count > 0)

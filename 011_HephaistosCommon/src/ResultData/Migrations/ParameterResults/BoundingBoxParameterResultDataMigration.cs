@@ -5,7 +5,7 @@ using NuGet.Versioning;
 namespace Hephaistos.Common.ResultData.Migrations.ParameterResults;
 
 /// <summary>
-/// Turns the older centre and size fields into a Result object with corner coordinates.
+/// Turns the older centre and size fields into a Result object with the box's limits (BoundingBoxResult).
 /// </summary>
 internal class BoundingBoxParameterResultDataMigration : IHephaistosResultDataMigration
 {
@@ -30,14 +30,13 @@ internal class BoundingBoxParameterResultDataMigration : IHephaistosResultDataMi
 			double width = resultData["WidthInM"].Value<double>();
 			double height = resultData["HeightInM"].Value<double>();
 
-			// Example: centre (0,0) with width 2 and height 4 gives TopLeft (1,2) and BottomRight
-			// (-1,-2).
+			// Example: centre (0,0) with width 2 and height 4 gives Max (1,2) and Min (-1,-2).
 			resultData["Result"] = JObject.FromObject(new
 			{
-				TopLeftX = centerX + width/2,
-				TopLeftY = centerY + height/2,
-				BottomRightX = centerX - width/2,
-				BottomRightY = centerY - height/2,
+				MaxXInM = centerX + width/2,
+				MaxYInM = centerY + height/2,
+				MinXInM = centerX - width/2,
+				MinYInM = centerY - height/2,
 			});
 
 			resultData.Remove("CenterXInM");

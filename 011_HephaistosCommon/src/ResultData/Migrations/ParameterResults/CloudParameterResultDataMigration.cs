@@ -5,7 +5,7 @@ using NuGet.Versioning;
 namespace Hephaistos.Common.ResultData.Migrations.ParameterResults;
 
 /// <summary>
-/// Moves the older centre and radius fields into a Result object with X, Y and Radius.
+/// Moves the older centre and radius fields into a Result object (CloudResult).
 /// </summary>
 internal class CloudParameterResultDataMigration : IHephaistosResultDataMigration
 {
@@ -26,9 +26,9 @@ internal class CloudParameterResultDataMigration : IHephaistosResultDataMigratio
 		{
 			resultData["Result"] = JObject.FromObject(new
 			{
-				X = resultData["CenterXInM"].Value<double>(),
-				Y = resultData["CenterYInM"].Value<double>(),
-				Radius = resultData["RadiusInM"].Value<double>()
+				CenterXInM = resultData["CenterXInM"].Value<double>(),
+				CenterYInM = resultData["CenterYInM"].Value<double>(),
+				RadiusInM = resultData["RadiusInM"].Value<double>()
 			});
 
 			resultData.Remove("CenterXInM");

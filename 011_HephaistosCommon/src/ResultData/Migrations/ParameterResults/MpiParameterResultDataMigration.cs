@@ -5,7 +5,7 @@ using NuGet.Versioning;
 namespace Hephaistos.Common.ResultData.Migrations.ParameterResults;
 
 /// <summary>
-/// Moves the older XInM and YInM fields into a Result object with X and Y.
+/// Moves the older XInM and YInM fields into a Result object (MpiResult).
 /// </summary>
 internal class MpiParameterResultDataMigration : IHephaistosResultDataMigration
 {
@@ -26,8 +26,8 @@ internal class MpiParameterResultDataMigration : IHephaistosResultDataMigration
 		{
 			resultData["Result"] = JObject.FromObject(new
 			{
-				X = resultData["XInM"].Value<double>(),
-				Y = resultData["YInM"].Value<double>()
+				XInM = resultData["XInM"].Value<double>(),
+				YInM = resultData["YInM"].Value<double>()
 			});
 
 			resultData.Remove("XInM");
