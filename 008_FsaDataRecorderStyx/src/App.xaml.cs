@@ -79,6 +79,8 @@ namespace FsaDataRecorderStyx
 					// broker of the Kanopus and infrastructure clients, from appsettings.json
 					services.Configure<NorroZa.Mqtt.Kanopus.ProjectSettings.KanopusNorroZaSettings>(hostContext.Configuration.GetSection("KanopusNorroZaSettings"));
 					services.Configure<NorroZa.Mqtt.Infrastructure.ProjectSettings.InfrastructureNorroZaSettings>(hostContext.Configuration.GetSection("InfrastructureNorroZaSettings"));
+					// address of the range operations service, from appsettings.json
+					services.Configure<RangeOperations.Client.ProjectSettings.RangeOperationsClientSettings>(hostContext.Configuration.GetSection("RangeOperationsClientSettings"));
 
 
 

@@ -15,6 +15,7 @@ using RangeOperations.Common.Models;
 using RangeOperations.Common.Models.Contracts;
 using RangeOperations.Common.Models.Errors;
 using RangeOperations.Common.ServiceInteraction;
+using ResourceServer.Common.Models;
 using Serilog;
 using ServiceInteractions.Domain.Communicator.Mqtt;
 
@@ -138,6 +139,22 @@ namespace RangeOperations.Client
 
 			await EnsureSuccess(response, $"Reading the exercise data of assignment {exerciseAssignmentId}");
 			return JsonSerializer.Deserialize<ExerciseDataWithActiveConnection>(await response.Content.ReadAsStringAsync(),
+				SystemTextOptions.Options);
+		}
+
+		/// <summary>
+		/// Null when the service holds no result for the lane (404).
+		/// </summary>
+		public new async Task<SingleItemResponse<ExerciseResponse>> GetExerciseLaneResult(int lane)
+		{
+			using var response = await HttpClient.GetAsync($"/api/v1/exercise/get-exercise-lane-result/{lane}");
+			if (response.StatusCode == HttpStatusCode.NotFound)
+			{
+				return null;
+			}
+
+			await EnsureSuccess(response, $"Reading the result of lane {lane}");
+			return JsonSerializer.Deserialize<SingleItemResponse<ExerciseResponse>>(await response.Content.ReadAsStringAsync(),
 				SystemTextOptions.Options);
 		}
 

@@ -1,8 +1,10 @@
 // Stands in for the range operations service, which is not in the code. An ASP.NET Core minimal
 // API on 127.0.0.1 serving the routes RangeOperations.Client calls (user sessions per lane,
-// suspended exercises, active exercise collections, exercise data with active connection, result
-// signing), answering from what it was sent; and 028's RangeOperationsNotificationServerLibrary on
-// the broker for the readiness state and change events.
+// suspended exercises, active exercise collections, exercise data with active connection, the
+// exercise result of a lane, result signing), answering from what it was sent or loaded (--data);
+// the result of a lane is stored by a PUT of its route, and a lane without one answers 404; and
+// 028's RangeOperationsNotificationServerLibrary on the broker for the readiness state and change
+// events.
 
 using System.Text.Json;
 using System.Text.Json.Nodes;
@@ -10,6 +12,7 @@ using Framework.Json.SystemText;
 using RangeOperations.Common.Models;
 using RangeOperations.Common.Models.Contracts;
 using RangeOperations.Common.Models.Contracts.Signing;
+using ResourceServer.Common.Models;
 
 namespace RangeOperations.Server;
 
@@ -60,6 +63,10 @@ public static class RangeOperationsServer
             var data = store.GetExerciseForAssignment(assignmentId);
             return data == null ? Results.NotFound() : Json(data);
         });
+        app.MapGet("/api/v1/exercise/get-exercise-lane-result/{lane:int}", (int lane) =>
+            store.GetLaneResult(lane) is { } result ? Json(SingleItemResponse<ExerciseResponse>.Build(result)) : Results.NotFound());
+        app.MapPut("/api/v1/exercise/get-exercise-lane-result/{lane:int}", (HttpRequest request, int lane) =>
+            Answer(request, (ExerciseResponse body) => store.SetLaneResult(lane, body)));
 
         app.MapGet("/api/v1/exerciseresultsigning/get-signed-exercise-result/{exerciseId:guid}", (Guid exerciseId) =>
             Answer(() => Json(store.Sign(exerciseId))));

@@ -1,6 +1,7 @@
 // Stands in for the state the range operations service keeps: the user session of each lane, the
-// exercises with their result data and active connection, the active exercise collections and the
-// key exercise results are signed with. It holds only what it was sent or loaded.
+// exercises with their result data and active connection, the active exercise collections, the
+// exercise result of each lane and the key exercise results are signed with. It holds only what it
+// was sent or loaded.
 
 using System.Security.Cryptography;
 using System.Text;
@@ -10,6 +11,7 @@ using Artemis.Common.DataModels;
 using Framework.Json.SystemText;
 using RangeOperations.Common;
 using RangeOperations.Common.Models;
+using RangeOperations.Common.Models.Contracts;
 using RangeOperations.Common.Models.Contracts.Signing;
 using RangeOperations.Common.Models.Errors;
 using RangeOperations.Common.ServiceInteraction;
@@ -54,14 +56,16 @@ public class RangeOperationsStore
     private readonly Dictionary<int, LaneSession> _sessions = new();
     private readonly Dictionary<Guid, StoredExercise> _exercises = new();
     private readonly Dictionary<int, ActiveExerciseCollection> _collections = new();
+    private readonly Dictionary<int, ExerciseResponse> _laneResults = new();
     private RSA? _signingKey;
 
     /// <summary>Change events to be sent on the broker.</summary>
     public event EventHandler<ChangedEventContract>? Changed;
 
     /// <summary>
-    /// Loads "exercises" (StoredExercise list) and "activeExerciseCollections" (lane number, 0 for
-    /// every lane, to ActiveExerciseCollection) from a data file.
+    /// Loads "exercises" (StoredExercise list), "activeExerciseCollections" (lane number, 0 for
+    /// every lane, to ActiveExerciseCollection) and "laneResults" (lane number to ExerciseResponse)
+    /// from a data file.
     /// </summary>
     public void Load(JsonNode data)
     {
@@ -71,6 +75,11 @@ public class RangeOperationsStore
         {
             foreach (var (lane, collection) in collections)
                 SetActiveExerciseCollection(int.Parse(lane), collection!.Deserialize<ActiveExerciseCollection>(SystemTextOptions.Options)!);
+        }
+        if (data["laneResults"] is JsonObject laneResults)
+        {
+            foreach (var (lane, result) in laneResults)
+                SetLaneResult(int.Parse(lane), result!.Deserialize<ExerciseResponse>(SystemTextOptions.Options)!);
         }
     }
 
@@ -171,6 +180,21 @@ public class RangeOperationsStore
             return _collections.GetValueOrDefault(lane) ?? _collections.GetValueOrDefault(0)
                 ?? new ActiveExerciseCollection { Type = ExerciseCollectionType.Empty };
         }
+    }
+
+    /// <summary>
+    /// The exercise result of a lane, its Data the result JSON.
+    /// </summary>
+    public void SetLaneResult(int lane, ExerciseResponse result)
+    {
+        lock (_lock)
+            _laneResults[lane] = result;
+    }
+
+    public ExerciseResponse? GetLaneResult(int lane)
+    {
+        lock (_lock)
+            return _laneResults.GetValueOrDefault(lane);
     }
 
     public void SetSigningKey(string privateKeyPem)

@@ -17,6 +17,7 @@ using Microsoft.Extensions.Logging;
 using Newtonsoft.Json;
 using NorroZa.Mqtt.Kanopus.KanopusClient;
 using RangeDevices.Common.Models;
+using RangeOperations.Client;
 using ServiceInteractions.Domain.Communicator.Mqtt;
 using StyxModels;
 using UtilitiesCore;
@@ -64,6 +65,7 @@ namespace FsaDataRecorderStyx.ViewModel
 			StartCommand = new RelayCommand(Start);
 			StopCommand = new RelayCommand(Stop);
 			SettingsCommand = new RelayCommand(ShowSettings);
+			RecoverAllCommand = new AsyncRelayCommand(RecoverAll);
 		}
 
 		public ObservableCollection<LogEntry> ShotImportLines { get; } = new ObservableCollection<LogEntry>();
@@ -72,6 +74,7 @@ namespace FsaDataRecorderStyx.ViewModel
 		public ICommand StartCommand { get; }
 		public ICommand StopCommand { get; }
 		public ICommand SettingsCommand { get; }
+		public ICommand RecoverAllCommand { get; }
 
 		public void Startup()
 		{
@@ -163,6 +166,63 @@ namespace FsaDataRecorderStyx.ViewModel
 			{
 				_logger.LogError(ex, "Result could not be saved: {Json}", json);
 				AddLine(ShotImportLines, $"Error: {ex.Message}");
+			}
+		}
+
+		/// <summary>
+		/// Shows the lanes of AppSettings:LaneRange as one block to choose from and recovers the
+		/// chosen lanes' results.
+		/// </summary>
+		private async Task RecoverAll()
+		{
+			var lanes = NumberRange.GetNumbers(_laneRange);
+			if (lanes == null || lanes.Count == 0)
+			{
+				AddLine(ShotImportLines, $"Lane range '{_laneRange}' is not valid");
+				return;
+			}
+
+			var dlg = new DialogTargetSelect
+			{
+				Owner = Application.Current.MainWindow,
+				TargetFrom = lanes.First(),
+				TargetTo = lanes.Last(),
+			};
+			if (dlg.ShowDialog() != true) return;
+
+			var first = dlg.FirstSelectedTarget;
+			var last = dlg.LastSelectedTarget;
+			await Task.Run(() => RecoverLanes(first, last));
+		}
+
+		/// <summary>
+		/// Asks range operations for the result of each lane from firstLane to lastLane and saves it
+		/// as an imported result is saved; a lane without a result or a refused request gets a line
+		/// of its own.
+		/// </summary>
+		public async Task RecoverLanes(int firstLane, int lastLane)
+		{
+			var rangeOperations = _serviceProvider.GetRequiredService<IRangeOperationsClient>();
+			for (var lane = firstLane; lane <= lastLane; lane++)
+			{
+				string json;
+				try
+				{
+					json = (await rangeOperations.GetExerciseLaneResult(lane))?.Item?.Data;
+				}
+				catch (Exception ex)
+				{
+					_logger.LogError(ex, "Result of lane {Lane} could not be read", lane);
+					AddLine(ShotImportLines, $"Lane {lane}: request refused: {ex.Message}");
+					continue;
+				}
+
+				if (string.IsNullOrEmpty(json))
+				{
+					AddLine(ShotImportLines, $"Lane {lane}: no result");
+					continue;
+				}
+				OnHephaistosResultReceived(this, json);
 			}
 		}
 
