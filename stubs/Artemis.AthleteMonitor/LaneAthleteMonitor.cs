@@ -3,7 +3,9 @@
 // AthleteMonitorSetupConfiguration, AthleteMonitorControl and AthleteMonitorStatus server
 // libraries over a MqttServiceServerCommunicator (service "athletemonitor"), 006's
 // ControllerServiceConnection server library over a MqttExplicitSubscriptionServerCommunicator,
-// and 025's ConnectionMessageService for the hardware connection message.
+// and 025's ConnectionMessageService for the hardware connection message. Its infrastructure
+// client (037) presents the monitor application as "athletemonitor.application" with the serial
+// of the connection message as MAC, so its connection status is stored under both.
 
 using Artemis.ComponentLibrary.Common.Models;
 using Artemis.ServiceInteractionLibraries.AthleteMonitorControllLibrary;
@@ -11,13 +13,23 @@ using Artemis.ServiceInteractionLibraries.AthleteMonitorSetupConfigurationLibrar
 using Artemis.ServiceInteractionLibraries.AthleteMonitorStatusLibrary;
 using Artemis.ServiceInteractionLibraries.ControllerServiceConnectionLibrary;
 using Artemis.ServiceInteractionLibraries.UserSessionLibrary;
+using Framework.Json.SystemText;
+using Microsoft.Extensions.DependencyInjection;
 using NorroZa.Common.Interfaces;
+using NorroZa.Mqtt.Common.Decorators;
+using NorroZa.Mqtt.Common.ProjectSettings;
+using NorroZa.Mqtt.Infrastructure;
 using NorroZa.Mqtt.Infrastructure.InfrastructureClient;
+using NorroZa.Mqtt.Infrastructure.ProjectSettings;
 using RangeDevices.Common.Models;
 using RangeDevices.MinionSupport;
 using Serilog;
 using ServiceInteractions.Domain.Communicator.Mqtt;
+using Telvedor.Common;
+using Telvedor.Common.Hostname;
+using Telvedor.Common.Interfaces;
 using Telvedor.Common.Network;
+using Telvedor.Common.ServiceInformations;
 
 namespace Artemis.AthleteMonitor;
 
@@ -54,6 +66,27 @@ public sealed class LaneAthleteMonitor
         Lane = lane;
         _factoryDefaults = factoryDefaults;
         Settings = Copy(factoryDefaults);
+    }
+
+    /// <summary>
+    /// The services of the monitor application's infrastructure client: 037's client with the
+    /// serial as MAC (an empty serial: the MAC of the first network interface) and the athlete
+    /// monitor application name, whose connection status (and last will) goes out retained on
+    /// discovery/connectionstatus/{serial}/athletemonitor.application.
+    /// </summary>
+    public static ServiceProvider InfrastructureServices(MqttNorroZaSettings broker, string serial)
+    {
+        var services = new ServiceCollection();
+        services.Configure<InfrastructureNorroZaSettings>(s => s.MqttNorroZaSettings = broker);
+        services.AddNakedInfrastructureNorroZaForSimpleApplications(AthleteMonitorApplication.ServiceName);
+        services.AddSingleton<IMacAddressResolver>(string.IsNullOrEmpty(serial) ? new SimpleMacAddressResolver() : new SimpleMacAddressResolver(serial));
+        services.AddSingleton<IHostnameResolver>(new SimpleHostnameResolver(Environment.MachineName));
+        services.AddSingleton<IServiceInformationResolver>(new SimpleServiceInformationResolver(
+            new ServiceInformation(AthleteMonitorApplication.ServiceName, "Athlete monitor", string.Empty)));
+        // Registered after the naked registration's empty decorator, so this one is resolved.
+        services.AddSingleton<IServiceDiscoveryMqttDecorator, ServiceDiscoveryMqttDecoratorDefault>();
+        services.TryAddSystemTextJsonSerialization();
+        return services.BuildServiceProvider();
     }
 
     /// <summary>

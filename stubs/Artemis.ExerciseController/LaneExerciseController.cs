@@ -2,7 +2,8 @@
 // controller (012's HephaistosControllerAbstract) runs one exercise at a time and is served on the
 // broker through the code's own server halves: 012's HephaistosControllerMqttServer and 006's
 // ExerciseControllerServerLibrary (print stream) over a MqttExplicitSubscriptionServerCommunicator
-// (service "exercise").
+// (service "exercise"). With its view data it publishes its result data: the exercise's
+// single-stage result (002), serialised by 011's ResultDataFactory.
 
 using System.Collections.Concurrent;
 using System.Text.Json;
@@ -12,11 +13,13 @@ using Artemis.Common.DataModels.ViewModels;
 using Artemis.Common.TypeDefinitions;
 using Artemis.ComponentLibrary.Common.Models.EventPayloads;
 using Artemis.ComponentLibrary.Common.Models.ExerciseCommandButtons;
+using Artemis.ComponentLibrary.Common.Models.ExerciseResults.IssfSingleStage;
 using Artemis.ServiceInteractionLibraries.ExerciseControllerLibrary;
 using Framework.Json.SystemText;
 using Hephaistos.Common.Exceptions;
 using Hephaistos.Common.Models;
 using Hephaistos.Common.Models.EventPayloads;
+using Hephaistos.Common.ResultData;
 using Hephaistos.Controller;
 using NorroZa.Common.Interfaces;
 using RangeDevices.Common.Models;
@@ -31,6 +34,7 @@ public sealed class LaneExerciseController : HephaistosControllerAbstract
     private readonly ExerciseControllerServerLibrary _printLibrary = new();
     private List<ExerciseCommandButtonAbstract> _commands = new();
     private ExerciseViewData _viewData;
+    private SingleStageExerciseResultData? _result;
     private int _shotCount;
 
     public int Lane { get; }
@@ -115,6 +119,14 @@ public sealed class LaneExerciseController : HephaistosControllerAbstract
             IsSighting = true,
             TargetsViewData = [new TargetViewData { TargetIdent = 1, TargetPictureId = Guid.NewGuid() }],
         };
+        _result = new SingleStageExerciseResultData
+        {
+            Id = _viewData.ExerciseId,
+            ExerciseName = _viewData.ShootName,
+            FiringPoint = Lane,
+            SightingShots = [new SightingGroupData()],
+            CompetitionGroups = [new GroupData()],
+        };
         _commands =
         [
             new ChangeExerciseStateCommand(ExerciseState.InCompetition),
@@ -169,6 +181,7 @@ public sealed class LaneExerciseController : HephaistosControllerAbstract
             TargetPictureId = _viewData.TargetsViewData.FirstOrDefault()?.TargetPictureId ?? Guid.Empty,
         };
         _viewData.ExerciseEmpty = false;
+        (_viewData.IsSighting ? _result!.SightingShots[0] : _result!.CompetitionGroups[0]).Shots.Add(shot);
         Fire("Artemis.Target.CrossShotReceived", JsonSerializer.Serialize(shot, SystemTextOptions.Options));
         PublishViewData();
         await Print($"Shot {shot.ShotNumber}: {shot.Scores[0]}");
@@ -179,7 +192,26 @@ public sealed class LaneExerciseController : HephaistosControllerAbstract
     private void Fire(string eventType, string payload) =>
         FireControllerEvent(new HephaistosEvent { Sender = ControllerId, EventType = eventType, Payload = payload });
 
-    private void PublishViewData() => FireControllerViewDataChangedEvent(Serialize(_viewData));
+    /// <summary>
+    /// Publishes the view data and, once an exercise was set up, its result: state, assignment and
+    /// shots as they are now, the competition shots' scores added up as total.
+    /// </summary>
+    private void PublishViewData()
+    {
+        FireControllerViewDataChangedEvent(Serialize(_viewData));
+        if (_result == null)
+            return;
+        var competition = _result.CompetitionGroups[0].Shots;
+        _result.CurrentExerciseState = _viewData.ExerciseState;
+        _result.ExerciseAssignmentId = _viewData.ExerciseAssignmentId;
+        _result.ExerciseEmpty = _viewData.ExerciseEmpty;
+        _result.LastShot = competition.Concat(_result.SightingShots[0].Shots).MaxBy(shot => shot.ShotNumber)!;
+        _result.NrOfCompetitionShots = competition.Count;
+        _result.Totals = [competition.Sum(shot => shot.ScoreValue)];
+        _result.TotalStrings = [_result.Totals[0].ToString("0.0", System.Globalization.CultureInfo.InvariantCulture)];
+        _result.TotalString = _result.TotalStrings[0];
+        FireControllerDataChangedEvent(ResultDataFactory.SerializeResultData(_result));
+    }
 
     private static string Serialize(ExerciseViewData viewData) => JsonSerializer.Serialize(viewData, SystemTextOptions.Options);
 }

@@ -2,14 +2,21 @@
 // devices), which are not in the code. The devices are the simulators of RangeDevices.Common; they
 // are served through the code's own server halves: the minion support server libraries over a
 // MqttServiceServerCommunicator, and the device inventory and device monitoring server libraries
-// over MqttExplicitSubscriptionServerCommunicators.
+// over MqttExplicitSubscriptionServerCommunicators. At a 10 m position the target device also has
+// the paper feed: 025's PaperFeedServerLibrary and the maintenance function
+// "TargetDevice.PaperFeedMoveMultiple" both move it.
 
+using System.Text.Json;
 using Artemis.Common.DataModels;
 using Artemis.Common.TypeDefinitions;
+using Framework.Json.SystemText;
 using NorroZa.Common.Interfaces;
 using RangeDevices.Common.DeviceInterfaces;
+using RangeDevices.Common.Functions;
+using RangeDevices.Common.Functions.ParameterClasses;
 using RangeDevices.Common.Mocks;
 using RangeDevices.Common.Models;
+using RangeDevices.MinionSupport.ServiceInteractionLibraries.PaperFeed;
 using RangeDevices.MinionSupport.ServiceInteractionLibraries.RunningTarget;
 using RangeDevices.MinionSupport.ServiceInteractionLibraries.ShotDetection;
 using RangeDevices.MinionSupport.ServiceInteractionLibraries.TargetChanger;
@@ -26,6 +33,8 @@ namespace RangeDevices.DeviceService;
 
 public sealed class LaneDeviceService
 {
+    public const string PaperFeedFunction = "TargetDevice.PaperFeedMoveMultiple";
+
     private readonly INorroZaClient _client;
     private readonly int _lane;
     private readonly string _position;
@@ -42,6 +51,10 @@ public sealed class LaneDeviceService
 
     public DeviceInventoryServerLibrary Inventory { get; } = new();
     public DeviceMonitoringServerLibrary Monitoring { get; } = new();
+    public PaperFeedServerLibrary PaperFeed { get; } = new();
+    /// <summary>Paper feed moves the target device made.</summary>
+    public int PaperFeedMoves => _paperFeedMoves;
+    private int _paperFeedMoves;
 
     public LaneDeviceService(INorroZaClient client, int lane, string position, string serviceName)
     {
@@ -58,6 +71,15 @@ public sealed class LaneDeviceService
         Target = new ShotDetectionSystemMock(position);
         foreach (IRangeDevice device in new IRangeDevice[] { Lifter, Hider, RunningTarget, Changer, Effects, Target })
             _devices.Add(position + "/" + device.Description, device);
+        if (position == "10m")
+        {
+            Target.AvailableMaintenanceFunctions.Add(new MaintenanceFunctionDescriptor
+            {
+                Id = PaperFeedFunction,
+                Name = "i18n.Generic.PaperFeed",
+                ParameterDescriptor = typeof(SimpleIntegerParameter).FullName!,
+            });
+        }
     }
 
     public void Start()
@@ -70,6 +92,20 @@ public sealed class LaneDeviceService
         StartRunningTarget(communicator);
         StartTargetChanger(communicator);
         StartEffects(communicator);
+        if (_position == "10m")
+        {
+            PaperFeed.ExecutePaperFeed.ActionListChanged += (_, actions) => actions.ForEach(action => MovePaperFeed(action.Properties.NumberOfFeeds));
+            PaperFeed.InitializeWithCommunicator(communicator);
+        }
+    }
+
+    private void MovePaperFeed(int times)
+    {
+        for (var i = 0; i < times; i++)
+        {
+            Target.PaperfeedMove();
+            Interlocked.Increment(ref _paperFeedMoves);
+        }
     }
 
     private void StartInventoryAndMonitoring()
@@ -77,8 +113,13 @@ public sealed class LaneDeviceService
         var lane = new Positioning { Lane = _lane };
         Inventory.ExecuteMaintenanceFunction.ActionListChanged += (_, actions) => actions.ForEach(action =>
         {
-            if (_devices.TryGetValue(action.Properties.DevicePath, out var device))
-                _ = device.ExecuteMaintenanceFunction(action.Properties.MaintenanceFunctionParameters);
+            var parameters = action.Properties.MaintenanceFunctionParameters;
+            if (!_devices.TryGetValue(action.Properties.DevicePath, out var device))
+                return;
+            if (device == Target && parameters.FunctionDescriptor?.Id == PaperFeedFunction && Target.AvailableMaintenanceFunctions.Any(f => f.Id == PaperFeedFunction))
+                MovePaperFeed(JsonSerializer.Deserialize<SimpleIntegerParameter>(parameters.SerializedParameter, SystemTextOptions.Options)!.Value);
+            else
+                _ = device.ExecuteMaintenanceFunction(parameters);
         });
         Inventory.InitializeWithCommunicator(new MqttExplicitSubscriptionServerCommunicator(_client, DeviceInventoryNaming.DomainName, lane), InventoryState());
         Monitoring.InitializeWithCommunicator(new MqttExplicitSubscriptionServerCommunicator(_client, DeviceMonitoringNaming.DomainName, lane), MonitoringState());

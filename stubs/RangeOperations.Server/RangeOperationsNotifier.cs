@@ -1,8 +1,13 @@
 // Stands in for the broker side of the range operations service: 028's
 // RangeOperationsNotificationServerLibrary over a MqttServiceServerCommunicator, publishing the
 // readiness state (not ready while starting, ready once the HTTP routes listen) and the store's
-// change events.
+// change events; and a session started or ended on a lane logs the user in or out at the lane's
+// athlete monitor, through 006's UserSessionClientLibrary on the lane's "athletemonitor"
+// communicator.
 
+using System.Collections.Concurrent;
+using Artemis.ComponentLibrary.Common.Models;
+using Artemis.ServiceInteractionLibraries.UserSessionLibrary;
 using Microsoft.Extensions.Options;
 using NorroZa.Mqtt.Common.ProjectSettings;
 using NorroZa.Mqtt.Kanopus.KanopusClient;
@@ -10,6 +15,7 @@ using NorroZa.Mqtt.Kanopus.ProjectSettings;
 using RangeDevices.Common.Models;
 using RangeOperations.Common.ServiceInteraction;
 using ServiceInteractions.Domain.Communicator.Mqtt;
+using ServiceInteractions.Domain.ServiceTypes.ServiceTypePayloads;
 
 namespace RangeOperations.Server;
 
@@ -17,6 +23,7 @@ public sealed class RangeOperationsNotifier(RangeOperationsStore store, IConfigu
     : IHostedService, IDisposable
 {
     private readonly RangeOperationsNotificationServerLibrary _library = new();
+    private readonly ConcurrentDictionary<int, UserSessionClientLibrary> _athleteMonitors = new();
     private KanopusNorroZaClient? _client;
 
     public async Task StartAsync(CancellationToken cancellationToken)
@@ -37,6 +44,7 @@ public sealed class RangeOperationsNotifier(RangeOperationsStore store, IConfigu
         _library.InitializeWithCommunicator(new MqttServiceServerCommunicator(_client,
             ServiceInteractionServiceNameDefinitions.RangeOperations, new SingletonPositioning()));
         store.Changed += StoreChanged;
+        store.SessionChanged += SessionChanged;
         lifetime.ApplicationStarted.Register(() => SetReady(true));
     }
 
@@ -49,12 +57,37 @@ public sealed class RangeOperationsNotifier(RangeOperationsStore store, IConfigu
     public Task StopAsync(CancellationToken cancellationToken)
     {
         store.Changed -= StoreChanged;
+        store.SessionChanged -= SessionChanged;
         if (_client != null)
             SetReady(false);
         return Task.CompletedTask;
     }
 
     private async void StoreChanged(object? sender, ChangedEventContract change) => await _library.FireChangedEvent(change);
+
+    /// <summary>
+    /// A started session is set on the lane's athlete monitor (a guest with an empty user), an
+    /// ended one cleared; a lane without a monitor lets the request time out.
+    /// </summary>
+    private async void SessionChanged(object? sender, (LaneSession Session, bool Started) change)
+    {
+        var session = change.Session;
+        var library = _athleteMonitors.GetOrAdd(session.Lane, lane =>
+        {
+            var userSession = new UserSessionClientLibrary();
+            userSession.InitializeWithCommunicator(new MqttServiceClientCommunicator(_client!, "athletemonitor", new Positioning { Lane = lane }));
+            return userSession;
+        });
+        var login = change.Started
+            ? new LoginActionContract
+            {
+                LoginAction = LoginActionType.SetSession,
+                SessionData = new UserSessionInformation { SessionId = session.SessionId, UserData = session.User ?? new() },
+                SuppressPredefinedExercise = session.SuppressPredefinedExercise,
+            }
+            : new LoginActionContract { LoginAction = LoginActionType.ClearSession };
+        await library.LoginAction.SetActionListAsync([new ServiceActionContract<LoginActionContract> { Properties = login }], TimeSpan.FromSeconds(10));
+    }
 
     public void Dispose() => _client?.Dispose();
 }

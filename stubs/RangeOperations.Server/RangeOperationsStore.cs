@@ -59,6 +59,9 @@ public class RangeOperationsStore
     /// <summary>Change events to be sent on the broker.</summary>
     public event EventHandler<ChangedEventContract>? Changed;
 
+    /// <summary>A session started (true) or ended (false) on its lane.</summary>
+    public event EventHandler<(LaneSession Session, bool Started)>? SessionChanged;
+
     /// <summary>
     /// Loads "exercises" (StoredExercise list) and "activeExerciseCollections" (lane number, 0 for
     /// every lane, to ActiveExerciseCollection) from a data file.
@@ -94,6 +97,7 @@ public class RangeOperationsStore
                 StartDate = DateTime.UtcNow,
             };
             _sessions[lane] = session;
+            SessionChanged?.Invoke(this, (session, true));
             return session;
         }
     }
@@ -105,6 +109,7 @@ public class RangeOperationsStore
             var session = _sessions.Values.FirstOrDefault(s => s.SessionId == sessionId)
                 ?? throw new RangeOperationsRefusal(404, ApiErrorCodes.ValidationError, $"Session {sessionId} is not running");
             _sessions.Remove(session.Lane);
+            SessionChanged?.Invoke(this, (session, false));
         }
     }
 

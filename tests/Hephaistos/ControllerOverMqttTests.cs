@@ -1,6 +1,9 @@
 using System.Collections.Concurrent;
+using Artemis.Common.TypeDefinitions;
+using Artemis.ComponentLibrary.Common.Models.ExerciseResults.IssfSingleStage;
 using Hephaistos.Common.Models;
 using Hephaistos.Common.Models.EventPayloads;
+using Hephaistos.Common.ResultData;
 using Hephaistos.Controller;
 using Newtonsoft.Json;
 using RangeDevices.Common.Models;
@@ -68,13 +71,14 @@ public class ControllerOverMqttTests
         Assert.Equal("/lane_002", client.ControllerId);
     }
 
+    // The simple result and view data clients follow the exercise controller stand-in of the lane:
+    // its view data, the processed notice and each new result (set up, then after a shot).
     [Fact]
     public async Task Simple_result_and_view_data_clients_follow_the_served_controller()
     {
         await using var broker = await HephaistosBroker.StartAsync();
         var lane = new Positioning { Lane = 6 };
-        _ = new HephaistosControllerMqttServer(new MqttExplicitSubscriptionServerCommunicator(await broker.ConnectKanopusAsync(), "exercise", lane),
-            new LaneExerciseController(new CountingComponentFactory()));
+        new Artemis.ExerciseController.LaneExerciseController(6).Serve(await broker.ConnectKanopusAsync());
         var results = new SimpleHephaistosResultMqttClient(new MqttExplicitSubscriptionClientCommunicator(await broker.ConnectKanopusAsync(), "exercise", lane));
         var views = new SimpleHephaistosViewDataMqttClient(new MqttExplicitSubscriptionClientCommunicator(await broker.ConnectKanopusAsync(), "exercise", lane));
         var viewData = new ConcurrentQueue<string>();
@@ -91,11 +95,17 @@ public class ControllerOverMqttTests
             Id = setupId,
             Receiver = "Controller",
             EventType = "SetupComponent",
-            Payload = JsonConvert.SerializeObject(new SetupComponentPayload { SetupDefinition = "P50" })
+            Payload = JsonConvert.SerializeObject(new SetupComponentPayload { SetupDefinition = "{\"Name\":\"P50\"}", CorrelationId = setupId })
         });
 
-        await Wait.Until(() => processed.Any(p => p.CorrelationId == setupId) && results.CurrentExerciseData == "data:P50" && viewData.Contains("view:P50"));
+        SingleStageExerciseResultData Result() => (SingleStageExerciseResultData)ResultDataFactory.CreateResultDataFromString(results.CurrentExerciseData)!;
+        await Wait.Until(() => processed.Any(p => p.CorrelationId == setupId) && !string.IsNullOrEmpty(results.CurrentExerciseData) && viewData.Any(v => v.Contains("P50")));
         Assert.True(processed.Single(p => p.CorrelationId == setupId).Succeeded);
+        Assert.Equal(("P50", setupId, ExerciseState.InSighting), (Result().ExerciseName, Result().ExerciseAssignmentId, Result().CurrentExerciseState));
+
+        results.SendEvent(new HephaistosEvent { Id = Guid.NewGuid(), EventType = "Artemis.SimulatSingleShot" });
+        await Wait.Until(() => Result().SightingShots[0].Shots.Count == 1);
+        Assert.Equal(10.2m, Result().LastShot.ScoreValue);
         Assert.True(results.Connected);
         Assert.True(views.Connected);
     }

@@ -7,6 +7,7 @@ using Artemis.ExerciseController;
 using Artemis.RemoteControl.Client.AthleteMonitor;
 using Artemis.RemoteControl.Client.AthleteMonitor.WatchTower;
 using Microsoft.Extensions.Options;
+using NorroZa.Mqtt.Infrastructure.InfrastructureClient;
 using RangeDevices.RemoteConnection.Client;
 using RangeOperations.Client;
 using Xunit;
@@ -15,11 +16,12 @@ namespace FsaDataRecorderStyx.Tests.RemoteControl;
 
 public class AthleteMonitorClientTests(RemoteHost host) : IClassFixture<RemoteHost>
 {
-    private async Task<(AthleteMonitorClient Client, LaneAthleteMonitor Monitor, LaneExerciseController Controller)> LaneAsync(int lane)
+    private async Task<(AthleteMonitorClient Client, LaneAthleteMonitor Monitor, LaneExerciseController Controller)> LaneAsync(int lane,
+        IInfrastructureNorroZaClient infrastructure = null)
     {
         var monitor = await host.AthleteMonitorAsync(lane);
         var controller = host.ExerciseController(lane);
-        var client = new AthleteMonitorClient(host.ClientSide, host.ClientInfrastructure, Options.Create(new ArtemisCommonSettings { DeviceIndex = lane }),
+        var client = new AthleteMonitorClient(host.ClientSide, infrastructure ?? host.ClientInfrastructure, Options.Create(new ArtemisCommonSettings { DeviceIndex = lane }),
             new LaneDeviceContainerClient(host.ClientSide), new RangeOperationsClientDummy(), new ExerciseDeviceMonitoringClient(host.ClientSide));
         await client.Initialization!;
         await host.LaneSubscribed(lane);
@@ -27,14 +29,21 @@ public class AthleteMonitorClientTests(RemoteHost host) : IClassFixture<RemoteHo
         return (client, monitor, controller);
     }
 
-    // R1: the client of lane 3 mirrors the lane's view data, commands and hardware connection, and
+    // R1: the client of lane 3 mirrors the lane's view data, commands and hardware connection (after
+    // a reconnect of its infrastructure client, from the monitor's connection status), and
     // ExecuteCommand reaches the exercise controller.
     [Fact]
     public async Task ClientMirrorsLaneAndExecutesCommand()
     {
-        var (client, _, controller) = await LaneAsync(3);
+        var (infrastructure, id) = await host.OwnInfrastructureAsync("remote");
+        var (client, _, controller) = await LaneAsync(3, infrastructure);
         using var _ = client;
         await RemoteHost.Until(() => client.ClientHardwareConnected, "hardware connection message");
+        var hardware = new System.Collections.Concurrent.ConcurrentQueue<bool>();
+        client.HardwareConnectionStatusChanged += (_, connected) => hardware.Enqueue(connected);
+        await host.DropAsync(id);
+        await RemoteHost.Until(() => hardware.Count == 2, "hardware status after the reconnect");
+        Assert.Equal(new[] { false, true }, hardware);
 
         client.SetupProgram("{\"Name\":\"Air rifle 10\"}");
         await RemoteHost.Until(() => client.CurrentExerciseViewData?.ExerciseState == ExerciseState.InSighting && client.CurrentExerciseCommands.Count == 2, "exercise set up", RemoteHost.Resend(controller));

@@ -4,8 +4,6 @@ using Artemis.RemoteControl.Client.AthleteMonitor.WatchTower;
 using Framework.Json.SystemText;
 using Hephaistos.Common.Models;
 using Hephaistos.Controller;
-using RangeDevices.Common.Functions;
-using RangeDevices.Common.Functions.ParameterClasses;
 using RangeDevices.Common.Models;
 using RangeDevices.DeviceService;
 using ServiceInteractions.Domain.Communicator.Mqtt;
@@ -16,14 +14,14 @@ namespace FsaDataRecorderStyx.Tests.RemoteControl;
 
 public class WatchTowerTests(RemoteHost host) : IClassFixture<RemoteHost>
 {
-    // R2: session start with exercise setup and an abort, each a transaction answered by the lane's
-    // athlete monitor and exercise controller.
+    // R2: session start through the range operations stand-in, with exercise setup and an abort,
+    // each a transaction answered by the lane's athlete monitor and exercise controller.
     [Fact]
     public async Task SessionExerciseAndAbortSucceed()
     {
         var monitor = await host.AthleteMonitorAsync(5);
         var controller = host.ExerciseController(5);
-        var rangeOperations = new LaneRangeOperations(host.RangeSide);
+        var rangeOperations = host.RangeOperationsClient(await host.RangeOperationsAsync());
         using var client = new WatchTowerAthleteMonitorClient(host.ClientSide, host.ClientInfrastructure, rangeOperations, 5);
         var sessionKnown = false;
         client.UserSessionInformationChanged += (_, _) => sessionKnown = true;
@@ -56,7 +54,6 @@ public class WatchTowerTests(RemoteHost host) : IClassFixture<RemoteHost>
         var stopped = await client.StopSessionAsync();
         Assert.Equal(SuccessCodeType.Success, stopped.SuccessCode);
         Assert.Null(monitor.CurrentSession);
-        Assert.Equal(new[] { "start lane 5", "stop" }, rangeOperations.Calls);
     }
 
     // A transaction before Connect fails at once; an abort the controller takes but never carries
@@ -90,10 +87,6 @@ public class WatchTowerTests(RemoteHost host) : IClassFixture<RemoteHost>
     public async Task PaperFeedReachesTargetDevice()
     {
         var devices = new LaneDeviceService(host.RangeSide, 10, "10m", "targetdevice");
-        devices.Target.AvailableMaintenanceFunctions.Add(new MaintenanceFunctionDescriptor { Id = "TargetDevice.PaperFeedMoveMultiple" });
-        var feeds = new List<string>();
-        devices.Inventory.ExecuteMaintenanceFunction.ActionListChanged += (_, actions) =>
-            feeds.AddRange(actions.Select(a => a.Properties.MaintenanceFunctionParameters.SerializedParameter));
         using var client = new WatchTowerAthleteMonitorClient(host.ClientSide, 10);
         Assert.False(client.SupportsPaperFeedFunction());
         Assert.False(client.ExecutePaperFeed(3));
@@ -102,8 +95,7 @@ public class WatchTowerTests(RemoteHost host) : IClassFixture<RemoteHost>
         devices.Start();
         await RemoteHost.Until(() => client.SupportsPaperFeedFunction(), "inventory with paper feed");
         Assert.True(client.ExecutePaperFeed(3));
-        await RemoteHost.Until(() => feeds.Count == 1, "paper feed");
-        Assert.Equal(3, JsonSerializer.Deserialize<SimpleIntegerParameter>(feeds[0], SystemTextOptions.Options)!.Value);
+        await RemoteHost.Until(() => devices.PaperFeedMoves == 3, "paper feed");
     }
 
     /// <summary>
