@@ -116,7 +116,7 @@ public sealed class LaneDeviceService
             var parameters = action.Properties.MaintenanceFunctionParameters;
             if (!_devices.TryGetValue(action.Properties.DevicePath, out var device))
                 return;
-            if (device == Target && parameters.FunctionDescriptor?.Id == PaperFeedFunction && Target.AvailableMaintenanceFunctions.Any(f => f.Id == PaperFeedFunction))
+            if (device == Target && parameters.FunctionDescriptor?.Id == PaperFeedFunction)
                 MovePaperFeed(JsonSerializer.Deserialize<SimpleIntegerParameter>(parameters.SerializedParameter, SystemTextOptions.Options)!.Value);
             else
                 _ = device.ExecuteMaintenanceFunction(parameters);

@@ -11,6 +11,7 @@ using Hephaistos.Common.Models;
 using Hephaistos.Common.Models.EventPayloads;
 using Microsoft.Extensions.Options;
 using RangeDevices.RemoteConnection.Client;
+using RangeOperations.Client;
 using RangeOperations.Common.Models;
 using Telvedor.GuiComponents.Common.Interfaces;
 using Telvedor.Services.LanguagesAndTranslation;
@@ -64,24 +65,24 @@ public class LegacyProxyAndMenuTests(RemoteHost host) : IClassFixture<RemoteHost
         await host.AthleteMonitorAsync(8);
         var controller = host.ExerciseController(8);
         using var client = new AthleteMonitorClient(host.ClientSide, host.ClientInfrastructure, Options.Create(new ArtemisCommonSettings { DeviceIndex = 8 }),
-            new LaneDeviceContainerClient(host.ClientSide), new LaneRangeOperations(host.RangeSide), new ExerciseDeviceMonitoringClient(host.ClientSide));
+            new LaneDeviceContainerClient(host.ClientSide), new RangeOperationsClientDummy(), new ExerciseDeviceMonitoringClient(host.ClientSide));
         await client.Initialization!;
         await host.LaneSubscribed(8);
-        var rangeOperations = new LaneRangeOperations(host.RangeSide)
+        var (url, store) = await host.RangeOperationsAsync();
+        var collection = new ActiveExerciseCollection
         {
-            ActiveExerciseCollection = new ActiveExerciseCollection
-            {
-                Type = ExerciseCollectionType.RangeOperationsAssignmentList,
-                Groups =
-                [
-                    new ExerciseDefinitionsGroup
-                    {
-                        Name = "Qualification", Type = "Final",
-                        Exercises = [new ExerciseDefinition { Id = Guid.NewGuid(), Name = "Air rifle", Suspendable = true, Finished = 1, Count = 3 }],
-                    },
-                ],
-            },
+            Type = ExerciseCollectionType.RangeOperationsAssignmentList,
+            Groups =
+            [
+                new ExerciseDefinitionsGroup
+                {
+                    Name = "Qualification", Type = "Final",
+                    Exercises = [new ExerciseDefinition { Id = Guid.NewGuid(), Name = "Air rifle", Suspendable = true, Finished = 1, Count = 3 }],
+                },
+            ],
         };
+        store.SetActiveExerciseCollection(8, collection);
+        var rangeOperations = host.RangeOperationsClient(url);
         var translation = Fake.Of<ITranslationService>((method, args) => method.Name == "Translate" ? $"<{args[0]}>" : null);
         var login = Fake.Of<ILoginGuiController>();
         var handler = new MenuButtonHandlerSam(translation, client, Fake.Of<IResourceService>((_, args) => $"icon {args[0]}"), rangeOperations, login, Fake.Of<INfcGuiController>());
@@ -102,7 +103,7 @@ public class LegacyProxyAndMenuTests(RemoteHost host) : IClassFixture<RemoteHost
 
         await rangeOperations.RequestStartGuestSession(8);
         await RemoteHost.Until(() => handler.SubMenuItems.TryGetValue(0, out var exercises) && exercises.Count == 1, "exercise submenu",
-            () => rangeOperations.RequestStartGuestSession(8));
+            () => store.SetActiveExerciseCollection(8, collection));
         Assert.Equal("<Final>: <Qualification>", handler.SubMenuItems[0][0].Caption);
         Assert.Equal("<Air rifle> (1/3)", handler.SubMenuItems[0][0].ActionButtonsJson[0]!["Caption"]!.ToString());
 

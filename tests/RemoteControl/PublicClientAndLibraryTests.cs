@@ -69,7 +69,7 @@ public class PublicClientAndLibraryTests(RemoteHost host) : IClassFixture<Remote
     public async Task GuestSessionLogsAthleteMonitorIn()
     {
         var monitor = await host.AthleteMonitorAsync(7);
-        var url = await host.RangeOperationsAsync();
+        var (url, _) = await host.RangeOperationsAsync();
         var services = new ServiceCollection();
         services.Configure<KanopusNorroZaSettings>(s => s.MqttNorroZaSettings = host.Broker);
         services.Configure<InfrastructureNorroZaSettings>(s => s.MqttNorroZaSettings = host.Broker);

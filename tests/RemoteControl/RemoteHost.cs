@@ -2,11 +2,8 @@ using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using Artemis.AthleteMonitor;
-using Artemis.Common.DataModels;
-using Artemis.ComponentLibrary.Common.Models;
 using Artemis.ExerciseController;
 using Artemis.ServiceInteractionLibraries.AthleteMonitorSetupConfigurationLibrary;
-using Artemis.ServiceInteractionLibraries.UserSessionLibrary;
 using Framework.Json.SystemText;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Options;
@@ -17,14 +14,9 @@ using NorroZa.Mqtt.Infrastructure.InfrastructureClient;
 using NorroZa.Mqtt.Infrastructure.ProjectSettings;
 using NorroZa.Mqtt.Kanopus.KanopusClient;
 using NorroZa.Mqtt.Kanopus.ProjectSettings;
-using RangeDevices.Common.Models;
 using RangeOperations.Client;
 using RangeOperations.Client.ProjectSettings;
-using RangeOperations.Common.Models;
-using RangeOperations.Common.Models.Contracts;
 using RangeOperations.Server;
-using ServiceInteractions.Domain.ServiceTypes.ServiceTypePayloads;
-using ServiceInteractions.Domain.Communicator.Mqtt;
 using Xunit;
 
 namespace FsaDataRecorderStyx.Tests.RemoteControl;
@@ -137,15 +129,16 @@ public sealed class RemoteHost : IAsyncLifetime
     }
 
     /// <summary>
-    /// Starts the range operations stand-in on this broker and a free port of 127.0.0.1; its URL.
+    /// Starts the range operations stand-in on this broker and a free port of 127.0.0.1; its URL
+    /// and store.
     /// </summary>
-    public async Task<string> RangeOperationsAsync()
+    public async Task<(string Url, RangeOperationsStore Store)> RangeOperationsAsync()
     {
         var server = RangeOperationsServer.Create(["--urls", "http://127.0.0.1:0", "--mqtt-host", "127.0.0.1", "--mqtt-port", Port.ToString()]);
         await server.StartAsync();
         _owned.Add(() => server.StopAsync().Wait());
         _owned.Add(((IDisposable)server).Dispose);
-        return server.Urls.First();
+        return (server.Urls.First(), server.Services.GetRequiredService<RangeOperationsStore>());
     }
 
     /// <summary>A range operations client of the URL, as the program registers it.</summary>
@@ -205,53 +198,6 @@ public sealed class RemoteHost : IAsyncLifetime
         _owned.ForEach(dispose => dispose());
         await _server.StopAsync();
         _server.Dispose();
-    }
-}
-
-/// <summary>
-/// Range operations as the athlete-monitor clients meet it: a started or stopped session is
-/// passed to the lane's athlete monitor with 006's UserSession LoginAction; the active exercise
-/// collection is the one set here.
-/// </summary>
-public sealed class LaneRangeOperations(KanopusNorroZaClient client) : RangeOperationsClientDummy, IRangeOperationsClient
-{
-    private readonly Dictionary<Guid, int> _sessions = new();
-
-    public ActiveExerciseCollection? ActiveExerciseCollection { get; set; }
-    public List<string> Calls { get; } = new();
-
-    public new Task RequestStartGuestSession(int lane, bool suppressPredefinedExercise = false) =>
-        Login(lane, new UserDataModel(), suppressPredefinedExercise);
-
-    public new Task RequestStartUserSession(UserDataModel user, int lane, bool suppressPredefinedExercise = false) =>
-        Login(lane, user, suppressPredefinedExercise);
-
-    public new Task RequestStopUserSession(Guid sessionId)
-    {
-        Calls.Add("stop");
-        return Send(_sessions[sessionId], new LoginActionContract { LoginAction = LoginActionType.ClearSession });
-    }
-
-    public new Task<ActiveExerciseCollection> GetActiveExerciseCollection(GetActiveExerciseCollectionRequest request)
-    {
-        Calls.Add($"collection lane {request.Lane} member {request.MemberId}");
-        return Task.FromResult(ActiveExerciseCollection!);
-    }
-
-    private Task Login(int lane, UserDataModel user, bool suppressPredefinedExercise)
-    {
-        Calls.Add($"start lane {lane}");
-        var session = new UserSessionInformation { SessionId = Guid.NewGuid(), UserData = user };
-        _sessions[session.SessionId] = lane;
-        return Send(lane, new LoginActionContract { LoginAction = LoginActionType.SetSession, SessionData = session, SuppressPredefinedExercise = suppressPredefinedExercise });
-    }
-
-    private async Task Send(int lane, LoginActionContract action)
-    {
-        var library = new UserSessionClientLibrary();
-        await using var communicator = new MqttServiceClientCommunicator(client, "athletemonitor", new Positioning { Lane = lane });
-        library.InitializeWithCommunicator(communicator);
-        await library.LoginAction.SetActionListAsync([new ServiceActionContract<LoginActionContract> { Properties = action }], TimeSpan.FromSeconds(10));
     }
 }
 

@@ -6,6 +6,7 @@ using Hephaistos.Common.Models;
 using Hephaistos.Controller;
 using RangeDevices.Common.Models;
 using RangeDevices.DeviceService;
+using RangeOperations.Client;
 using ServiceInteractions.Domain.Communicator.Mqtt;
 using System.Text.Json;
 using Xunit;
@@ -21,7 +22,7 @@ public class WatchTowerTests(RemoteHost host) : IClassFixture<RemoteHost>
     {
         var monitor = await host.AthleteMonitorAsync(5);
         var controller = host.ExerciseController(5);
-        var rangeOperations = host.RangeOperationsClient(await host.RangeOperationsAsync());
+        var rangeOperations = host.RangeOperationsClient((await host.RangeOperationsAsync()).Url);
         using var client = new WatchTowerAthleteMonitorClient(host.ClientSide, host.ClientInfrastructure, rangeOperations, 5);
         var sessionKnown = false;
         client.UserSessionInformationChanged += (_, _) => sessionKnown = true;
@@ -65,7 +66,7 @@ public class WatchTowerTests(RemoteHost host) : IClassFixture<RemoteHost>
         var communicator = new MqttExplicitSubscriptionServerCommunicator(host.RangeSide, "exercise", new Positioning { Lane = 6 });
         var controller = new StuckController();
         _ = new HephaistosControllerMqttServer(communicator, controller);
-        using var client = new WatchTowerAthleteMonitorClient(host.ClientSide, host.ClientInfrastructure, new LaneRangeOperations(host.RangeSide), 6);
+        using var client = new WatchTowerAthleteMonitorClient(host.ClientSide, host.ClientInfrastructure, new RangeOperationsClientDummy(), 6);
 
         var unconnected = await client.AbortExerciseAsync();
         Assert.Equal(SuccessCodeType.Failed, unconnected.SuccessCode);
