@@ -24,7 +24,7 @@ namespace Artemis.Common.DataModels.ViewModels
                 // Both final selectors share the single settings type FinalFaceData.
                 case "Final":
                 case "FinalHitMiss":
-                    return JsonSerializer.Deserialize<ViewModels.FaceData.FinalFaceData>(faceSpecificData, Framework.Json.SystemText.SystemTextOptions.Options);
+                    return JsonSerializer.Deserialize<ViewModels.FaceData.FinalFaceData>(String.IsNullOrEmpty(faceSpecificData) ? "{}" : faceSpecificData, Framework.Json.SystemText.SystemTextOptions.Options);
 
                 default:
                     throw new FaceDataFactoryException($"Unknown FaceSelector: {faceSelector}");
