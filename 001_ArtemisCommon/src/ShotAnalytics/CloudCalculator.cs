@@ -314,6 +314,7 @@ public static class CloudCalculator
                     else
                     {
                         pBestR = r;
+                        pFirstR = true;
                         pp1 = s1;
                         pp2 = s2;
                         pp3 = s3;
