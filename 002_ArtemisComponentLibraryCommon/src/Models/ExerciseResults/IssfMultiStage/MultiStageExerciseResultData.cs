@@ -155,9 +155,8 @@ namespace Artemis.ComponentLibrary.Common.Models.ExerciseResults.IssfMultiStage
                 Shots = new List<ShotViewData>()
             };
 
-            // SightingShots must hold at least one group, because Last() is evaluated even when
-            // the exercise is past sighting.
-            GroupData currentGroup = currentStage.SightingShots.Last();
+            // With no sighting groups in sighting state, no group is shown.
+            GroupData currentGroup = currentStage.SightingShots.LastOrDefault();
             if (CurrentExerciseState != ExerciseState.InSighting)
             {
                 currentGroup = currentStage.CompetitionGroups.LastOrDefault();

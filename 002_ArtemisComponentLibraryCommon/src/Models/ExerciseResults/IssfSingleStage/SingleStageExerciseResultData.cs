@@ -209,8 +209,8 @@ namespace Artemis.ComponentLibrary.Common.Models.ExerciseResults.IssfSingleStage
 
             // Picks the group to display: the last sighting group in sighting state, otherwise the
             // last competition group, and a shoot-off group overrides it whenever one exists.
-            // Sighting groups must not be empty, because Last() runs before the state check.
-            GroupData currentGroup = SightingShots.Last();
+            // With no sighting groups in sighting state, no group is shown.
+            GroupData currentGroup = SightingShots.LastOrDefault();
             if (CurrentExerciseState != ExerciseState.InSighting)
             {
                 currentGroup = CompetitionGroups.LastOrDefault();
