@@ -15,15 +15,31 @@ namespace Artemis.GuiComponents.Common.DataModels.Payload.QrAuthorization
         /// The setter stores the raw Unix seconds string. The getter formats only the time of day,
         /// so "90" reads as 00:01:30 in the current culture.
         /// </summary>
+        [JsonIgnore]
         public string TimeIssued
         {
             get => DateTimeOffset.FromUnixTimeSeconds(long.Parse(this._dateIssued)).DateTime.ToLongTimeString();
             set => this._dateIssued = value;
         }
 
+        [JsonProperty("TimeIssued")]
+        private string TimeIssuedRaw
+        {
+            get => this._dateIssued;
+            set => this._dateIssued = value;
+        }
+
+        [JsonIgnore]
         public string ExpiringTime
         {
             get => DateTimeOffset.FromUnixTimeSeconds(long.Parse(this._expiringDate)).DateTime.ToLongTimeString();
+            set => this._expiringDate = value;
+        }
+
+        [JsonProperty("ExpiringTime")]
+        private string ExpiringTimeRaw
+        {
+            get => this._expiringDate;
             set => this._expiringDate = value;
         }
 
