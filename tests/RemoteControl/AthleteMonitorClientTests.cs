@@ -6,10 +6,13 @@ using Artemis.ComponentLibrary.Common.Models.ExerciseCommandButtons;
 using Artemis.ExerciseController;
 using Artemis.RemoteControl.Client.AthleteMonitor;
 using Artemis.RemoteControl.Client.AthleteMonitor.WatchTower;
+using Framework.Json.SystemText;
 using Microsoft.Extensions.Options;
+using NorroZa.Common;
 using NorroZa.Mqtt.Infrastructure.InfrastructureClient;
 using RangeDevices.RemoteConnection.Client;
 using RangeOperations.Client;
+using System.Text.Json;
 using Xunit;
 
 namespace FsaDataRecorderStyx.Tests.RemoteControl;
@@ -44,6 +47,11 @@ public class AthleteMonitorClientTests(RemoteHost host) : IClassFixture<RemoteHo
         await host.DropAsync(id);
         await RemoteHost.Until(() => hardware.Count == 2, "hardware status after the reconnect");
         Assert.Equal(new[] { false, true }, hardware);
+        // The monitor's last will: its own connection status goes to Disconnected.
+        await host.RangeSide.PublishRetained("discovery/connectionstatus/AA:BB:CC:00:00:03/athletemonitor.application",
+            JsonSerializer.Serialize(new ClientConnectionStatus { MacAddress = "AA:BB:CC:00:00:03", Status = ConnectionStatus.Disconnected }, SystemTextOptions.Options));
+        await RemoteHost.Until(() => hardware.Count == 3, "hardware status of the disconnected monitor");
+        Assert.False(client.ClientHardwareConnected);
 
         client.SetupProgram("{\"Name\":\"Air rifle 10\"}");
         await RemoteHost.Until(() => client.CurrentExerciseViewData?.ExerciseState == ExerciseState.InSighting && client.CurrentExerciseCommands.Count == 2, "exercise set up", RemoteHost.Resend(controller));

@@ -357,11 +357,11 @@ namespace Artemis.RemoteControl.Client.AthleteMonitor
       ConnectionStatusUpdateReceivedEventArgs connectionChange)
     {
       // Updates are ignored until a device serial is known, when they are for another device, when
-      // their service filter is the athlete monitor service name, or when they would not change
+      // their service filter is not the athlete monitor service name, or when they would not change
       // the stored status. Only real changes raise HardwareConnectionStatusChanged.
       if (string.IsNullOrEmpty(_currentConnectedMessage.Serial)
         || connectionChange.ClientConnectionStatus.MacAddress != _currentConnectedMessage.Serial
-        || connectionChange.ServiceNameFilter == AthleteMonitorApplication.ServiceName
+        || connectionChange.ServiceNameFilter != AthleteMonitorApplication.ServiceName
         || ClientHardwareConnected == (connectionChange.ClientConnectionStatus.Status == ConnectionStatus.Connected))
         return;
 
