@@ -696,7 +696,7 @@ namespace Artemis.RemoteControl.Client.AthleteMonitor.WatchTower
 			// queue a recompute.
 			if(string.IsNullOrEmpty(_currentConnectedMessage.Serial)
 				|| connectionChange.ClientConnectionStatus.MacAddress != _currentConnectedMessage.Serial
-				|| connectionChange.ServiceNameFilter == AthleteMonitorApplication.ServiceName
+				|| connectionChange.ServiceNameFilter != AthleteMonitorApplication.ServiceName
 				|| _hardwareConnected == (connectionChange.ClientConnectionStatus.Status == ConnectionStatus.Connected))
 			{
 				return;
