@@ -204,10 +204,10 @@ namespace FsaRecorderRepository
 
                 if (subType == FsaConstants.SubtypeObliprg)
                 {
-                    // Assumes every competition shot has at least one ScoreObject; an empty array
-                    // throws here, although the shot loop below checks the length.
-                    numZeroesOp = shots.Count(s => s.ScoreObjects[0].Value == 0);
-			        numHitsOp = shots.Count(s => s.ScoreObjects[0].Value > 0);
+                    // Competition shots without a ScoreObject count neither as zero nor as hit,
+                    // as the shot loop below also checks the length.
+                    numZeroesOp = shots.Count(s => s.ScoreObjects.Length > 0 && s.ScoreObjects[0].Value == 0);
+			        numHitsOp = shots.Count(s => s.ScoreObjects.Length > 0 && s.ScoreObjects[0].Value > 0);
                 }
                 else if (subType == FsaConstants.SubtypeFeldsch)
                 {
@@ -223,7 +223,7 @@ namespace FsaRecorderRepository
 	                {
 		                // G300 counts as all figure hits only when every shot scores 3 or more;
 		                // with no shots All() returns true.
-		                bAllAreFigureHits = shots.All(s => s.ScoreObjects[0].Value >= 3);
+		                bAllAreFigureHits = shots.All(s => s.ScoreObjects.Length > 0 && s.ScoreObjects[0].Value >= 3);
 	                }
 	            }
 

@@ -126,6 +126,18 @@ namespace FsaDataRecorderStyx.Tests.FsaData
 			Assert.Equal("Etikette_LeistAusweis", _db.tb_PrintQueue.Single().Product);
 		}
 
+		// A competition shot without a score object is saved, counted neither as zero nor as hit.
+		[Fact]
+		public void SaveResult_ShotWithoutScoreObject_IsSavedUncounted()
+		{
+			var result = Result("r-op-3", "512345", OpExercise, 12, 4, 0, 4, 4);
+			result.Practices[0].Groups[0].Shots.Last().ScoreObjects = Array.Empty<StyxScoreobject>();
+
+			Assert.True(_repository.SaveResult(EventId, result, "de", out _, out int numShots));
+			var r = _db.tb_Result.Single();
+			Assert.Equal((4, 2, 1), (numShots, r.NumHitsOP.Value, r.NumZeroesOP.Value));
+		}
+
 		[Fact]
 		public void SaveResult_FieldShootingP50_StoresConvertedTotalAndAwards()
 		{
