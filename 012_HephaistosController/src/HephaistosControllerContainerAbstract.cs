@@ -68,7 +68,7 @@ namespace Hephaistos.Controller
                     }
                 }
 
-                namedSubController = _subControllerDictionary.Keys.FirstOrDefault(x => filter.StartsWith(x));
+                namedSubController = _subControllerDictionary.Keys.OrderByDescending(x => x.Length).FirstOrDefault(x => filter.StartsWith(x));
 
                 if (namedSubController == null)
                 {
