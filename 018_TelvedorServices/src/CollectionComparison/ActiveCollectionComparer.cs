@@ -40,6 +40,8 @@ namespace Telvedor.Services.CollectionComparison
             EnsureNoDuplicates(newCollection);
             EnsureRequiredLambdaFunctions();
 
+            var started = false;
+
             try
             {
                 // A call made while another comparison is in progress does nothing and returns at
@@ -47,6 +49,7 @@ namespace Telvedor.Services.CollectionComparison
                 if (!Working)
                 {
                     Working = true;
+                    started = true;
                     if (Sortable)
                     {
                         await CompareSortableCollections(oldCollection, newCollection);
@@ -59,9 +62,11 @@ namespace Telvedor.Services.CollectionComparison
             }
             finally
             {
-                // Runs even when the guard above skipped the work, so a skipped call also clears
-                // Working.
-                Working = false;
+                // Only the call that set Working clears it; a skipped call leaves it untouched.
+                if (started)
+                {
+                    Working = false;
+                }
             }
         }
 
