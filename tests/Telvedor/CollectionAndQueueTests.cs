@@ -93,18 +93,21 @@ public class CollectionAndQueueTests
         Assert.False(queue.AddToQueue("a"));
         Assert.True(await queue.CancelItem("d"));
         Assert.False(await queue.CancelItem("x"));
+        // The running item, cancelled and queued again, runs once more.
+        Assert.True(await queue.CancelItem("a"));
+        Assert.True(queue.AddToQueue("a"));
 
         release.SetResult();
         Assert.True(await run);
 
-        Assert.Equal(new[] { "a", "b" }, processed);
-        Assert.Equal(new[] { "a", "b" }, queue.ViewCompletedList());
-        Assert.Equal(new[] { "d" }, queue.ViewCancelledList());
+        Assert.Equal(new[] { "a", "b", "a" }, processed);
+        Assert.Equal(new[] { "a", "b", "a" }, queue.ViewCompletedList());
+        Assert.Equal(new[] { "d", "a" }, queue.ViewCancelledList());
         Assert.Equal("c failed", queue.ViewErrorList().Single().Item2.Message);
 
         queue.RequeueErroredItem("c");
         Assert.True(await queue.StartProcessingQueue(true, new CancellationTokenSource(10000), 10));
-        Assert.Equal(new[] { "a", "b", "c" }, processed);
+        Assert.Equal(new[] { "a", "b", "a", "c" }, processed);
         Assert.Empty(queue.ViewErrorList());
         Assert.Equal(0, queue.ItemsRemaining);
     }

@@ -17,6 +17,7 @@ namespace Telvedor.Services.DynamicAsyncProcessingQueue
 		private readonly List<T> _queuedItems = new List<T>();
 		private readonly object _lockObject = new object();
 		private T _currentlyProcessingItem;
+		private bool _currentItemCancelled;
 		private List<T> _cancelledList;
 		private List<T> _completedList;
 		private List<(T, Exception)> _errorList;
@@ -214,6 +215,8 @@ namespace Telvedor.Services.DynamicAsyncProcessingQueue
 				// This can also remove the item currently being processed. Its processing still
 				// finishes, and it is then also reported as completed or errored.
 				_queuedItems.Remove(item);
+				if (CurrentlyProcessing && EqualityComparer<T>.Default.Equals(item, _currentlyProcessingItem))
+					_currentItemCancelled = true;
 				// The event is raised while the lock is held, so a handler that calls back into
 				// the queue from another thread would block.
 				CancelledItemDiscarded?.Invoke(this, item);
@@ -230,6 +233,8 @@ namespace Telvedor.Services.DynamicAsyncProcessingQueue
 				{
 					T item = _queuedItems.First();
 					_queuedItems.Remove(item);
+					if (CurrentlyProcessing && EqualityComparer<T>.Default.Equals(item, _currentlyProcessingItem))
+						_currentItemCancelled = true;
 					CancelledItemDiscarded?.Invoke(this, item);
 					_cancelledList?.Add(item);
 				}
@@ -280,7 +285,11 @@ namespace Telvedor.Services.DynamicAsyncProcessingQueue
 
 					try
 					{
-						_currentlyProcessingItem = item;
+						lock (_lockObject)
+						{
+							_currentlyProcessingItem = item;
+							_currentItemCancelled = false;
+						}
 
 						if (ProcessAction == null)
 						{
@@ -307,7 +316,9 @@ namespace Telvedor.Services.DynamicAsyncProcessingQueue
 							// The item is removed only after it finishes, whether it succeeded or
 							// failed. This keeps it visible to the duplicate check in AddToQueue
 							// while it runs.
-							_queuedItems.Remove(item);
+							if (!_currentItemCancelled)
+								_queuedItems.Remove(item);
+							_currentItemCancelled = false;
 						}
 					}
 				}
@@ -317,8 +328,14 @@ namespace Telvedor.Services.DynamicAsyncProcessingQueue
 			}
 			finally
 			{
-				CurrentlyProcessing = false;
-				_currentlyProcessingItem = default;
+				lock (_lockObject)
+				{
+					_currentlyProcessingItem = default;
+					CurrentlyProcessing = false;
+				}
+
+				// Items added while the loop was finishing are picked up by a new run.
+				DoProcessLoop();
 			}
 		}
 	}
