@@ -58,16 +58,17 @@ namespace Telvedor.Services.LanguagesAndTranslation
         private void LanguageIdentifierProviderOnRangeLanguageChanged(object sender,
                                                                       RangeLanguageChangedEventArgs e)
         {
+            var languageIdentifier = e != null ? e.LanguageIdentifier : _languageIdentifierProvider.RangeLanguageIdentifier;
             // A repeat of the current identifier skips the reload and raises no LanguageChanged.
-            if (e.LanguageIdentifier == _currentLanguageIdentifier)
+            if (languageIdentifier == _currentLanguageIdentifier)
             {
                 return;
             }
 
             Log.Information("{Class}: Range Language changed {fromLanguage} -> {toLanguage}", DebugInfo,
-                            _currentLanguageIdentifier, e.LanguageIdentifier);
+                            _currentLanguageIdentifier, languageIdentifier);
 
-            _currentLanguageIdentifier = e.LanguageIdentifier;
+            _currentLanguageIdentifier = languageIdentifier;
             _rangeLanguage = _languageRepository.GetLanguageOrFallback(_currentLanguageIdentifier);
             SetupCurrentLanguage();
             // Raised only after the texts are rebuilt, so handlers that call Translate see the new
