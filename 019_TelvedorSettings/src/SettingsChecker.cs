@@ -60,9 +60,9 @@ public class SettingsChecker
                 else
                 {
                     Log.Warning("Removing {0} from settingdata", validationError.Path);
-                    // Removing the parent deletes the whole property. When the invalid token is
-                    // the root, Parent is null and nothing is removed.
-                    invalidPart.Parent?.Remove();
+                    // Removing the parent deletes the whole property; an array element is removed
+                    // on its own. When the invalid token is the root, Parent is null and nothing is removed.
+                    (invalidPart.Parent is JArray ? invalidPart : invalidPart.Parent)?.Remove();
                 }
             }
         }
