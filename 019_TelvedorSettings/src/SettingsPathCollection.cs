@@ -75,9 +75,9 @@ public class SettingsPathCollection
     public static SettingsPathCollection GetSettingsPathCollectionFromAppSettings(string[] args = null)
     {
         var configurationBuilder = new ConfigurationBuilder();
-        // The file name is relative to the current working directory, not to the application
-        // folder.
-        var configurationFile = new FileInfo("appsettings.json");
+        // The file is looked for in the application folder, where the configuration builder reads
+        // it from.
+        var configurationFile = new FileInfo(Path.Combine(AppContext.BaseDirectory, "appsettings.json"));
         if (!configurationFile.Exists)
         {
             Log.Error("appsettings.json can not be found. The initialization will return an invalid SettingsPathCollection");
@@ -85,7 +85,7 @@ public class SettingsPathCollection
 
         // The file is added as optional, so when it is missing Build still succeeds and all roots
         // come back empty, which makes Valid false.
-        configurationBuilder.AddJsonFile(configurationFile.Name, true);
+        configurationBuilder.AddJsonFile(configurationFile.FullName, true);
 
         if (args != null)
         {
