@@ -79,7 +79,7 @@ public static class GroupNames
             return false;
         }
 
-        var isParsedSuccessfully = float.TryParse(groupName.Substring(DistancePrefix.Length, PositionDigits), out var parsedPosition);
+        var isParsedSuccessfully = float.TryParse(groupName.Length >= DistancePrefix.Length + PositionDigits ? groupName.Substring(DistancePrefix.Length, PositionDigits) : string.Empty, out var parsedPosition);
 
         if (!isParsedSuccessfully)
         {
