@@ -27,8 +27,8 @@ public sealed class RunningTargetMock : IRunningTarget
 
     public string Description { get; private set; }
     /// <summary>
-    /// The key is the time of the change. Two status changes at the same timestamp would make Add
-    /// throw.
+    /// The key is the time of the change. A later status change at the same timestamp replaces the
+    /// earlier entry.
     /// </summary>
     private readonly Dictionary<DateTimeOffset, RunningTargetStatus> _runningTargetStatusHistory = new Dictionary<DateTimeOffset, RunningTargetStatus>();
     private RunningTargetAnimation _currentAnimation = RunningTargetAnimation.None;
@@ -333,7 +333,7 @@ public sealed class RunningTargetMock : IRunningTarget
             lock (_runningTargetStatusHistory)
             {
                 this.CurrentRunningTargetStatus = newStatus;
-                _runningTargetStatusHistory.Add(DateTimeOffset.Now, newStatus);
+                _runningTargetStatusHistory[DateTimeOffset.Now] = newStatus;
                 RunningTargetStatusChanged?.Invoke(this, this.CurrentRunningTargetStatus);
                 Serilog.Log.Information("{Description}: Status changed to {runningTargetStatus}", Description,
                     this.CurrentRunningTargetStatus);
