@@ -60,7 +60,7 @@ namespace ResourceServer.Client
         /// </summary>
         public Task<MultipleItemsResponse<KeyValuePair<Guid, string>>> GetDefinitionKeys() => Execute(async () =>
          {
-             using (var contentResponse = await HttpClient.GetAsync($"/api/wizard-data/exercise-templates"))
+             using (var contentResponse = await HttpClient.GetAsync($"api/wizard-data/exercise-templates"))
              {
                  if (!contentResponse.IsSuccessStatusCode)
                      throw new ResourceNotFoundException($"Exercise Definitions are not available");

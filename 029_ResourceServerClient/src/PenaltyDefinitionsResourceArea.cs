@@ -34,9 +34,9 @@ namespace ResourceServer.Client
             {
                 return await Execute(async () =>
                 {
-                    // The leading '/' resolves against the host root, dropping any path segment in
-                    // ResourceServerUrl, while the other areas use relative paths.
-                    using var result = await HttpClient.GetAsync("/api/integration/penalties/" + id.ToString());
+                    // The relative path keeps any path segment in ResourceServerUrl, as the other
+                    // areas do.
+                    using var result = await HttpClient.GetAsync("api/integration/penalties/" + id.ToString());
                     if (!result.IsSuccessStatusCode)
                     {
                         throw new ResourceNotFoundException($"Penalty with id {id} could not be found");
@@ -65,7 +65,7 @@ namespace ResourceServer.Client
             {
                 return await Execute(async () =>
                 {
-                    using var result = await HttpClient.GetAsync("/api/integration/penalties");
+                    using var result = await HttpClient.GetAsync("api/integration/penalties");
                     if (!result.IsSuccessStatusCode)
                     {
                         throw new ResourceNotFoundException("No Penalties found!");
@@ -95,7 +95,7 @@ namespace ResourceServer.Client
                         Description = description,
                         DeductionValue = deductionValue
                     }, _serializerOptions), Encoding.UTF8, "application/json");
-                    using var result = await HttpClient.PostAsync("/api/integration/penalties", jsonContent);
+                    using var result = await HttpClient.PostAsync("api/integration/penalties", jsonContent);
                     
                     if (!result.IsSuccessStatusCode)
                     {

@@ -186,9 +186,7 @@ public class UsersResourceArea: ResourceAreaBase, IUsersResourceArea
                 Filter = filterParameters.Filter,
                 Sort = filterParameters.Sort
             }, _serializerOptions), System.Text.Encoding.UTF8, "application/json");
-            // The leading slash makes this path relative to the client base address root, not to
-            // any path segment in it.
-            using var result = await HttpClient.PostAsync("/api/integration/users/all", content);
+            using var result = await HttpClient.PostAsync("api/integration/users/all", content);
 
             // No status check comes first, so an error response body is parsed as a lookup
             // response.
@@ -422,7 +420,7 @@ public class UsersResourceArea: ResourceAreaBase, IUsersResourceArea
     {
         var content = new StringContent(JsonSerializer.Serialize(request, _serializerOptions), System.Text.Encoding.UTF8, "application/json");
         using var result =
-            await HttpClient.PutAsync("/api/UserEditingIntegration/class", content);
+            await HttpClient.PutAsync("api/UserEditingIntegration/class", content);
     }
     
     /// <summary>
@@ -433,7 +431,7 @@ public class UsersResourceArea: ResourceAreaBase, IUsersResourceArea
     {
         var content = new StringContent(JsonSerializer.Serialize(request, _serializerOptions), System.Text.Encoding.UTF8, "application/json");
         using var result =
-            await HttpClient.PostAsync("/api/UserEditingIntegration/class", content);
+            await HttpClient.PostAsync("api/UserEditingIntegration/class", content);
 
         var response = JsonSerializer.Deserialize<Guid>(await result.Content.ReadAsStringAsync(),
             _serializerOptions);
@@ -492,14 +490,14 @@ public class UsersResourceArea: ResourceAreaBase, IUsersResourceArea
     {
         var content = new StringContent(JsonSerializer.Serialize(request, _serializerOptions), System.Text.Encoding.UTF8, "application/json");
         using var result =
-            await HttpClient.PutAsync("/api/UserEditingIntegration/user-groups", content);
+            await HttpClient.PutAsync("api/UserEditingIntegration/user-groups", content);
     }
     
     public async Task<Guid> CreateUserGroup(CreateUserGroupContract request)
     {
         var content = new StringContent(JsonSerializer.Serialize(request, _serializerOptions), System.Text.Encoding.UTF8, "application/json");
         using var result =
-            await HttpClient.PostAsync("/api/UserEditingIntegration/user-groups", content);
+            await HttpClient.PostAsync("api/UserEditingIntegration/user-groups", content);
 
         var response = JsonSerializer.Deserialize<Guid>(await result.Content.ReadAsStringAsync(),
             _serializerOptions);
@@ -554,14 +552,14 @@ public class UsersResourceArea: ResourceAreaBase, IUsersResourceArea
     {
         var content = new StringContent(JsonSerializer.Serialize(request, _serializerOptions), System.Text.Encoding.UTF8, "application/json");
         using var result =
-            await HttpClient.PutAsync("/api/UserEditingIntegration/organizations", content);
+            await HttpClient.PutAsync("api/UserEditingIntegration/organizations", content);
     }
     
     public async Task<Guid> CreateOrganization(CreateOrganizationContract request)
     {
         var content = new StringContent(JsonSerializer.Serialize(request, _serializerOptions), System.Text.Encoding.UTF8, "application/json");
         using var result =
-            await HttpClient.PostAsync("/api/UserEditingIntegration/organizations", content);
+            await HttpClient.PostAsync("api/UserEditingIntegration/organizations", content);
 
         var response = JsonSerializer.Deserialize<Guid>(await result.Content.ReadAsStringAsync(),
             _serializerOptions);
@@ -644,7 +642,7 @@ public class UsersResourceArea: ResourceAreaBase, IUsersResourceArea
     {
         var content = new StringContent(JsonSerializer.Serialize(request, _serializerOptions), System.Text.Encoding.UTF8, "application/json");
         using var result =
-            await HttpClient.PutAsync("/api/UserEditingIntegration/users", content);
+            await HttpClient.PutAsync("api/UserEditingIntegration/users", content);
         
         var response = JsonSerializer.Deserialize<CreateUpdateUserContract>(await result.Content.ReadAsStringAsync(),
             _serializerOptions);
@@ -657,7 +655,7 @@ public class UsersResourceArea: ResourceAreaBase, IUsersResourceArea
         var content = new StringContent(JsonSerializer.Serialize(request, _serializerOptions), System.Text.Encoding.UTF8, "application/json");
         
         using var result =
-            await HttpClient.PostAsync("/api/UserEditingIntegration/users", content);
+            await HttpClient.PostAsync("api/UserEditingIntegration/users", content);
         
         var response = JsonSerializer.Deserialize<CreateUpdateUserContract>(await result.Content.ReadAsStringAsync(),
             _serializerOptions);
@@ -697,7 +695,7 @@ public class UsersResourceArea: ResourceAreaBase, IUsersResourceArea
     {
         var content = new StringContent(JsonSerializer.Serialize(request, _serializerOptions), System.Text.Encoding.UTF8, "application/json");
         using var result =
-            await HttpClient.PostAsync("/api/UserEditingIntegration/organization/users", content);
+            await HttpClient.PostAsync("api/UserEditingIntegration/organization/users", content);
 
         var response = JsonSerializer.Deserialize<CreateOrganizationUsersResponse>(await result.Content.ReadAsStringAsync(),
             _serializerOptions);
@@ -710,7 +708,7 @@ public class UsersResourceArea: ResourceAreaBase, IUsersResourceArea
         var content = new StringContent(JsonSerializer.Serialize(request, _serializerOptions), System.Text.Encoding.UTF8, "application/json");
         
         using var result =
-            await HttpClient.PutAsync("/api/UserEditingIntegration/organization/users", content);
+            await HttpClient.PutAsync("api/UserEditingIntegration/organization/users", content);
 
         var response = JsonSerializer.Deserialize<UpdateOrganizationUsersResponse>(
             await result.Content.ReadAsStringAsync(),
@@ -723,7 +721,7 @@ public class UsersResourceArea: ResourceAreaBase, IUsersResourceArea
     {
         var content = new StringContent(JsonSerializer.Serialize(request, _serializerOptions), System.Text.Encoding.UTF8, "application/json");
         using var result =
-            await HttpClient.PostAsync("/api/integration/assignment-list/import-data", content);
+            await HttpClient.PostAsync("api/integration/assignment-list/import-data", content);
 
         var response = JsonSerializer.Deserialize<AssignmentListPrepareDataResponse>(await result.Content.ReadAsStringAsync(),
             _serializerOptions);

@@ -114,7 +114,7 @@ public class WeaponDefinitionsResourceArea : ResourceAreaBase, IWeaponDefinition
                 return cachedResponse;
             }
 
-            using var result = await HttpClient.GetAsync($"/api/integration/weapons/{id}");
+            using var result = await HttpClient.GetAsync($"api/integration/weapons/{id}");
             // Any non-success status, not only 404, is reported as ResourceNotFoundException.
             if (!result.IsSuccessStatusCode)
             {
@@ -186,7 +186,7 @@ public class WeaponDefinitionsResourceArea : ResourceAreaBase, IWeaponDefinition
                 return cachedResponse;
             }
 
-            using var result = await HttpClient.GetAsync("/api/integration/weapons/id-name-list");
+            using var result = await HttpClient.GetAsync("api/integration/weapons/id-name-list");
             if (!result.IsSuccessStatusCode)
             {
                 throw new ResourceNotFoundException("Weapon Definitions not available");
@@ -224,7 +224,7 @@ public class WeaponDefinitionsResourceArea : ResourceAreaBase, IWeaponDefinition
         {
             // Results by category are never cached, so each call makes a request. The category is
             // inserted into the query string without escaping.
-            using var result = await HttpClient.GetAsync($"/api/integration/weapons/id-name-list?category={category}");
+            using var result = await HttpClient.GetAsync($"api/integration/weapons/id-name-list?category={category}");
             if (!result.IsSuccessStatusCode)
             {
                 throw new ResourceNotFoundException($"Weapon Definitions for category {category} not available");
@@ -297,7 +297,7 @@ public class WeaponDefinitionsResourceArea : ResourceAreaBase, IWeaponDefinition
             // The "all" category sends no filter; any other value, including an empty string, is
             // sent as a category parameter.
             var queryParam = category != AllWeapons ? $"?category={category}" : string.Empty;
-            using var result = await HttpClient.GetAsync($"/api/integration/weapons{queryParam}");
+            using var result = await HttpClient.GetAsync($"api/integration/weapons{queryParam}");
             if (!result.IsSuccessStatusCode)
             {
                 throw new ResourceNotFoundException("No Weapons found!");
