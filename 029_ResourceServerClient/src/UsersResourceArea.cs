@@ -392,12 +392,22 @@ public class UsersResourceArea: ResourceAreaBase, IUsersResourceArea
         var content = new StringContent(JsonSerializer.Serialize(request, _serializerOptions), System.Text.Encoding.UTF8, "application/json");
         using var result =
             await HttpClient.PostAsync("api/userfilters", content);
+
+        if (!result.IsSuccessStatusCode)
+        {
+            throw new ResourceServerClientException($"CreateOrUpdateUserFilter was not successful. Status code: {result.StatusCode} => {result.ReasonPhrase}");
+        }
     }
     
     public async Task DeleteUserFilter(Guid id)
     {
         using var result =
             await HttpClient.DeleteAsync("api/userfilters/" + id);
+
+        if (!result.IsSuccessStatusCode)
+        {
+            throw new ResourceNotFoundException("Could not Delete User filter");
+        }
     }
     
     public async Task<GetAllClassesResponse> GetUserClasses()
@@ -421,6 +431,11 @@ public class UsersResourceArea: ResourceAreaBase, IUsersResourceArea
         var content = new StringContent(JsonSerializer.Serialize(request, _serializerOptions), System.Text.Encoding.UTF8, "application/json");
         using var result =
             await HttpClient.PutAsync("api/UserEditingIntegration/class", content);
+
+        if (!result.IsSuccessStatusCode)
+        {
+            throw new ResourceServerClientException($"UpdateUserClass was not successful. Status code: {result.StatusCode} => {result.ReasonPhrase}");
+        }
     }
     
     /// <summary>
@@ -440,8 +455,7 @@ public class UsersResourceArea: ResourceAreaBase, IUsersResourceArea
     }
     
     /// <summary>
-    /// Delete methods check the status and throw, unlike the Update methods, which return without
-    /// looking at the response.
+    /// Delete methods check the status and throw, as the Update methods do.
     /// </summary>
     public async Task DeleteUserClass(Guid id)
     {
@@ -491,6 +505,11 @@ public class UsersResourceArea: ResourceAreaBase, IUsersResourceArea
         var content = new StringContent(JsonSerializer.Serialize(request, _serializerOptions), System.Text.Encoding.UTF8, "application/json");
         using var result =
             await HttpClient.PutAsync("api/UserEditingIntegration/user-groups", content);
+
+        if (!result.IsSuccessStatusCode)
+        {
+            throw new ResourceServerClientException($"UpdateUserGroup was not successful. Status code: {result.StatusCode} => {result.ReasonPhrase}");
+        }
     }
     
     public async Task<Guid> CreateUserGroup(CreateUserGroupContract request)
@@ -553,6 +572,11 @@ public class UsersResourceArea: ResourceAreaBase, IUsersResourceArea
         var content = new StringContent(JsonSerializer.Serialize(request, _serializerOptions), System.Text.Encoding.UTF8, "application/json");
         using var result =
             await HttpClient.PutAsync("api/UserEditingIntegration/organizations", content);
+
+        if (!result.IsSuccessStatusCode)
+        {
+            throw new ResourceServerClientException($"UpdateOrganization was not successful. Status code: {result.StatusCode} => {result.ReasonPhrase}");
+        }
     }
     
     public async Task<Guid> CreateOrganization(CreateOrganizationContract request)
