@@ -34,6 +34,8 @@ public class WeaponDefinitionsResourceArea : ResourceAreaBase, IWeaponDefinition
     /// </summary>
     private Dictionary<string, Guid> weaponCollectionsIdByCategory = null!;
 
+    private readonly object weaponCollectionsLock = new();
+
     /// <summary>
     /// Creates a new instance of <see cref="WeaponDefinitionsResourceArea"/>
     /// </summary>
@@ -83,8 +85,12 @@ public class WeaponDefinitionsResourceArea : ResourceAreaBase, IWeaponDefinition
         // The category IDs are copied before the map is reset, so each category cache entry can
         // still be invalidated afterwards. The "all" entry is left out because its fixed ID
         // survives the reset.
-        var collectionIdsBought = weaponCollectionsIdByCategory.Where(c => c.Key != AllWeapons).ToList();
-        CreateDefaultWeaponListCache();
+        List<KeyValuePair<string, Guid>> collectionIdsBought;
+        lock (weaponCollectionsLock)
+        {
+            collectionIdsBought = weaponCollectionsIdByCategory.Where(c => c.Key != AllWeapons).ToList();
+            CreateDefaultWeaponListCache();
+        }
         foreach (var collection in collectionIdsBought)
         {
             // Each category got a random ID, so without this call its cached list would stay in
@@ -277,12 +283,16 @@ public class WeaponDefinitionsResourceArea : ResourceAreaBase, IWeaponDefinition
     {
         async Task<MultipleItemsResponse<Weapon>> InvokeAuthAsync()
         {
-            // A category seen for the first time gets a new random cache ID. The map is not
-            // locked, so concurrent first requests for one category can each write their own ID.
-            if (!weaponCollectionsIdByCategory.TryGetValue(category, out var cacheId))
+            // A category seen for the first time gets a new random cache ID. The map is locked,
+            // so concurrent first requests for one category share a single ID.
+            Guid cacheId;
+            lock (weaponCollectionsLock)
             {
-                cacheId = Guid.NewGuid();
-                weaponCollectionsIdByCategory[category] = cacheId;
+                if (!weaponCollectionsIdByCategory.TryGetValue(category, out cacheId))
+                {
+                    cacheId = Guid.NewGuid();
+                    weaponCollectionsIdByCategory[category] = cacheId;
+                }
             }
 
             var cacheHit = GenericResourceCache
