@@ -52,7 +52,7 @@ public class ResourceServerCommonTests
             new() { DefinitionId = b, TemplateId = a, Name = "b" },
             new() { DefinitionId = a, Name = "a" }
         };
-        Assert.Equal(new[] { "a", "b", "c" }, entries.SortByDependencies().Select(e => e.Name));
+        Assert.Equal(new[] { "orphan", "a", "b", "c" }, entries.SortByDependencies().Select(e => e.Name));
 
         var cyclic = new List<HephaistosEntry>
         {

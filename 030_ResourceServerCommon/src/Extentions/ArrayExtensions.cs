@@ -99,9 +99,10 @@ public static class ArrayExtensions
             }
         }
 
-        // Only entries without a TemplateId start a walk. Entries whose template is absent from
-        // the list, or that sit only in a cycle, are left out of the result.
-        foreach (var root in entries.Where(e => !e.TemplateId.HasValue))
+        // Entries without a TemplateId, or whose template is absent from the list, start a walk.
+        // Entries that sit only in a cycle are left out of the result.
+        var ids = new HashSet<Guid>(entries.Select(e => e.DefinitionId));
+        foreach (var root in entries.Where(e => !e.TemplateId.HasValue || !ids.Contains(e.TemplateId.Value)))
         {
             if (!Visit(root))
             {
