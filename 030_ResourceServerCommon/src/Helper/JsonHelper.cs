@@ -213,7 +213,7 @@ namespace ResourceServer.Common.Helper
                 {
                     var jArray = ExtractJArray(filters.ToString());
 
-                    foreach (var item in jArray)
+                    foreach (var item in jArray ?? new JArray())
                     {
                         result.Add(item.ToString());
                     }
