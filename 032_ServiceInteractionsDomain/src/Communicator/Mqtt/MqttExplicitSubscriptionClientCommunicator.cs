@@ -154,6 +154,7 @@ public class MqttExplicitSubscriptionClientCommunicator : IServiceClientCommunic
    }
 
    public void Dispose() {
+      _messagingClient.ConnectivityChanged -= NorroZaClientConnectivityChanged;
       foreach (var subscription in _registeredSubscribers) {
          _messagingClient.Unsubscribe(subscription).GetAwaiter().GetResult();
       }
@@ -161,6 +162,7 @@ public class MqttExplicitSubscriptionClientCommunicator : IServiceClientCommunic
    }
    
    public async ValueTask DisposeAsync() {
+      _messagingClient.ConnectivityChanged -= NorroZaClientConnectivityChanged;
       foreach (var subscription in _registeredSubscribers) {
          await _messagingClient.Unsubscribe(subscription);
       }

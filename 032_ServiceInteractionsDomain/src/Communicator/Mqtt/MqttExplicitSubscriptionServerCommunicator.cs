@@ -154,6 +154,7 @@ public class MqttExplicitSubscriptionServerCommunicator : IServiceServerCommunic
    }
    
    public void Dispose() {
+      _messagingClient.ConnectivityChanged -= NorroZaClientConnectivityChanged;
       foreach (var subscription in _registeredBroadcastSubscriptions) {
          _messagingClient.Unsubscribe(subscription).GetAwaiter().GetResult();
       }
@@ -168,6 +169,7 @@ public class MqttExplicitSubscriptionServerCommunicator : IServiceServerCommunic
    }
 
    public async ValueTask DisposeAsync() {
+      _messagingClient.ConnectivityChanged -= NorroZaClientConnectivityChanged;
       foreach (var subscription in _registeredBroadcastSubscriptions) {
          await _messagingClient.Unsubscribe(subscription);
       }

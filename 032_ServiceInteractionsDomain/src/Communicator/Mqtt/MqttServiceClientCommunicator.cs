@@ -99,11 +99,13 @@ public class MqttServiceClientCommunicator : IServiceClientCommunicator, IDispos
    }
    
    public void Dispose() {
+      _messagingClient.ConnectivityChanged -= NorroZaClientConnectivityChanged;
       _messagingClient.Unsubscribe(_messageSubscription!).GetAwaiter().GetResult();
       _messageSubscribers.Clear();
    }
    
    public async ValueTask DisposeAsync() {
+      _messagingClient.ConnectivityChanged -= NorroZaClientConnectivityChanged;
       await _messagingClient.Unsubscribe(_messageSubscription!);
       _messageSubscribers.Clear();
    }

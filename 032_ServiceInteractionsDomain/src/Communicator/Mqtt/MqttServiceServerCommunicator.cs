@@ -257,6 +257,7 @@ namespace ServiceInteractions.Domain.Communicator.Mqtt
 
         public void Dispose()
         {
+            _messagingClient.ConnectivityChanged -= NorroZaClientConnectivityChanged;
             // Unsubscribes and disposes but leaves _responderFunctions filled, so handler entries
             // survive disposal.
             foreach (var registeredBroadcastResponderSubscription in _registeredBroadcastResponderSubscriptions)
@@ -269,6 +270,7 @@ namespace ServiceInteractions.Domain.Communicator.Mqtt
 
         public async ValueTask DisposeAsync()
         {
+            _messagingClient.ConnectivityChanged -= NorroZaClientConnectivityChanged;
             foreach (var registeredBroadcastResponderSubscription in _registeredBroadcastResponderSubscriptions)
                 await _messagingClient.Unsubscribe(registeredBroadcastResponderSubscription.Value);
             foreach (var registeredLibraryResponder in _registeredLibraryResponders)

@@ -167,6 +167,7 @@ public class SimpleServiceStateClient<TStateType>
 
     public ValueTask DisposeAsync()
     {
+        _messagingClient.ConnectivityChanged -= NorroZaClientConnectivityChanged;
         if (_currentSubscription != null)
             return new ValueTask(_messagingClient.Unsubscribe(_currentSubscription));
 
@@ -175,6 +176,7 @@ public class SimpleServiceStateClient<TStateType>
 
     public void Dispose()
     {
+        _messagingClient.ConnectivityChanged -= NorroZaClientConnectivityChanged;
         // This runs even when there is no subscription and does not wait for the unsubscribe to
         // finish.
         _messagingClient.Unsubscribe(_currentSubscription);

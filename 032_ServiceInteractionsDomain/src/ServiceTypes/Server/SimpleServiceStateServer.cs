@@ -70,6 +70,7 @@ namespace ServiceInteractions.Domain.ServiceTypes.Server
 
 		public ValueTask DisposeAsync()
 		{
+			_messagingClient.ConnectivityChanged -= NetworkConnectionStatusChanged;
 			// The responder stays null until initialization completes; disposing before then does
 			// nothing.
 			return _messagingResponder?.DisposeAsync() ?? default(ValueTask);
@@ -77,6 +78,7 @@ namespace ServiceInteractions.Domain.ServiceTypes.Server
 
 		public void Dispose()
 		{
+			_messagingClient.ConnectivityChanged -= NetworkConnectionStatusChanged;
 			_messagingResponder?.Dispose();
 		}
 	}
