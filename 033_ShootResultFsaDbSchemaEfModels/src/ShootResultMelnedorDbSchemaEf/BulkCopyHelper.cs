@@ -43,11 +43,12 @@ namespace ShootResultMelnedorDbSchemaEf
                     catch (Exception ex)
                     {
                         // Any failure in reading, copying or committing lands here; the rows sent
-                        // so far are undone, the exception is not rethrown, and the caller gets no
-                        // signal beyond the console message.
+                        // so far are undone, the message is written to the console and the
+                        // exception is rethrown to the caller.
                         tran.Rollback();
                         connection.Close();
                         Console.WriteLine(ex.Message);
+                        throw;
                     }
                 }
 
