@@ -33,6 +33,7 @@ public class TlsMqttDecorator : IInfrastructureRangesNorroZaClientMqttDecorator
         catch (Exception e)
         {
             Log.Warning(e, "Certificate File evaluation failed");
+            throw;
         }
     }
 
