@@ -34,9 +34,8 @@ namespace UtilitiesCore
                 // into "1217".
                 var replaced = checksum.Aggregate("", (current, c) => current + (char.IsLetter(c) ? (c - 'A' + 10).ToString() : c.ToString())); // replace all letters with 2 digit numbers
 
-                // A number string too long for decimal throws, and the catch below then returns
-                // false.
-                return decimal.Parse(replaced) % 97 == 1;
+                // The remainder is taken digit by digit, so long number strings stay in range.
+                return replaced.Aggregate(0, (r, c) => (r * 10 + (c - '0')) % 97) == 1;
             }
             catch (Exception)
             {

@@ -123,6 +123,7 @@ namespace FsaDataRecorderStyx.Tests.Utilities
             Assert.Equal("CH9300762011623852957", Iban.CreateIban("CH", "762", "11623852957", false));
             Assert.Equal("CH93 0076 2011 6238 5295 7", Iban.CreateIban("ch", "762", "11623852957"));
             Assert.True("CH93 0076 2011 6238 5295 7".IbanChecksumCheck());
+            Assert.True("FR14 2004 1010 0505 0001 3M02 606".IbanChecksumCheck());
             Assert.False("CH9300762011623852958".IbanChecksumCheck());
             Assert.False("ch9300762011623852957".IbanChecksumCheck());
 
