@@ -219,9 +219,9 @@ namespace UtilitiesCore
                 this.Creditor.Strasse = this.Creditor.Strasse.Substring(0, 70);
             }
 
-            // No empty check here: a null house number or postal code of the creditor throws a
-            // NullReferenceException instead of the message used elsewhere.
-            if (this.Creditor.Hausnummer.Length > 16)
+            // No empty check here: the house number may be empty, while a null postal code of the
+            // creditor throws a NullReferenceException instead of the message used elsewhere.
+            if (!String.IsNullOrEmpty(this.Creditor.Hausnummer) && this.Creditor.Hausnummer.Length > 16)
             {
                 this.Creditor.Hausnummer = this.Creditor.Hausnummer.Substring(0, 16);
             }
@@ -364,7 +364,7 @@ namespace UtilitiesCore
             qrString.Append(this.ReferenceType + CRLF);
             qrString.Append(this.ReferenceNumber + CRLF);
             qrString.Append(this.UnstructuredMessage + CRLF);
-            qrString.Append(this.Footer + CRLF);
+            qrString.Append(this.Footer);
 
             // The content is returned as UTF-8 bytes each written as "~d" plus three decimal
             // digits; "S" (byte 83) becomes "~d083" and "ä" (two bytes) becomes two such tokens.

@@ -43,11 +43,11 @@ namespace FsaDataRecorderStyx.Tests.Utilities
             Assert.Equal("210000000003139471430009017", bill.ReferenceNumber);
             Assert.Equal("21 00000 00003 13947 14300 09017", bill.ReferenceNumberReadable);
             string[] lines = DecodeQrContent(bill.ContentString);
-            Assert.Equal(32, lines.Length);
+            Assert.Equal(31, lines.Length);
             Assert.Equal(new[] { "SPC", "0200", "1", "CH4431999123000889012", "S", "Beispielverein Schützen AG" }, lines.Take(6));
             Assert.All(lines.Skip(11).Take(7), l => Assert.Equal(string.Empty, l));
             Assert.Equal(new[] { "12.50", "CHF", "S", "Anna Muster" }, lines.Skip(18).Take(4));
-            Assert.Equal(new[] { "QRR", "210000000003139471430009017", "Jahresbeitrag", "EPD", "" }, lines.Skip(27));
+            Assert.Equal(new[] { "QRR", "210000000003139471430009017", "Jahresbeitrag", "EPD" }, lines.Skip(27));
         }
 
         [Fact]
