@@ -64,8 +64,13 @@ namespace UtilitiesCore
             // The buffer is sized to the cipher text, which is never shorter than the plain text
             // after padding.
             var plainTextBytes = new byte[cipherTextBytes.Length];
-            // A single Read is relied on to return all the decrypted bytes.
-            var decryptedByteCount = cryptoStream.Read(plainTextBytes, 0, plainTextBytes.Length);
+            // Read until the stream ends, since a single Read may return only part of the decrypted bytes.
+            var decryptedByteCount = 0;
+            int bytesRead;
+            while ((bytesRead = cryptoStream.Read(plainTextBytes, decryptedByteCount, plainTextBytes.Length - decryptedByteCount)) > 0)
+            {
+                decryptedByteCount += bytesRead;
+            }
             memoryStream.Close();
             cryptoStream.Close();
             return Encoding.UTF8.GetString(plainTextBytes, 0, decryptedByteCount);
