@@ -7,7 +7,7 @@ namespace FsaDataRecorderStyx.Tests.ArtemisCommon;
 
 public class BallisticsAndLaneTests
 {
-    // A5: ricochet limit, zeroing point between two table distances, lane number change event.
+    // Ricochet limit, zeroing point between two table distances, lane number change event.
     [Fact]
     public void RicochetLimitZeroingAndLaneNumberChange()
     {

@@ -18,7 +18,7 @@ public class InfoLayerTests
     private static double Read(Dictionary<string, string> properties, string key) =>
         double.Parse(properties[key], CultureInfo.InvariantCulture);
 
-    // A9: analytics of a group become info-layer overlays whose metres land in the layer's pixels.
+    // Analytics of a group become info-layer overlays whose metres land in the layer's pixels.
     [Fact]
     public void GroupAnalyticsBecomeOverlaysPlacedInTheLayer()
     {

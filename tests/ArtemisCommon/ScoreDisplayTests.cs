@@ -30,7 +30,7 @@ public class ScoreDisplayTests
         return shot;
     }
 
-    // A4: a shot with a penalty gets its score and display string, and goes into the view data.
+    // A shot with a penalty gets its score and display string, and goes into the view data.
     [Fact]
     public void PenaltyIsDeductedAndShotGoesIntoViewData()
     {

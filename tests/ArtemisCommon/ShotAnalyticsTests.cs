@@ -17,7 +17,7 @@ public class ShotAnalyticsTests
     internal static List<ArtemisShot> Group() =>
         [Shot(0, 0), Shot(0.01, 0), Shot(0, 0.01), Shot(0.04, 0.03)];
 
-    // A1: MPI, cloud, bounding box, group diameter, horizontal spread, radial, mean radius and
+    // MPI, cloud, bounding box, group diameter, horizontal spread, radial, mean radius and
     // dispersion of one group.
     [Fact]
     public void GroupAnalyticsGiveKnownValues()

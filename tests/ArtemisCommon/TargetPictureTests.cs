@@ -14,7 +14,7 @@ namespace FsaDataRecorderStyx.Tests.ArtemisCommon;
 
 public class TargetPictureGeometryTests
 {
-    // A2: a target point in metres goes into a 500x500 drawing of a 1000x1000 view box and back.
+    // A target point in metres goes into a 500x500 drawing of a 1000x1000 view box and back.
     [Fact]
     public void PointGoesThroughTargetPictureTransformAndBack()
     {
@@ -76,7 +76,7 @@ public class TargetPictureDrawingTests
 
     private static readonly TargetPictureShotConfig Config = new() { BorderColor = "black", FillColor = "red", BorderWidth = 2 };
 
-    // A3: target info from a small target SVG, then a shot drawn into it as a circle.
+    // Target info from a small target SVG, then a shot drawn into it as a circle.
     [Fact]
     public void ShotIsDrawnAsCircleIntoTargetSvg()
     {

@@ -10,7 +10,7 @@ using Xunit;
 namespace FsaDataRecorderStyx.Tests.CloudStage
 {
     /// <summary>
-    /// M4: the cloud stage read from the settings and the addresses built from it.
+    /// The cloud stage read from the settings and the addresses built from it.
     /// </summary>
     public class CloudStageTests
     {

@@ -15,7 +15,7 @@ public class DeviceSimulatorTests
 {
     private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
 
-    // C3: the simulators move, show/hide, sweep and shoot as their interfaces promise.
+    // The simulators move, show/hide, sweep and shoot as their interfaces promise.
     [Fact]
     public async Task SimulatorsMoveShowSweepAndShoot()
     {

@@ -47,7 +47,7 @@ public class MinionSupportTests : IClassFixture<DevicesBroker>
         _broker = broker;
     }
 
-    // C4: the device side serves a simulated target through the shot detection server library; a
+    // The device side serves a simulated target through the shot detection server library; a
     // demo shot requested by the controller's client library comes back as an ArtemisShot.
     [Fact]
     public async Task DemoShotRequestedByTheClientArrivesAsArtemisShot()
@@ -296,7 +296,7 @@ public class MinionSupportTests : IClassFixture<DevicesBroker>
         Assert.Equal(UserInteractionResponse.No, answers.Single());
     }
 
-    // C4: the connection message is published at start and answered on request.
+    // The connection message is published at start and answered on request.
     [Fact]
     public async Task ConnectionMessageIsPublishedAndAnsweredOnRequest()
     {

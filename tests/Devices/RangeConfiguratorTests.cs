@@ -16,7 +16,7 @@ namespace FsaDataRecorderStyx.Tests.Devices;
 
 public class ServiceNamingTests
 {
-    // C1: a service name gives its convention, whose group names parse back; the mapping picks the
+    // A service name gives its convention, whose group names parse back; the mapping picks the
     // install folder; a Dynamic-LINQ filter compiles and filters.
     [Fact]
     public void NamingConventionGroupNamesMappingAndQuery()
@@ -133,7 +133,7 @@ public class RangeInformationClientTests : IAsyncLifetime
         await _server.DisposeAsync();
     }
 
-    // C2: the client reads the three routes of the range information API.
+    // The client reads the three routes of the range information API.
     [Fact]
     public async Task ClientReadsRangeInformationWarningsAndLanes()
     {

@@ -29,7 +29,7 @@ public class RemoteConnectionTests : IClassFixture<DevicesBroker>
         _broker = broker;
     }
 
-    // C5: the lane's device inventory is mirrored as proxies; a maintenance call on a proxy runs on
+    // The lane's device inventory is mirrored as proxies; a maintenance call on a proxy runs on
     // the device behind the inventory server.
     [Fact]
     public async Task InventoryIsMirroredAndMaintenanceCallsReachTheDevice()
@@ -113,7 +113,7 @@ public class RemoteConnectionTests : IClassFixture<DevicesBroker>
         Assert.Equal(0, container.Lane);
     }
 
-    // C6: device errors and disconnections reported for the lane are raised in, and cleared from,
+    // Device errors and disconnections reported for the lane are raised in, and cleared from,
     // the error registry.
     [Fact]
     public async Task DeviceMonitoringRaisesAndClearsErrorsInTheRegistry()

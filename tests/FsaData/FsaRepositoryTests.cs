@@ -10,7 +10,7 @@ using Xunit;
 namespace FsaDataRecorderStyx.Tests.FsaData
 {
 	/// <summary>
-	/// D1/D2: the repository on the 033 model, with SQLite standing in for SQL Server. Foreign keys
+	/// The repository on the 033 model, with SQLite standing in for SQL Server. Foreign keys
 	/// are off so that only the rows the repository reads need seeding.
 	/// </summary>
 	public sealed class FsaRepositoryTests : IDisposable

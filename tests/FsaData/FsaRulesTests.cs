@@ -4,7 +4,7 @@ using Xunit;
 namespace FsaDataRecorderStyx.Tests.FsaData
 {
 	/// <summary>
-	/// D2: the pass, card and wreath limits at their thresholds, and the P50 to P25 conversion.
+	/// The pass, card and wreath limits at their thresholds, and the P50 to P25 conversion.
 	/// </summary>
 	public class FsaRulesTests
 	{

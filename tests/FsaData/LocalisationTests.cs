@@ -14,7 +14,7 @@ using MatchType = Localisation.MatchType;
 namespace FsaDataRecorderStyx.Tests.FsaData
 {
     /// <summary>
-    /// D3: the translation cache, without a database and on PostgreSQL. The cache is static in
+    /// The translation cache, without a database and on PostgreSQL. The cache is static in
     /// Localisation, so these tests share one collection and run one after the other.
     /// </summary>
     [Collection("Localisation")]

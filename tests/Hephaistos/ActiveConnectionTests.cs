@@ -30,7 +30,7 @@ public class ActiveConnectionTests
         return (container, publisher);
     }
 
-    // H4: a state-change notice opens a connection to the controller it names; a removal closes it.
+    // A state-change notice opens a connection to the controller it names; a removal closes it.
     [Fact]
     public async Task Notice_opens_a_connection_to_the_named_controller_and_removal_closes_it()
     {

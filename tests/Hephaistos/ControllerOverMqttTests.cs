@@ -14,7 +14,7 @@ namespace FsaDataRecorderStyx.Tests.HephaistosParts;
 
 public class ControllerOverMqttTests
 {
-    // H3: an event sent through the MQTT client reaches the controller behind the MQTT server on
+    // An event sent through the MQTT client reaches the controller behind the MQTT server on
     // the lane; its view data, result data, status event and processed notice come back.
     [Fact]
     public async Task Event_sent_by_the_client_reaches_the_served_controller_and_its_data_comes_back()

@@ -30,7 +30,7 @@ public class ControllerTests
 
     private static ComponentStatusChangedPayload Status(HephaistosEvent e) => JsonConvert.DeserializeObject<ComponentStatusChangedPayload>(e.Payload)!;
 
-    // H2: a component set up through the container reports its status, view data and the processed event.
+    // A component set up through the container reports its status, view data and the processed event.
     [Fact]
     public async Task Component_set_up_through_the_container_reports_status_view_data_and_processed_event()
     {

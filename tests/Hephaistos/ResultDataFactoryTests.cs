@@ -9,7 +9,7 @@ namespace FsaDataRecorderStyx.Tests.HephaistosParts;
 
 public class ResultDataFactoryTests
 {
-    // H1: a result is created, written as JSON, checked and read back as its own type.
+    // A result is created, written as JSON, checked and read back as its own type.
     [Fact]
     public void Result_round_trips_through_the_factory_as_its_concrete_type()
     {

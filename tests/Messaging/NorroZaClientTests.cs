@@ -34,7 +34,7 @@ public class NorroZaClientTests(NorroZaClientFixture fixture) : IClassFixture<No
     private KanopusNorroZaClient B => fixture.B;
 
     [Fact]
-    public async Task M1_retained_message_and_two_handlers_share_one_filter()
+    public async Task Retained_message_and_two_handlers_share_one_filter()
     {
         const string topic = "m1/retained/lane_001";
         Assert.True(await A.PublishRetained(topic, "kept"));
@@ -58,7 +58,7 @@ public class NorroZaClientTests(NorroZaClientFixture fixture) : IClassFixture<No
     }
 
     [Fact]
-    public async Task M1_request_is_answered_through_the_broker()
+    public async Task Request_is_answered_through_the_broker()
     {
         await using var responder = await B.CreateResponder("m1/request/echo", (string request) => Task.FromResult("echo:" + request));
 

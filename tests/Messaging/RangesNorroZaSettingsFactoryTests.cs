@@ -10,7 +10,7 @@ public class RangesNorroZaSettingsFactoryTests
     [InlineData(SCloudEnvironmentSettings.Alpha, "alpha.rangeservice.example")]
     [InlineData(SCloudEnvironmentSettings.Stage, "stage.rangeservice.example")]
     [InlineData(SCloudEnvironmentSettings.Prod, "rangeservice.example")]
-    public void M4_ranges_broker_follows_the_cloud_stage(SCloudEnvironmentSettings stage, string host)
+    public void Ranges_broker_follows_the_cloud_stage(SCloudEnvironmentSettings stage, string host)
     {
         var settings = RangesNorroZaSettingsFactory.Create(stage);
 

@@ -50,7 +50,7 @@ public class ReconnectAndPresenceTests
 
     [Theory]
     [MemberData(nameof(Decorators))]
-    public async Task M2_presence_is_announced_and_the_last_will_seen_when_the_client_drops(string decoratorName)
+    public async Task Presence_is_announced_and_the_last_will_seen_when_the_client_drops(string decoratorName)
     {
         await using var broker = await TestBroker.StartAsync();
         var observer = await Clients.KanopusAsync(broker);
@@ -89,7 +89,7 @@ public class ReconnectAndPresenceTests
     }
 
     [Fact]
-    public async Task M3_kanopus_client_from_its_di_extension_talks_to_the_broker_of_its_settings()
+    public async Task Kanopus_client_from_its_di_extension_talks_to_the_broker_of_its_settings()
     {
         await using var broker = await TestBroker.StartAsync();
         var services = new ServiceCollection();

@@ -86,7 +86,7 @@ public class ServiceInteractionTests(ServiceInteractionFixture fixture) : IClass
 
     [Theory]
     [MemberData(nameof(Layouts))]
-    public async Task M8_state_is_fetched_and_followed(string layout)
+    public async Task State_is_fetched_and_followed(string layout)
     {
         var (serverCommunicator, clientCommunicator) = Pair(layout);
         var server = new ServerServiceState<LaneState>("lane", "state");

@@ -25,7 +25,7 @@ public class RangeOperationsClientTests(RangeOperationsHost host) : IClassFixtur
 {
     private IRangeOperationsClient Client => host.Client;
 
-    // O1: a guest session is started and stopped on lane 2 through the stand-in; readiness and a
+    // A guest session is started and stopped on lane 2 through the stand-in; readiness and a
     // change event reach the client over the broker, and the changed collection is read back.
     [Fact]
     public async Task Guest_session_on_lane_2_readiness_and_change_event_reach_the_client()
@@ -106,7 +106,7 @@ public class RangeOperationsClientTests(RangeOperationsHost host) : IClassFixtur
         Assert.Equal(suspended.ExerciseResultId, host.Store.GetSession(5)!.ResumedExerciseResultId);
     }
 
-    // O2: the signing key is set up and a signed exercise result comes back as an RS256 JWT.
+    // The signing key is set up and a signed exercise result comes back as an RS256 JWT.
     [Fact]
     public async Task Signed_exercise_result_is_obtained_after_the_key_is_set_up()
     {
@@ -131,7 +131,7 @@ public class RangeOperationsClientTests(RangeOperationsHost host) : IClassFixtur
         await Assert.ThrowsAsync<Exception>(() => signing.SetupPrivateRSAKeyForSigning("not a key"));
     }
 
-    // O3: the container restores result and view data of each assignment from the stand-in and
+    // The container restores result and view data of each assignment from the stand-in and
     // reopens the live link, leaving suspended and unknown assignments without one.
     [Fact]
     public async Task Active_connection_container_is_restored_from_the_active_exercises()

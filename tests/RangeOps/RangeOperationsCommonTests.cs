@@ -6,7 +6,7 @@ namespace FsaDataRecorderStyx.Tests.RangeOps;
 
 public class RangeOperationsCommonTests
 {
-    // O4: a lane list becomes distinct positive lanes in ascending order.
+    // A lane list becomes distinct positive lanes in ascending order.
     [Fact]
     public void Lane_list_is_parsed_into_sorted_distinct_lanes()
     {

@@ -30,10 +30,10 @@ using Xunit;
 namespace FsaDataRecorderStyx.Tests.Recorder
 {
 	/// <summary>
-	/// P2: the main view model built from the services the App registers (App itself is a WPF
+	/// The main view model built from the services the App registers (App itself is a WPF
 	/// Application and can't be created here, so its ConfigureServices body is repeated below with
 	/// SQLite in place of SQL Server, without the WPF-only MainWindow and XamlTranslator), serving
-	/// CreateDocument on the in-process broker; P5: the same, recovering from the range operations
+	/// CreateDocument on the in-process broker; Recover all: the same, recovering from the range operations
 	/// stand-in of RangeOperationsHost.
 	/// </summary>
 	[Collection("Localisation")]
@@ -56,7 +56,7 @@ namespace FsaDataRecorderStyx.Tests.Recorder
 		}
 
 		[Fact]
-		public async Task P2_results_sent_as_CreateDocument_are_saved_and_listed_until_Stop()
+		public async Task Results_sent_as_CreateDocument_are_saved_and_listed_until_Stop()
 		{
 			var vm = (MainViewModel)ActivatorUtilities.CreateInstance(_host.Services, typeof(MainViewModel));
 			vm.Startup();
@@ -101,10 +101,10 @@ namespace FsaDataRecorderStyx.Tests.Recorder
 			sender.Dispose();
 		}
 
-		// P5: Recover all asks the range-operations stand-in for lanes 1-4 and saves what they hold
+		// Recover all asks the range-operations stand-in for lanes 1-4 and saves what they hold
 		// as an imported result; lane 4 holds a result imported before, lane 3 none.
 		[Fact]
-		public async Task P5_recovered_lane_results_are_saved_and_listed()
+		public async Task Recovered_lane_results_are_saved_and_listed()
 		{
 			using (var scope = _host.Services.CreateScope())
 				scope.ServiceProvider.GetRequiredService<IFsaRepository>().SaveResult(EventId, Result("res-1", "512345", 70, demo: false), "de", out _, out _);

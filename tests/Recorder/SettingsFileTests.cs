@@ -12,13 +12,13 @@ using Xunit;
 namespace FsaDataRecorderStyx.Tests.Recorder
 {
 	/// <summary>
-	/// P3/P4/P6: the settings files the program writes. Both live in fixed machine-wide folders, so
+	/// The settings files the program writes. Both live in fixed machine-wide folders, so
 	/// each test keeps what was there and puts it back.
 	/// </summary>
 	public class SettingsFileTests
 	{
 		[Fact]
-		public void P3_AppSettingsUpdater_writes_the_file_the_App_reads_and_keeps_the_rest()
+		public void AppSettingsUpdater_writes_the_file_the_App_reads_and_keeps_the_rest()
 		{
 			var path = Path.Combine(FsaConstants.GetRecorderDataFolderStyx(), "appsettings.json");
 			using var keep = new KeepFile(path);
@@ -43,7 +43,7 @@ namespace FsaDataRecorderStyx.Tests.Recorder
 		}
 
 		[Fact]
-		public void P6_UserSettings_set_any_depth_and_get_one_or_two_levels()
+		public void UserSettings_set_any_depth_and_get_one_or_two_levels()
 		{
 			var path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "IndoorSwissShooting", "TargetOperatorBackoffice", "usersettings.json");
 			using var keep = new KeepFile(path);
@@ -62,10 +62,10 @@ namespace FsaDataRecorderStyx.Tests.Recorder
 			Assert.Contains("\"Columns\": 2", File.ReadAllText(path));
 		}
 
-		// P3: the settings dialog offers the disciplines the FSA rules handle, the value taken from
+		// The settings dialog offers the disciplines the FSA rules handle, the value taken from
 		// the Tag as for the language (the dialog is WPF, so its XAML is read).
 		[Fact]
-		public void P3_DialogSettings_offers_the_disciplines_of_the_rules()
+		public void DialogSettings_offers_the_disciplines_of_the_rules()
 		{
 			var xaml = XDocument.Load(Path.Combine(SourceFolder(), "..", "..", "008_FsaDataRecorderStyx", "src", "Views", "DialogSettings.xaml"));
 			XNamespace x = "http://schemas.microsoft.com/winfx/2006/xaml";

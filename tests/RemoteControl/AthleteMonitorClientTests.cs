@@ -32,7 +32,7 @@ public class AthleteMonitorClientTests(RemoteHost host) : IClassFixture<RemoteHo
         return (client, monitor, controller);
     }
 
-    // R1: the client of lane 3 mirrors the lane's view data, commands and hardware connection (after
+    // The client of lane 3 mirrors the lane's view data, commands and hardware connection (after
     // a reconnect of its infrastructure client, from the monitor's connection status), and
     // ExecuteCommand reaches the exercise controller.
     [Fact]

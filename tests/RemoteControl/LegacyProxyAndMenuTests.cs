@@ -28,7 +28,7 @@ public class LegacyProxyAndMenuTests(RemoteHost host) : IClassFixture<RemoteHost
         Payload = JsonSerializer.Serialize(new SetupComponentPayload { SetupDefinition = definition }, SystemTextOptions.Options),
     };
 
-    // R3: the legacy CU LON proxy of lane 7 receives view data, a cross shot and its print line,
+    // The legacy CU LON proxy of lane 7 receives view data, a cross shot and its print line,
     // and its barcode reaches the exercise controller.
     [Fact]
     public async Task LegacyProxyReceivesCrossShotAndSendsBarcode()
@@ -57,7 +57,7 @@ public class LegacyProxyAndMenuTests(RemoteHost host) : IClassFixture<RemoteHost
         Assert.True(controller.LastBarcode.IncludesCrC);
     }
 
-    // R4: the menu handler builds its menu from the shipped JSON files, the exercise submenu from
+    // The menu handler builds its menu from the shipped JSON files, the exercise submenu from
     // range operations once a session is on the lane, and the program control buttons.
     [Fact]
     public async Task MenuHandlerBuildsMenu()

@@ -26,7 +26,7 @@ namespace FsaDataRecorderStyx.Tests.RemoteControl;
 
 public class PublicClientAndLibraryTests(RemoteHost host) : IClassFixture<RemoteHost>
 {
-    // R5: the container the program registers creates a client for each of the lanes "1-3"
+    // The container the program registers creates a client for each of the lanes "1-3"
     // (singleton container and factory under scope validation); each client mirrors its own lane.
     [Fact]
     public async Task ContainerCreatesClientsForLanes()
@@ -63,7 +63,7 @@ public class PublicClientAndLibraryTests(RemoteHost host) : IClassFixture<Remote
         Assert.Equal(1, container.GetClient(1).Lane);
     }
 
-    // R5: a guest session started through a lane client of the factory logs the lane's athlete
+    // A guest session started through a lane client of the factory logs the lane's athlete
     // monitor in by way of the range operations stand-in; stopping it logs the monitor out.
     [Fact]
     public async Task GuestSessionLogsAthleteMonitorIn()
@@ -86,7 +86,7 @@ public class PublicClientAndLibraryTests(RemoteHost host) : IClassFixture<Remote
         await RemoteHost.Until(() => client.CurrentUserSessionInformation == null && monitor.CurrentSession == null, "session stopped");
     }
 
-    // R6: each of the six 006 client libraries gets its answer from the server library of the
+    // Each of the six 006 client libraries gets its answer from the server library of the
     // athlete monitor or exercise controller stand-in.
     [Fact]
     public async Task EachLibraryPairAnswers()

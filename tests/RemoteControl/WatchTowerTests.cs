@@ -15,7 +15,7 @@ namespace FsaDataRecorderStyx.Tests.RemoteControl;
 
 public class WatchTowerTests(RemoteHost host) : IClassFixture<RemoteHost>
 {
-    // R2: session start through the range operations stand-in, with exercise setup and an abort,
+    // Session start through the range operations stand-in, with exercise setup and an abort,
     // each a transaction answered by the lane's athlete monitor and exercise controller.
     [Fact]
     public async Task SessionExerciseAndAbortSucceed()
@@ -82,7 +82,7 @@ public class WatchTowerTests(RemoteHost host) : IClassFixture<RemoteHost>
         Assert.Equal(SuccessCodeType.Timeout, aborted.SuccessCode);
     }
 
-    // R2 paper feed: offered only while a 10 m target device of the lane has the function; the
+    // Paper feed: offered only while a 10 m target device of the lane has the function; the
     // run count reaches the device service.
     [Fact]
     public async Task PaperFeedReachesTargetDevice()

@@ -11,7 +11,7 @@ namespace FsaDataRecorderStyx.Tests.ResourceServer;
 
 public class CacheCleanupTests
 {
-    // S2: the registered Quartz job runs every 24 hours and drops entries idle for more than a day,
+    // The registered Quartz job runs every 24 hours and drops entries idle for more than a day,
     // with their string ids; recent entries stay.
     [Fact]
     public async Task CleanupJobDropsStaleEntries()

@@ -19,7 +19,7 @@ public class ResourceServerClientTests : IClassFixture<ResourceServerSetup>
 
     private int RequestsTo(string path) => _setup.Requests.Count(r => r.Contains(path));
 
-    // S1: users are created through the client, read back by database id and by user id, and
+    // Users are created through the client, read back by database id and by user id, and
     // listed a page at a time.
     [Fact]
     public async Task UsersAreCreatedReadBackAndPaged()
@@ -46,7 +46,7 @@ public class ResourceServerClientTests : IClassFixture<ResourceServerSetup>
         Assert.Null((await users.FirstOrFallback(new UserSearchParameters { UserDbId = Guid.NewGuid() })).Item);
     }
 
-    // S1: flags and targets are read from the server; a missing flag or target gives the empty
+    // Flags and targets are read from the server; a missing flag or target gives the empty
     // or built-in fallback, and penalties are written and read back.
     [Fact]
     public async Task FlagsTargetsAndPenaltiesAreRead()
@@ -63,7 +63,7 @@ public class ResourceServerClientTests : IClassFixture<ResourceServerSetup>
         Assert.Equal("<svg id=\"a10\"/>", await client.Targets.GetTargetSvgById(targetId));
         Assert.Equal(Fallbacks.TargetSvgTargetNotFound, await client.Targets.GetTargetSvgById(Guid.NewGuid()));
         Assert.Contains((await client.Targets.GetTargets()).Items, t => t.DbId == targetId && t.Name == "Scheibe A10");
-        // S3: a legacy ident goes through the embedded mapping table; an unmapped one asks for the
+        // A legacy ident goes through the embedded mapping table; an unmapped one asks for the
         // empty Guid and ends in the "not found" picture, the undefined ident asks nothing.
         Assert.Equal(Fallbacks.TargetSvgTargetNotFound, await client.Targets.GetTargetSvgByIdent(7));
         Assert.Equal(1, RequestsTo("/targets/" + Guid.Empty));
@@ -74,7 +74,7 @@ public class ResourceServerClientTests : IClassFixture<ResourceServerSetup>
         Assert.Equal(2m, (await client.PenaltyDefinitions.First(penalty.Id)).Item.DeductionValue);
     }
 
-    // S1: a user picture is uploaded, found by its user, downloaded and removed.
+    // A user picture is uploaded, found by its user, downloaded and removed.
     [Fact]
     public async Task UserPicturesAreUploadedFoundAndRemoved()
     {
@@ -94,7 +94,7 @@ public class ResourceServerClientTests : IClassFixture<ResourceServerSetup>
         await Assert.ThrowsAsync<ResourceNotFoundException>(() => pictures.GetUserPictureUrlById(id));
     }
 
-    // S1: the cache answers the second read, and a flag read by nation is found by its id too.
+    // The cache answers the second read, and a flag read by nation is found by its id too.
     [Fact]
     public async Task SecondReadComesFromTheCache()
     {
@@ -107,7 +107,7 @@ public class ResourceServerClientTests : IClassFixture<ResourceServerSetup>
         Assert.Equal(0, RequestsTo("/flag-resource/" + flagId));
     }
 
-    // S2: a change the server announces through ResourcesServerLibrary evicts the cached user, a
+    // A change the server announces through ResourcesServerLibrary evicts the cached user, a
     // flush empties the cache, and a deletion reaches UsersDeleted with the deleted user and evicts it.
     [Fact]
     public async Task NotificationsEvictAndFlushTheCache()

@@ -16,7 +16,7 @@ namespace FsaDataRecorderStyx.Tests.ResourceServer;
 
 public class ResourceServerCommonTests
 {
-    // S3: both mapping tables are embedded under the names the loader opens, with the header
+    // Both mapping tables are embedded under the names the loader opens, with the header
     // columns their rows are read into; the tables load without rows.
     [Fact]
     public void MappingTablesAreEmbeddedWithTheirColumns()
@@ -39,7 +39,7 @@ public class ResourceServerCommonTests
         Assert.Null(StaticResourceMappings.Instance.GetNationFlagMappingsByNationId(Guid.NewGuid()));
     }
 
-    // S4: templates come before the entries built on them; entries without their template are
+    // Templates come before the entries built on them; entries without their template are
     // left out and a cycle below a root throws.
     [Fact]
     public void SortByDependenciesPutsTemplatesFirst()
@@ -67,7 +67,7 @@ public class ResourceServerCommonTests
         Assert.Equal(new[] { 1, 1, 2, 3 }, numbers);
     }
 
-    // S4: enum members are found by description and their attributes read; metadata keys made
+    // Enum members are found by description and their attributes read; metadata keys made
     // either way from the same types are equal.
     [Fact]
     public void EnumAndMetadataHelpers()
@@ -81,7 +81,7 @@ public class ResourceServerCommonTests
         Assert.NotEqual(ResourceType.Targets.GetMetadataKey(), HephaistosComponentType.Target.GetMetadataKey());
     }
 
-    // S4: JSON helpers read arrays, objects and Hephaistos fields, falling back on bad input.
+    // JSON helpers read arrays, objects and Hephaistos fields, falling back on bad input.
     [Fact]
     public void JsonHelpersReadHephaistosFields()
     {

@@ -16,7 +16,7 @@ namespace FsaDataRecorderStyx.Tests.Results;
 
 public class CommandButtonTests
 {
-    // A8: the controller sends its buttons as the payload of a ChangeCommandDefinitions event; the
+    // The controller sends its buttons as the payload of a ChangeCommandDefinitions event; the
     // receiving side reads them back as their own classes, wraps each as a GUI command message,
     // and a pressed button hands over its Hephaistos event.
     [Fact]
@@ -102,7 +102,7 @@ public class CommandButtonTests
         Assert.Equal(exerciseId.ToString(), print.Command.Payload);
     }
 
-    // A8 (competitions): competition buttons address their receiver path with the Olympus event
+    // Competitions: competition buttons address their receiver path with the Olympus event
     // names, and travel as their own classes.
     [Fact]
     public void Competition_buttons_address_their_receiver()

@@ -64,7 +64,7 @@ public class CompetitionArtefactTests
         };
     }
 
-    // A10: a sub-event result, read back from its stored JSON, gives a start list by lane and a
+    // A sub-event result, read back from its stored JSON, gives a start list by lane and a
     // rank list in stored order, each as an artefact with its model type.
     [Fact]
     public void Sub_event_result_gives_start_list_and_rank_list_artefacts()
@@ -130,7 +130,7 @@ public class CompetitionArtefactTests
         Assert.Equal(("Club", "Prone", 3), (team.Name, team.StageDatas.Single().StageName, team.Participants.Single().AthleteResult!.Lane));
     }
 
-    // A10: team aggregates for single- and multi-stage competitions.
+    // Team aggregates for single- and multi-stage competitions.
     [Fact]
     public void Team_aggregates_sum_series_and_follow_progress()
     {
@@ -164,7 +164,7 @@ public class CompetitionArtefactTests
         Assert.Equal("Club", new TeamMultiStageResult { Name = "Club" }.GetSortName());
     }
 
-    // A10: connection descriptors collect the channels of all sub-events; a clone is separate.
+    // Connection descriptors collect the channels of all sub-events; a clone is separate.
     [Fact]
     public void Connection_descriptors_collect_channels_and_events_describe_themselves()
     {

@@ -105,7 +105,7 @@ public class ExerciseResultTests : IDisposable
         return result;
     }
 
-    // A6: a single-stage and a multi-stage result become view data and readable lines.
+    // A single-stage and a multi-stage result become view data and readable lines.
     [Fact]
     public void Single_and_multi_stage_results_become_view_data_and_readable_lines()
     {
@@ -225,7 +225,7 @@ public class ExerciseResultTests : IDisposable
         Assert.Equal(ExerciseResultProgressState.Finished, result.GetProgressState());
     }
 
-    // A6: print lines get the column mark " C", appended to short lines and written over the
+    // Print lines get the column mark " C", appended to short lines and written over the
     // column end of long ones.
     [Fact]
     public void Print_stream_lines_are_marked_for_their_column()
@@ -250,7 +250,7 @@ public class ExerciseResultTests : IDisposable
             .GetPrintStreamDataCopy(new PrintStreamFormatterConfiguration { ColumnFormat = ColumnFormatType.Right, PrintWidth = 18 }));
     }
 
-    // A6: stored result JSON is read back as the type named in it, nested parameter results
+    // Stored result JSON is read back as the type named in it, nested parameter results
     // included; the plain reader gives the base type and wraps bad JSON in a HephaistosException.
     [Fact]
     public void Result_json_is_deserialised_to_the_type_it_names()

@@ -13,7 +13,7 @@ public class ParameterResultTests : IDisposable
 
     public void Dispose() => _i18n.Dispose();
 
-    // A7: each parameter result becomes its display string in the range language, English texts
+    // Each parameter result becomes its display string in the range language, English texts
     // standing in for keys the German file lacks.
     [Fact]
     public void Parameter_results_become_translated_display_strings()

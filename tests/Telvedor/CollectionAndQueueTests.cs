@@ -25,7 +25,7 @@ public class CollectionAndQueueTests
         return (comparer, log);
     }
 
-    // T7: the difference of two collections comes out as insert, delete, update and no-change
+    // The difference of two collections comes out as insert, delete, update and no-change
     // calls; both the matching and the sorted merge give the same calls.
     [Theory]
     [InlineData(false)]
@@ -57,7 +57,7 @@ public class CollectionAndQueueTests
         Assert.Empty(log);
     }
 
-    // T7: queued items are processed one after another; a duplicate of a waiting item is refused,
+    // Queued items are processed one after another; a duplicate of a waiting item is refused,
     // a cancelled one is skipped and a failing one lands in the error list for a retry.
     [Fact]
     public async Task Queue_processes_items_in_order_skipping_duplicates_and_cancelled_items()

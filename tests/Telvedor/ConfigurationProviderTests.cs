@@ -29,7 +29,7 @@ public class ConfigurationProviderTests : IDisposable
 
     private static CriterionDescriptor Criterion(string name, int value) => new() { Name = name, Value = value };
 
-    // T3: the criteria named in the relevance file, in its order, lead through the matrix to the
+    // The criteria named in the relevance file, in its order, lead through the matrix to the
     // configuration file whose text is returned; other criteria are ignored.
     [Fact]
     public void GetConfiguration_returns_the_file_the_criteria_matrix_points_at()

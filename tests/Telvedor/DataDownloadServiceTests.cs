@@ -95,7 +95,7 @@ public class DataDownloadServiceTests : IDisposable
 
     private DataDownloadItem Item(string path, string fileName) => new() { Id = fileName, Url = _baseUrl + path, FileName = fileName, FileSize = Content.Length };
 
-    // T8: the file is streamed from the server into the temporary folder with progress messages
+    // The file is streamed from the server into the temporary folder with progress messages
     // and then moved into the final folder.
     [Fact]
     public async Task Download_streams_the_file_with_progress_into_the_final_folder()

@@ -12,7 +12,7 @@ namespace FsaDataRecorderStyx.Tests.TelvedorCommon;
 
 public class DeviceHelperTests
 {
-    // T2: the host name of a lane device is built from device name and lane appendix, the MAC/IP
+    // The host name of a lane device is built from device name and lane appendix, the MAC/IP
     // come from the resolver, and a detached process is started and stopped by its name.
     [Fact]
     public async Task Device_gets_lane_host_name_mac_and_ip_and_its_process_is_started_and_stopped()

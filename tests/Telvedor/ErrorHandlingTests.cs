@@ -6,7 +6,7 @@ namespace FsaDataRecorderStyx.Tests.TelvedorCommon;
 
 public class ErrorHandlingTests
 {
-    // T4: an error is raised (event, counted once per occurrence), queried and cleared again.
+    // An error is raised (event, counted once per occurrence), queried and cleared again.
     [Fact]
     public void Raised_error_is_reported_counted_and_cleared()
     {
@@ -66,7 +66,7 @@ public class ErrorHandlingTests
         Assert.All(all, pair => Assert.Equal(pair.Key, pair.Value.Id));
     }
 
-    // T5: the forwarding end (a second copy of the library, as in another process) sends its
+    // The forwarding end (a second copy of the library, as in another process) sends its
     // current errors when it connects and then every raise and clear; the receiving end applies
     // them to its own registry.
     [Fact]

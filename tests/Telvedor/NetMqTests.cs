@@ -6,7 +6,7 @@ namespace FsaDataRecorderStyx.Tests.TelvedorCommon;
 
 public class NetMqTests
 {
-    // T1: a pushed multipart message reaches the puller, and a request gets the responder's reply.
+    // A pushed multipart message reaches the puller, and a request gets the responder's reply.
     [Fact]
     public async Task Pusher_reaches_puller_and_requester_gets_the_responders_reply()
     {

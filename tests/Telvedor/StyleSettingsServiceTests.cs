@@ -47,7 +47,7 @@ public class StyleSettingsServiceTests : IDisposable
         File.Delete(_targetPicture);
     }
 
-    // T6: the vendor theme is read with colour names mapped to codes, and the device's pictures
+    // The vendor theme is read with colour names mapped to codes, and the device's pictures
     // are loaded as data URIs.
     [Fact]
     public void Vendor_theme_and_device_pictures_are_loaded_from_the_styles_folder()

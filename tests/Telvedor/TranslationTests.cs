@@ -36,7 +36,7 @@ public class TranslationTests : IDisposable
         Directory.Delete("i18n", true);
     }
 
-    // T9: keys are translated in the range language, with English for keys it lacks, and follow a
+    // Keys are translated in the range language, with English for keys it lacks, and follow a
     // change of the range language.
     [Fact]
     public void Translation_follows_the_range_language_with_english_fallback()

@@ -14,7 +14,7 @@ public class LoggingFromSettingsTests
             "MinimumLevel": { "type": "string", "enum": [ "Verbose", "Debug", "Information", "Warning", "Error", "Fatal" ], "default": "Information" } } } } }
         """;
 
-    // T11: the logger is built from the log settings file (file sink, level, Microsoft override),
+    // The logger is built from the log settings file (file sink, level, Microsoft override),
     // and the range log level can only make it more verbose than the settings.
     [Fact]
     public void Logger_follows_the_log_settings_and_the_range_level()

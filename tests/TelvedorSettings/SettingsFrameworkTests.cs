@@ -30,7 +30,7 @@ public class SettingsFrameworkTests
     private static RangeUnitSettings Generate(SettingsFolder folder, IServiceCollection services) =>
         (RangeUnitSettings)services.GenerateSettingsFromTelvedorAndReturnToDefaultsIfEvalFails(folder.SettingsRoot, folder.CustomerRoot, new RangeUnitSettings());
 
-    // T10: product file checked against the schema (a bad value repaired to the default of a
+    // Product file checked against the schema (a bad value repaired to the default of a
     // "$ref"'d file), customer file generated from the usage file and laid over it, an environment
     // variable on top, options registered; then runtime updates, their events and factory reset.
     [Fact]

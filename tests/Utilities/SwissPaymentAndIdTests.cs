@@ -10,7 +10,7 @@ using Xunit;
 namespace FsaDataRecorderStyx.Tests.Utilities
 {
     /// <summary>
-    /// D5: QR bill, ESR coding line, pain.001, IBAN, Mod97, AHV, e-mail and canton numbers. The
+    /// QR bill, ESR coding line, pain.001, IBAN, Mod97, AHV, e-mail and canton numbers. The
     /// references are the published examples of the Swiss payment standards.
     /// </summary>
     public class SwissPaymentAndIdTests

@@ -9,7 +9,7 @@ using Xunit;
 namespace FsaDataRecorderStyx.Tests.Utilities
 {
     /// <summary>
-    /// D6: sort comparers, date aggregation, number ranges, calendar file, MIME types, ciphers and
+    /// Sort comparers, date aggregation, number ranges, calendar file, MIME types, ciphers and
     /// the report grabber.
     /// </summary>
     public class UtilityTests
