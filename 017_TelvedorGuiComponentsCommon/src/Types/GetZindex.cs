@@ -18,20 +18,20 @@ namespace Telvedor.GuiComponents.Common.Types
                 case PopupTypes.Information:
                     return 1050;
                 case PopupTypes.Warning:
-                    return 1010;
+                    return (int)Zindex.Warning;
                 case PopupTypes.Error:
-                    return 1020;
+                    return (int)Zindex.Error;
                 case PopupTypes.FatalError:
-                    return 1030;
+                    return (int)Zindex.FatalError;
                 case PopupTypes.Wink:
-                    return 1100;
+                    return (int)Zindex.Wink;
                 case PopupTypes.AcknowledgeableWarning:
                 case PopupTypes.AcknowledgeableInformation:
                 case PopupTypes.AcknowledgeableError:
                     return 1040;
                 case PopupTypes.ClearAll:
                 default:
-                    return 0;
+                    return (int)Zindex.None;
             }
         }
     }

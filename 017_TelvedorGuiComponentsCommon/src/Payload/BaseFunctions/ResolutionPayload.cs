@@ -5,11 +5,11 @@ namespace Telvedor.GuiComponents.Common.Payload.BaseFunctions;
 public class ResolutionPayload
 {
     /// <summary>
-    /// View and window take different entries from Resolutions.Defaults, indexes 4 and 0.
+    /// View and window take different entries from Resolutions.Defaults, FullHd and None.
     /// </summary>
-    public Resolution ViewResolution { get; set; } = Resolutions.Defaults[4];
+    public Resolution ViewResolution { get; set; } = Resolutions.Defaults[(int)ResolutionIdentifier.FullHd];
 
-    public Resolution WindowResolution { get; set; } = Resolutions.Defaults[0];
+    public Resolution WindowResolution { get; set; } = Resolutions.Defaults[(int)ResolutionIdentifier.None];
 
     public Rotation ViewRotation { get; set; } = new Rotation();
 
