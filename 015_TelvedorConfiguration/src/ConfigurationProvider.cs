@@ -34,11 +34,11 @@ namespace Telvedor.Configuration
             if (File.Exists(relevantCriteriaFileName))
             {
                 Log.Information($"Find {deviceType}RelevantCriteria.json file for component {deviceType}. Using specified criteria.");
-                List<string> calibrationCriteria = JsonConvert.DeserializeObject<List<string>>(File.ReadAllText(relevantCriteriaFileName));
+                List<string> relevantCriterionNames = JsonConvert.DeserializeObject<List<string>>(File.ReadAllText(relevantCriteriaFileName));
 
                 List<CriterionDescriptor> filteredCriteria = new List<CriterionDescriptor>();
 
-                foreach (string criterion in calibrationCriteria)
+                foreach (string criterion in relevantCriterionNames)
                 {
                     // Names are matched case-insensitively. If several given criteria share a
                     // name, the first one wins. A name listed twice in the file adds the same

@@ -28,10 +28,10 @@ namespace Telvedor.Services
         public static IServiceCollection AddSimpleTranslationService(this IServiceCollection serviceCollection)
         {
             serviceCollection.TryAddSingleton<LanguagesRepository>();
-            serviceCollection.AddSingleton<ITranslationService>((Func<IServiceProvider, ITranslationService>)(provider => new SimpleTranslationService(provider.GetRequiredService<LanguagesRepository>(), new SimpleTranslationServiceFactory.LanguageIdentifierProvider()
+            serviceCollection.AddSingleton<ITranslationService>(provider => new SimpleTranslationService(provider.GetRequiredService<LanguagesRepository>(), new SimpleTranslationServiceFactory.LanguageIdentifierProvider()
             {
                 RangeLanguageIdentifier = "en"
-            })));
+            }));
             return serviceCollection;
         }
     }

@@ -42,8 +42,8 @@ namespace Telvedor.Settings
                 // absolute through FileInfo. This means LogBehaviour and ILogBehaviour consumers
                 // see a full path.
                 logSettingsAppliedFromFile.FileLoggerSettings.Path = Environment.ExpandEnvironmentVariables(logSettingsAppliedFromFile.FileLoggerSettings.Path);
-                var logFileToCreationDate = new FileInfo(logSettingsAppliedFromFile.FileLoggerSettings.Path);
-                logSettingsAppliedFromFile.FileLoggerSettings.Path = logFileToCreationDate.FullName;
+                var logFileInfo = new FileInfo(logSettingsAppliedFromFile.FileLoggerSettings.Path);
+                logSettingsAppliedFromFile.FileLoggerSettings.Path = logFileInfo.FullName;
                 var logBehaviour = new LogBehaviour(logSettingsAppliedFromFile);
                 Log.Logger = logBehaviour.CreateLogger();
                 serviceCollection.AddSingleton<ILogBehaviour>(logBehaviour);
@@ -53,10 +53,9 @@ namespace Telvedor.Settings
         public static string GetSettingDirect(this IServiceCollection serviceCollection, string key, string settingsRoot, string customerSettingsRoot, object productSettings, string usageFileAppendix = "_usage.json")
         {
             var settingTypeName = productSettings.GetType().Name;
-            var productName = settingTypeName;
-            var customerSettingsFile = Path.Combine(customerSettingsRoot, productName + "_customer.json");
-            var usageSettingsFile = Path.Combine(settingsRoot, productName + usageFileAppendix);
-            var productSettingsFile = Path.Combine(settingsRoot, productName + ".json");
+            var customerSettingsFile = Path.Combine(customerSettingsRoot, settingTypeName + "_customer.json");
+            var usageSettingsFile = Path.Combine(settingsRoot, settingTypeName + usageFileAppendix);
+            var productSettingsFile = Path.Combine(settingsRoot, settingTypeName + ".json");
 
             // Lookup order is customer file, then the FactoryDefault from the usage file, then the
             // product settings file. The first hit wins, and null means no source had the key.
@@ -494,7 +493,7 @@ namespace Telvedor.Settings
             {
                 try
                 {
-                    var defaultSettingsObject = JsonConvert.SerializeObject(settings);
+                    var defaultSettingsJson = JsonConvert.SerializeObject(settings);
                     var productSettingsUnparsed = ReadSettingsFile(productSettingsFile);
 
                     // This object contains only the settings objects from file -> missing ones will remain as value of type
@@ -503,8 +502,8 @@ namespace Telvedor.Settings
                     // those properties at the type's initialized defaults.
                     settings = JsonConvert.DeserializeObject(productSettingsEvaluated, settings.GetType());
 
-                    var objectSettingsJsonStringWithAppliedCustomerSettings = JsonConvert.SerializeObject(settings);
-                    var settingsChanges = GetJsonDiff(defaultSettingsObject, objectSettingsJsonStringWithAppliedCustomerSettings);
+                    var settingsJsonWithAppliedProductSettings = JsonConvert.SerializeObject(settings);
+                    var settingsChanges = GetJsonDiff(defaultSettingsJson, settingsJsonWithAppliedProductSettings);
                     var differences = JsonConvert.SerializeObject(settingsChanges, Formatting.Indented);
                     Log.Information($"Setting changes from settings file: {{SettingChanges}}", differences);
                 }

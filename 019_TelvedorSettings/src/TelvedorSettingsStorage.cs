@@ -205,11 +205,10 @@ namespace Telvedor.Settings
         {
             try
             {
-                var keySetting = setting;
                 // Searches the serialized live object, so keys are full paths without the
                 // type-name prefix.
                 var allCurrentSettings = JObject.Parse(JsonConvert.SerializeObject(_currentSettingObject));
-                var foundSetting = allCurrentSettings.GetPropertyByKey(keySetting);
+                var foundSetting = allCurrentSettings.GetPropertyByKey(setting);
                 if(foundSetting != null)
                     return true;
             }

@@ -12,10 +12,10 @@ namespace Telvedor.Settings.CustomMigrationAction
             {
                 // This reads the file version of the assembly that contains this class, which is
                 // not necessarily the derived action's assembly.
-                string fver  = FileVersionInfo.GetVersionInfo(Assembly.GetExecutingAssembly().Location).FileVersion;
+                string fileVersion = FileVersionInfo.GetVersionInfo(Assembly.GetExecutingAssembly().Location).FileVersion;
 
                 // A missing or unparsable file version falls back to 1.0.0 instead of throwing.
-                if (!NuGetVersion.TryParse(fver, out var currentVersion))
+                if (!NuGetVersion.TryParse(fileVersion, out var currentVersion))
                 {
                     return new NuGetVersion(1, 0, 0);
                 }

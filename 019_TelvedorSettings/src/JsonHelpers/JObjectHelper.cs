@@ -114,13 +114,13 @@ public static class JObjectHelper
     /// <remarks>items must be a reference type i.e. the object does not have a primitive type</remarks>
     public static JArray ConvertToJArray<T>(IEnumerable<T> items) where T : class
     {
-        var messageConfigsArray = new JArray();
+        var jArray = new JArray();
 
-        foreach (var poItem in items)
+        foreach (var item in items)
         {
-            messageConfigsArray.Add(JToken.FromObject(poItem));
+            jArray.Add(JToken.FromObject(item));
         }
 
-        return messageConfigsArray;
+        return jArray;
     }
 }
