@@ -24,20 +24,20 @@ public static class CoordinateTransformations
     public static double GetPolarAngleInRad(double x, double y)
     {
         // To simulate ArcTan of VB the order of the args needs to be changed.
-        double roAngle = Math.Atan2(y, x);
-        if (double.IsNaN(roAngle))
+        double angleInRad = Math.Atan2(y, x);
+        if (double.IsNaN(angleInRad))
         {
-            return roAngle;
+            return angleInRad;
         }
 
         // Atan2 returns values in (-Pi, Pi]; negative values are shifted into [0, 2 Pi).
-        if (roAngle < 0)
+        if (angleInRad < 0)
         {
             // To simulate VB Arg 0 <= Phi < 2Pi
-            roAngle += 2 * Math.PI;
+            angleInRad += 2 * Math.PI;
         }
 
-        return roAngle;
+        return angleInRad;
     }
 
     /// <summary>
@@ -52,12 +52,12 @@ public static class CoordinateTransformations
         }
 
         // Init desired simplified arrows
-        var eightArrows = Math.PI / 4;
+        var sectorAngleInRad = Math.PI / 4;
         // Adding half a sector rounds to the nearest arrow. Example: 350 degrees gives index 8,
         // which wraps to 0, the right arrow.
-        int directionIndex = (int)((phiInRad + (eightArrows / 2)) / eightArrows);
-        const int maxCircles = 8; // Only 8 arrows defined
-        directionIndex %= maxCircles;
+        int directionIndex = (int)((phiInRad + (sectorAngleInRad / 2)) / sectorAngleInRad);
+        const int arrowCount = 8; // Only 8 arrows defined
+        directionIndex %= arrowCount;
         return ArrowsChars[directionIndex];
     }
 }

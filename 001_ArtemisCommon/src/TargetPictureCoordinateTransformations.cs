@@ -52,7 +52,7 @@ public static class TargetPictureCoordinateTransformations
         // The smaller ratio keeps the aspect ratio, so the tighter side sets the scale.
         var factor = Math.Min(source.Width / destination.Width, source.Height / destination.Height) * coordinateFormat.CoordinateFactor();
 
-        return (point - source.Center()).RotateY90DegreesCounterclockwise() / factor;
+        return (point - source.Center()).FlipY() / factor;
     }
 
     public static IEnumerable<PointD> TransformPoints(Viewbox viewbox, IEnumerable<PointD> points, CoordinateFormat coordinateFormat)
@@ -80,7 +80,7 @@ public static class TargetPictureCoordinateTransformations
     {
         var factor = coordinateFormat.CoordinateFactor();
 
-        return point.RotateY90DegreesCounterclockwise() * factor;
+        return point.FlipY() * factor;
     }
 
     /// <summary>
@@ -94,6 +94,6 @@ public static class TargetPictureCoordinateTransformations
 
     private static PointD TransformPoint(PointD point, double factor, PointD center)
     {
-        return point.RotateY90DegreesCounterclockwise() * factor + center;
+        return point.FlipY() * factor + center;
     }
 }

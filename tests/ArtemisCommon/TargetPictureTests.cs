@@ -83,9 +83,9 @@ public class TargetPictureDrawingTests
         IXmlDocument document = new XmlParser().ParseDocument(TargetSvg);
         TargetInfo info = TargetInfoProvider.GetTargetInfo(document);
         Assert.Equal(40, info.MaxDistanceFromCenterInMillimeters);
-        Assert.Equal("-500.00 -500.00 1000.00 1000.00", info.View_box.ToString());
+        Assert.Equal("-500.00 -500.00 1000.00 1000.00", info.ViewBox.ToString());
 
-        IElement shot = TargetPictureDrawingExtensions.DrawShotAsCircle(document, info.View_box, (0.01, 0.02), 0.0045, 3, Config, 0.8);
+        IElement shot = TargetPictureDrawingExtensions.DrawShotAsCircle(document, info.ViewBox, (0.01, 0.02), 0.0045, 3, Config, 0.8);
         document.DocumentElement.AppendChild(shot);
 
         IElement circle = document.QuerySelector("#shot-3 circle")!;
@@ -95,7 +95,7 @@ public class TargetPictureDrawingTests
         Assert.Equal("0.80", circle.GetAttribute("fill-opacity"));
         Assert.Equal("3", document.QuerySelector("#shot-text-3")!.TextContent);
 
-        IElement withoutNumber = TargetPictureDrawingExtensions.DrawShotAsCircle(document, info.View_box, (0, 0), 0.0045, 4, Config, 1, drawShotNumber: false);
+        IElement withoutNumber = TargetPictureDrawingExtensions.DrawShotAsCircle(document, info.ViewBox, (0, 0), 0.0045, 4, Config, 1, drawShotNumber: false);
         Assert.Single(withoutNumber.Children);
     }
 
@@ -127,7 +127,7 @@ public class TargetPictureDrawingTests
     {
         var info = TargetInfoProvider.GetTargetInfo("<svg xmlns=\"http://www.w3.org/2000/svg\" viewBox=\"0,0,200,100\"/>");
         Assert.Equal(0, info.MaxDistanceFromCenterInMillimeters);
-        Assert.Equal("0.00 0.00 200.00 100.00", info.View_box.ToString());
+        Assert.Equal("0.00 0.00 200.00 100.00", info.ViewBox.ToString());
 
         Assert.Throws<ArgumentException>(() => TargetInfoProvider.GetTargetInfo("<svg xmlns=\"http://www.w3.org/2000/svg\" viewBox=\"0  0 200 100\"/>"));
     }

@@ -249,26 +249,25 @@ public static class CloudCalculator
     /// </summary>
     private static void GetExtremeTriple(Coordinate fartest, ref Coordinate pp1, ref Coordinate pp2, ref Coordinate pp3)
     {
-        var pFirstR = false;
-        var pBestR = 0.0;
+        var hasCandidate = false;
+        var bestRadius = 0.0;
         var s1 = pp1;
         var s2 = pp2;
         var s3 = pp3;
-        var fartest1 = fartest;
 
-        // K1 must run first, since it resets pFirstR and the best radius that K2 to K4 compare
+        // K1 must run first, since it resets hasCandidate and the best radius that K2 to K4 compare
         // against.
-        SetBestTriple(Triple.K1, ref pFirstR, s2, s3, fartest1, s1, ref pp1, ref pp2, ref pp3, ref pBestR);
-        SetBestTriple(Triple.K2, ref pFirstR, s1, s3, fartest1, s2, ref pp1, ref pp2, ref pp3, ref pBestR);
-        SetBestTriple(Triple.K3, ref pFirstR, s1, s2, fartest1, s3, ref pp1, ref pp2, ref pp3, ref pBestR);
-        SetBestTriple(Triple.K4, ref pFirstR, s1, s2, s3, fartest1, ref pp1, ref pp2, ref pp3, ref pBestR);
+        SetBestTriple(Triple.K1, ref hasCandidate, s2, s3, fartest, s1, ref pp1, ref pp2, ref pp3, ref bestRadius);
+        SetBestTriple(Triple.K2, ref hasCandidate, s1, s3, fartest, s2, ref pp1, ref pp2, ref pp3, ref bestRadius);
+        SetBestTriple(Triple.K3, ref hasCandidate, s1, s2, fartest, s3, ref pp1, ref pp2, ref pp3, ref bestRadius);
+        SetBestTriple(Triple.K4, ref hasCandidate, s1, s2, s3, fartest, ref pp1, ref pp2, ref pp3, ref bestRadius);
     }
 
     /// <summary>
     /// K1 sets or clears the first candidate; later triples replace the choice only when they cover
     /// the left-out point and are smaller, or when no earlier candidate qualified.
     /// </summary>
-    private static void SetBestTriple(Triple triple, ref bool pFirstR, Coordinate s1, Coordinate s2, Coordinate s3, Coordinate s4, ref Coordinate pp1, ref Coordinate pp2, ref Coordinate pp3, ref double pBestR)
+    private static void SetBestTriple(Triple triple, ref bool hasCandidate, Coordinate s1, Coordinate s2, Coordinate s3, Coordinate s4, ref Coordinate pp1, ref Coordinate pp2, ref Coordinate pp3, ref double bestRadius)
     {
         Coordinate? centerPoint = null;
         var r = 0.0;
@@ -281,15 +280,15 @@ public static class CloudCalculator
                 r = CalculateRadius(s1, centerPoint);
                 if (OneShotIn(r, centerPoint, s4, out distance))
                 {
-                    pBestR = r;
-                    pFirstR = true;
+                    bestRadius = r;
+                    hasCandidate = true;
                     pp1 = s1;
                     pp2 = s2;
                     pp3 = s3;
                 }
                 else
                 {
-                    pFirstR = false;
+                    hasCandidate = false;
                 }
 
                 break;
@@ -301,11 +300,11 @@ public static class CloudCalculator
                 r = CalculateRadius(s1, centerPoint);
                 if (OneShotIn(r, centerPoint, s4, out distance))
                 {
-                    if (pFirstR)
+                    if (hasCandidate)
                     {
-                        if (r < pBestR)
+                        if (r < bestRadius)
                         {
-                            pBestR = r;
+                            bestRadius = r;
                             pp1 = s1;
                             pp2 = s2;
                             pp3 = s3;
@@ -313,8 +312,8 @@ public static class CloudCalculator
                     }
                     else
                     {
-                        pBestR = r;
-                        pFirstR = true;
+                        bestRadius = r;
+                        hasCandidate = true;
                         pp1 = s1;
                         pp2 = s2;
                         pp3 = s3;
@@ -329,19 +328,17 @@ public static class CloudCalculator
 
     private static bool OneShotIn(double radius, Coordinate center, Coordinate point, out double distance)
     {
-        var isIn = false;
         distance = Math.Sqrt(Math.Pow(point.X - center.X, 2) + Math.Pow(point.Y - center.Y, 2));
         // A tolerance of 1e-6 m keeps points on the rim from being counted as outside through
         // rounding.
         if (distance > radius + 1e-6)
         {
             // Schuss ist aussen
-            return isIn;
+            return false;
         }
 
         // The distance is reported only for points outside; inside points report 0.
         distance = 0.0;
-        isIn = true;
-        return isIn;
+        return true;
     }
 }

@@ -6,11 +6,10 @@ namespace Artemis.Common.Drawing.Extensions
 {
   public static class PointExtensions
   {
-    public static PointD RotateY90DegreesCounterclockwise(this PointD point)
+    public static PointD FlipY(this PointD point)
     {
       // Negates Y to flip between a Y-up and a Y-down coordinate system; X is kept.
-      PointD rotatedPoint = new PointD(point.X, point.Y * (-1));
-      return rotatedPoint;
+      return new PointD(point.X, point.Y * (-1));
     }
 
     /// <summary>

@@ -8,12 +8,12 @@ namespace Artemis.Common.Extensions.TargetPicture
   public struct TargetInfo
   {
     public double MaxDistanceFromCenterInMillimeters { get; }
-    public Viewbox View_box { get; }
+    public Viewbox ViewBox { get; }
 
     public TargetInfo(double maxDistanceFromCenterInMillimeters, Viewbox viewbox)
     {
       MaxDistanceFromCenterInMillimeters = maxDistanceFromCenterInMillimeters;
-      View_box = viewbox;
+      ViewBox = viewbox;
     }
   }
 }

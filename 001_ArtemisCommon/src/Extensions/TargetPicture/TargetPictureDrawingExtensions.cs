@@ -71,16 +71,15 @@ public static class TargetPictureDrawingExtensions
     int shotNumber, TargetPictureShotConfig shotConfig, double opacity, bool drawShotNumber = true)
   {
 
-    // bigOffset is a fifth of the cross size; e.g. length 1000 and 10 percent give bigOffset 20
-    // and smallOffset 100.
-    double bigOffset = (viewBoxLength * (crossSizeRelativeInPercent / 5)) / 100;
-    double smallOffset = (viewBoxLength * crossSizeRelativeInPercent) / 100;
+    // barThickness is a fifth of the cross size; e.g. length 1000 and 10 percent give barThickness 20
+    // and barLength 100.
+    double barThickness = (viewBoxLength * (crossSizeRelativeInPercent / 5)) / 100;
+    double barLength = (viewBoxLength * crossSizeRelativeInPercent) / 100;
 
-    // The outer bars are thicker and longer by 30 percent of bigOffset, so a border shows around
+    // The outer bars are thicker and longer by 30 percent of barThickness, so a border shows around
     // the inner bars; e.g. 26 by 106 for the numbers above.
-    double elementSize = bigOffset + bigOffset * 0.3;
-    double elementWidth = smallOffset + bigOffset * 0.3;
-    double elementHeight = elementSize;
+    double elementWidth = barLength + barThickness * 0.3;
+    double elementHeight = barThickness + barThickness * 0.3;
 
     IElement svgNode = document.CreateElement(NamespaceNames.SvgUri, "g");
     svgNode.Id = $"shot-{shotNumber}";
@@ -103,17 +102,17 @@ public static class TargetPictureDrawingExtensions
     r2.SetAttribute("style", "fill:" + shotConfig.BorderColor + ";fill-opacity:" + opacity.ToInvariantF2String());
 
     IElement r3 = document.CreateElement(NamespaceNames.SvgUri, "rect");
-    r3.SetAttribute("x", (coordsPx.X - (smallOffset / 2)).ToInvariantF2String());
-    r3.SetAttribute("y", (coordsPx.Y - (bigOffset / 2)).ToInvariantF2String());
-    r3.SetAttribute("width", smallOffset.ToInvariantF2String());
-    r3.SetAttribute("height", bigOffset.ToInvariantF2String());
+    r3.SetAttribute("x", (coordsPx.X - (barLength / 2)).ToInvariantF2String());
+    r3.SetAttribute("y", (coordsPx.Y - (barThickness / 2)).ToInvariantF2String());
+    r3.SetAttribute("width", barLength.ToInvariantF2String());
+    r3.SetAttribute("height", barThickness.ToInvariantF2String());
     r3.SetAttribute("style", "fill:" + shotConfig.FillColor + ";fill-opacity:" + opacity.ToInvariantF2String());
 
     IElement r4 = document.CreateElement(NamespaceNames.SvgUri, "rect");
-    r4.SetAttribute("x", (coordsPx.X - (bigOffset / 2)).ToInvariantF2String());
-    r4.SetAttribute("y", (coordsPx.Y - (smallOffset / 2)).ToInvariantF2String());
-    r4.SetAttribute("width", bigOffset.ToInvariantF2String());
-    r4.SetAttribute("height", smallOffset.ToInvariantF2String());
+    r4.SetAttribute("x", (coordsPx.X - (barThickness / 2)).ToInvariantF2String());
+    r4.SetAttribute("y", (coordsPx.Y - (barLength / 2)).ToInvariantF2String());
+    r4.SetAttribute("width", barThickness.ToInvariantF2String());
+    r4.SetAttribute("height", barLength.ToInvariantF2String());
     r4.SetAttribute("style", "fill:" + shotConfig.FillColor + ";fill-opacity:" + opacity.ToInvariantF2String());
 
     // Append order sets paint order: the inner fill bars must follow the outer bars to stay
@@ -125,29 +124,29 @@ public static class TargetPictureDrawingExtensions
 
     if (drawShotNumber)
     {
-      double textHeight = elementWidth;
-      double textWidth = textHeight * 0.7;
+      double labelWidth = elementWidth;
+      double fontSize = labelWidth * 0.7;
       // Three-digit numbers get a wider label background.
       if (shotNumber > 99)
       {
-        textHeight *= 1.3;
+        labelWidth *= 1.3;
       }
 
       IElement textRect = document.CreateElement(NamespaceNames.SvgUri, "rect");
       // The label sits up and to the right of the cross centre so it does not hide the hit.
       textRect.SetAttribute("x", (coordsPx.X + elementWidth / 4).ToInvariantF2String());
-      textRect.SetAttribute("y", (coordsPx.Y - (textWidth * 1.9)).ToInvariantF2String());
-      textRect.SetAttribute("width", textHeight.ToInvariantF2String());
-      textRect.SetAttribute("height", (textWidth * 1.5).ToInvariantF2String());
+      textRect.SetAttribute("y", (coordsPx.Y - (fontSize * 1.9)).ToInvariantF2String());
+      textRect.SetAttribute("width", labelWidth.ToInvariantF2String());
+      textRect.SetAttribute("height", (fontSize * 1.5).ToInvariantF2String());
       textRect.SetAttribute("style", "fill:" + shotConfig.FillColor + ";fill-opacity:" + (opacity * 0.6).ToInvariantF2String());
 
       IElement text = document.CreateElement(NamespaceNames.SvgUri, "text");
       text.Id = $"shot-text-{shotNumber}";
       // Text is anchored in the middle of the label background.
-      text.SetAttribute("x", (coordsPx.X + elementWidth / 4 + textHeight / 2).ToInvariantF2String());
-      text.SetAttribute("y", (coordsPx.Y - (textWidth * 0.8)).ToInvariantF2String());
+      text.SetAttribute("x", (coordsPx.X + elementWidth / 4 + labelWidth / 2).ToInvariantF2String());
+      text.SetAttribute("y", (coordsPx.Y - (fontSize * 0.8)).ToInvariantF2String());
       text.SetAttribute("opacity", "1");
-      text.SetAttribute("font-size", textWidth.ToInvariantF1String());
+      text.SetAttribute("font-size", fontSize.ToInvariantF1String());
       text.SetAttribute("font-family", "Arial");
       text.SetAttribute("fill", "rgb(0,0,0)");
       text.SetAttribute("stroke", "white");

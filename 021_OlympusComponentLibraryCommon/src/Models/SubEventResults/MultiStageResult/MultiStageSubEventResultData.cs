@@ -133,7 +133,7 @@ namespace Olympus.ComponentLibrary.Common.Models.SubEventResults.MultiStageResul
 					Location = Location,
 					LanguageIdentifier = LanguageIdentifier,
 					TimeZone = TimeZone,
-					AthleteViewDatas = AthleteResults.ConvertAll(a => a as AthleteMultiStageViewData ?? new AthleteMultiStageViewData())
+					AthleteViewDatas = AthleteResults.ConvertAll(a => a ?? new AthleteMultiStageViewData())
 				};
 
 			return new CompetitionViewData
