@@ -28,12 +28,12 @@ namespace Hephaistos.ActiveConnection
                 return null;
             }
 
-            var acd = JsonSerializer.Deserialize<ActiveConnectionDefinition>(activeConnectionDefinition, SystemTextOptions.Options);
+            var definition = JsonSerializer.Deserialize<ActiveConnectionDefinition>(activeConnectionDefinition, SystemTextOptions.Options);
             // Any other connection type falls through and yields null, which callers treat the
             // same as suspended.
-            if (acd.ConnectionType == ConnectionType.MQTTServiceInteraction)
+            if (definition.ConnectionType == ConnectionType.MQTTServiceInteraction)
             {
-                newActiveConnection = new ActiveConnectionMqttKanopus(_kanopusNorroZaClient, acd.ConnectionParameters);
+                newActiveConnection = new ActiveConnectionMqttKanopus(_kanopusNorroZaClient, definition.ConnectionParameters);
             }
 
             return newActiveConnection;

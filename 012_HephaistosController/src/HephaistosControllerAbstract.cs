@@ -211,14 +211,13 @@ namespace Hephaistos.Controller
                 Receiver = controllerEvent.Receiver,
                 Payload = controllerEvent.Payload
             };
-            var childController = sender as IHephaistosController;
             if (string.IsNullOrEmpty(controllerEvent.Sender))
             {
-                hephaistosEvent.Sender = _childControllersIdToNameMap[childController.ControllerId];
+                hephaistosEvent.Sender = _childControllersIdToNameMap[sender.ControllerId];
             }
-            else if (controllerEvent.Sender.StartsWith(childController.ControllerId))
+            else if (controllerEvent.Sender.StartsWith(sender.ControllerId))
             {
-                hephaistosEvent.Sender = _childControllersIdToNameMap[childController.ControllerId] + controllerEvent.Sender.Substring(childController.ControllerId.Length);
+                hephaistosEvent.Sender = _childControllersIdToNameMap[sender.ControllerId] + controllerEvent.Sender.Substring(sender.ControllerId.Length);
             }
             return hephaistosEvent;
         }

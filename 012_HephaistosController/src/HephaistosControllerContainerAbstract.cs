@@ -120,13 +120,13 @@ namespace Hephaistos.Controller
             _subControllerAliasToFilterMap = null;
             if (_subControllerDictionary != null)
             {
-                // Despite the names, filters that already exist are kept and struck from the list
-                // to create, and sub-controllers not in the list are unsubscribed and removed.
+                // Filters that already exist are kept and struck from the list to create, and
+                // sub-controllers not in the list are unsubscribed and removed.
                 // This changes the caller's list.
-                var existingControllerToRemove = _subControllerDictionary.Keys.Where(x => subControllerFilters.Contains(x)).ToList();
-                var newControllers = _subControllerDictionary.Keys.Where(x => !subControllerFilters.Contains(x)).ToList();
-                existingControllerToRemove.ForEach(x => subControllerFilters.Remove(x));
-                foreach (string controllerFilter in newControllers)
+                var filtersToKeep = _subControllerDictionary.Keys.Where(x => subControllerFilters.Contains(x)).ToList();
+                var filtersToRemove = _subControllerDictionary.Keys.Where(x => !subControllerFilters.Contains(x)).ToList();
+                filtersToKeep.ForEach(x => subControllerFilters.Remove(x));
+                foreach (string controllerFilter in filtersToRemove)
                 {
                     var hephaistosController = _subControllerDictionary[controllerFilter];
                     hephaistosController.ControllerEventFired -= SubControllerEventFired;

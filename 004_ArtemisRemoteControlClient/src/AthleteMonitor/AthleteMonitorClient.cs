@@ -256,7 +256,7 @@ namespace Artemis.RemoteControl.Client.AthleteMonitor
       // The "athletemonitor" communicator serves the user session, setup configuration, control
       // and status libraries. The "exercise" communicator serves the Hephaistos and exercise
       // controller libraries.
-      _clientSAMCommunicator = new MqttServiceClientCommunicator(_kanopusNorroZaClient, "athletemonitor",(IPositioning)new Positioning() { Lane = _lane });
+      _clientSAMCommunicator = new MqttServiceClientCommunicator(_kanopusNorroZaClient, "athletemonitor",new Positioning() { Lane = _lane });
       _clientExerciseControllerCommunicator = new MqttExplicitSubscriptionClientCommunicator(_kanopusNorroZaClient, "exercise", new Positioning() { Lane = _lane });
 
       _hephaistosClientLibrary = new();

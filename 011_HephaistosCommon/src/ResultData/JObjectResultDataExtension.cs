@@ -11,8 +11,8 @@ public static class JObjectResultDataExtension
 	/// </summary>
 	public static HephaistosResultData? ConvertToResultData(this JToken jObject)
 	{
-		var settings = new JsonSerializer();
-		settings.Converters.Add(new HephaistosResultJsonReader()); // needed to check for result migration
-		return jObject.ToObject<HephaistosResultData>(settings);
+		var serializer = new JsonSerializer();
+		serializer.Converters.Add(new HephaistosResultJsonReader()); // needed to check for result migration
+		return jObject.ToObject<HephaistosResultData>(serializer);
 	}
 }
