@@ -234,7 +234,7 @@ namespace Hephaistos.Controller
                 return false;
             }
 
-            var namedChildController = _childControllers.Keys.FirstOrDefault(x => controllerEvent.Receiver.StartsWith(x));
+            var namedChildController = _childControllers.Keys.OrderByDescending(x => x.Length).FirstOrDefault(x => controllerEvent.Receiver.StartsWith(x));
             if (string.IsNullOrEmpty(namedChildController))
             {
                 return false;
