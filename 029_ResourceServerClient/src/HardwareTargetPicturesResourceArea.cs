@@ -46,7 +46,7 @@ namespace ResourceServer.Client
                 return MultipleItemsResponse<StaticResourceContract>.Build(System.Text.Json.JsonSerializer.Deserialize<IEnumerable<StaticResourceContract>>(await response.Content.ReadAsStringAsync(), _serializerOptions));
         }
 
-        public async Task<IPagingResult<StaticResourceContract>> GetHardwareTargetPictures(DexExtremeLoadOptions options)
+        public async Task<IPagingResult<StaticResourceContract>> GetHardwareTargetPictures(DevExtremeLoadOptions options)
         {
             var endpointAddress = $"{BaseUri}api/integration/hardwaretargetpictures";
             // Options are serialized with Newtonsoft.Json and escaped so the JSON fits into a

@@ -15,6 +15,6 @@ namespace ResourceServer.Client.Abstractions
         /// <summary>
         /// Paged and filtered variant driven by DevExtreme load options.
         /// </summary>
-        Task<IPagingResult<StaticResourceContract>> GetHardwareTargetPictures(DexExtremeLoadOptions options);
+        Task<IPagingResult<StaticResourceContract>> GetHardwareTargetPictures(DevExtremeLoadOptions options);
     }
 }
