@@ -42,7 +42,7 @@ namespace FsaDataRecorderStyx
         /// Must be initialized with a communicator through InitializeWithCommunicator before it is
         /// used.
         /// </summary>
-        public ServiceInteractions.Domain.ServiceTypes.Server.ServerServiceAction<GenDocContract> CreateDocument = new ServiceInteractions.Domain.ServiceTypes.Server.ServerServiceAction<GenDocContract>("DocumentGenerator", "CreateDocument");
+        public ServiceInteractions.Domain.ServiceTypes.Server.ServerServiceAction<GenDocContract> CreateDocument = new ServiceInteractions.Domain.ServiceTypes.Server.ServerServiceAction<GenDocContract>(DocGenServiceNaming.LibraryName, DocGenServiceNaming.Objects.CreateDocument);
         public void InitializeWithCommunicator(ServiceInteractions.Domain.Communicator.IServiceServerCommunicator communicator)
         {
             CreateDocument.Initialize(communicator);

@@ -134,13 +134,13 @@ namespace Localisation
                     // missing lang entries only for context 1.
                     string newVal = language + ":##" + key + "##";
                     using var context = new LocalisationContext(_optionDbConnStr1);
-                    tb_Lokalisierung lsqlent = new tb_Lokalisierung
+                    tb_Lokalisierung translationRow = new tb_Lokalisierung
                     {
                         Sprache = language,
                         Loc_Key = key,
                         Loc_Value = newVal
                     };
-                    context.tb_Lokalisierung.Add(lsqlent);
+                    context.tb_Lokalisierung.Add(translationRow);
                     context.SaveChanges();
 
                     // Added to the cache after the insert so the same missing key is not inserted
@@ -311,22 +311,22 @@ namespace Localisation
 
                 // SingleOrDefault throws if database 1 holds more than one row for the same
                 // language and key.
-                tb_Lokalisierung lsqlent = context.tb_Lokalisierung.SingleOrDefault(l => l.Sprache == language && l.Loc_Key == key);
-                if (lsqlent == null)
+                tb_Lokalisierung translationRow = context.tb_Lokalisierung.SingleOrDefault(l => l.Sprache == language && l.Loc_Key == key);
+                if (translationRow == null)
                 {
-                    lsqlent = new tb_Lokalisierung
+                    translationRow = new tb_Lokalisierung
                     {
                         Sprache = language,
                         Loc_Key = key,
                     };
-                    context.tb_Lokalisierung.Add(lsqlent);
+                    context.tb_Lokalisierung.Add(translationRow);
                 }
                 // Null values are stored as an empty string both in the database and in the cache.
                 if (value == null)
                 {
                     value = string.Empty;
                 }
-                lsqlent.Loc_Value = value;
+                translationRow.Loc_Value = value;
                 context.SaveChanges();
 
                 // Add to dictionary

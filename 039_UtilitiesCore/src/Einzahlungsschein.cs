@@ -114,7 +114,7 @@ namespace UtilitiesCore
 
             while (enumerator.MoveNext())
             {
-                char c = (char) enumerator.Current;
+                char c = enumerator.Current;
                 iRow = arrLUT[(iRow + (c - '0')) % 10];
             }
             return (10 - iRow) % 10;

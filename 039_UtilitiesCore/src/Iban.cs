@@ -64,8 +64,8 @@ namespace UtilitiesCore
             var replaced = checksum.Aggregate("", (current, c) => current + (char.IsDigit(c) ? c.ToString() : (c - 'A' + 10).ToString()));
 
             // 98 minus the remainder gives 2 to 98; PadLeft turns 5 into "05".
-            var iban = new decimal(98) - decimal.Parse(replaced) % 97;
-            string result = country + iban.ToString().PadLeft(2, '0') + accountId;
+            var checkDigits = new decimal(98) - decimal.Parse(replaced) % 97;
+            string result = country + checkDigits.ToString().PadLeft(2, '0') + accountId;
 
             if (!groupedReturn) return result;
 

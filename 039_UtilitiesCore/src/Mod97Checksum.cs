@@ -42,7 +42,7 @@ namespace UtilitiesCore
             for (int i = 0; i < strBarcode.Length; i++)
             {
                 sum = sum * 10;
-                sum = sum + (Convert.ToInt32(strBarcode[i] - '0'));
+                sum = sum + (strBarcode[i] - '0');
                 sum = sum % 97;
             }
 

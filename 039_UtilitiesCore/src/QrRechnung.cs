@@ -14,7 +14,7 @@ namespace UtilitiesCore
         /// Lines are joined with a bare line feed rather than CR LF, so each field ends with a
         /// single newline character.
         /// </summary>
-        private const String CRLF = "\n";
+        private const String LF = "\n";
 
         public QrHeader Header { get; set; }
         public String IbanCreditor { get; set; }
@@ -33,48 +33,48 @@ namespace UtilitiesCore
         {
             get
             {
-                StringBuilder ReferenceNumber = new StringBuilder();
+                StringBuilder reference = new StringBuilder();
                 // SCOR gives 4 + 10 + 6 + 1 = 21 digits, then "RF" and two check digits, 25
                 // characters in all, the length later required by GetContentString.
                 if (this.ReferenceType == "SCOR")
                 {
                     // 4-Stellige Anwendungsidentifikation
-                    ReferenceNumber.Append(ApplicationId.ToString().PadLeft(4, '0'));
+                    reference.Append(ApplicationId.ToString().PadLeft(4, '0'));
 
                     // 10-stellige Vereinsnummer, auffüllen bis 10 Stellen mit vorangestellten Nullen, in Total 
                     // 21 Stellen (Anwendungskennung und alle Nummern exkl. Prüfziffer)
-                    ReferenceNumber.Append(this.cleanClubNumber(this.Vereinsnummer == null ? string.Empty : this.Vereinsnummer.Trim()).PadLeft(10, '0'));
+                    reference.Append(this.cleanClubNumber(this.Vereinsnummer == null ? string.Empty : this.Vereinsnummer.Trim()).PadLeft(10, '0'));
 
                     // 6-Stellige Rechnungsnummer
-                    ReferenceNumber.Append(this.Rechnungsnummer.ToString().PadLeft(6, '0'));
+                    reference.Append(this.Rechnungsnummer.ToString().PadLeft(6, '0'));
 
                     // 0 (Platzhalter für Interne Zuordnung)
-                    ReferenceNumber.Append("0");
+                    reference.Append("0");
 
                     // Fügt die "RF" und der Prüfziffer dazu
-                    return CompleteIbanWithChecksum("RF", ReferenceNumber.ToString());
+                    return CompleteIbanWithChecksum("RF", reference.ToString());
                 }
                 else if (this.ReferenceType == "QRR")
                 {
                     // 6-Stellige Teilnehmernr
-                    ReferenceNumber.Append(this.BesrTeilnehmerNr.ToString().PadLeft(6, '0'));
+                    reference.Append(this.BesrTeilnehmerNr.ToString().PadLeft(6, '0'));
 
                     // 4-Stellige Anwendungsidentifikation
-                    ReferenceNumber.Append(ApplicationId.ToString().PadLeft(4, '0'));
+                    reference.Append(ApplicationId.ToString().PadLeft(4, '0'));
 
                     // 10-stellige Vereinsnummer, auffüllen bis 10 Stellen mit vorangestellten Nullen, in Total 
                     // maximal 26 Stellen (exkl. Prüfziffer)
-                    ReferenceNumber.Append(this.cleanClubNumber(this.Vereinsnummer == null ? string.Empty : this.Vereinsnummer.Trim()).PadLeft(10, '0'));
+                    reference.Append(this.cleanClubNumber(this.Vereinsnummer == null ? string.Empty : this.Vereinsnummer.Trim()).PadLeft(10, '0'));
 
                     // 6-Stellige Rechnungsnummer
-                    ReferenceNumber.Append(this.Rechnungsnummer.ToString().PadLeft(6, '0'));
+                    reference.Append(this.Rechnungsnummer.ToString().PadLeft(6, '0'));
 
                     // 1-Stellige Prüfziffer
-                    ReferenceNumber.Append(this.CalculateBesrChecksum(ReferenceNumber.ToString()));
+                    reference.Append(this.CalculateBesrChecksum(reference.ToString()));
                     // QRR gives 6 + 4 + 10 + 6 = 26 digits plus one check digit, 27 in all; a club
                     // number longer than 10 digits after removing dots makes it longer and
                     // GetContentString then rejects it.
-                    return ReferenceNumber.ToString();
+                    return reference.ToString();
                 }
                 else if (this.ReferenceType == "NON")
                 {
@@ -330,40 +330,40 @@ namespace UtilitiesCore
 
             var qrString = new StringBuilder();
 
-            qrString.Append(this.Header.HdrType + CRLF);
-            qrString.Append(this.Header.HdrVersion + CRLF);
-            qrString.Append(this.Header.HdrIndex + CRLF);
-            qrString.Append(this.IbanCreditor + CRLF);
-            qrString.Append(this.Creditor.AddrType + CRLF);
-            qrString.Append(this.Creditor.VornameName + CRLF);
-            qrString.Append(this.Creditor.Strasse + CRLF);
-            qrString.Append(this.Creditor.Hausnummer + CRLF);
-            qrString.Append(this.Creditor.Plz + CRLF);
-            qrString.Append(this.Creditor.Ort + CRLF);
-            qrString.Append(this.Creditor.Land + CRLF);
+            qrString.Append(this.Header.HdrType + LF);
+            qrString.Append(this.Header.HdrVersion + LF);
+            qrString.Append(this.Header.HdrIndex + LF);
+            qrString.Append(this.IbanCreditor + LF);
+            qrString.Append(this.Creditor.AddrType + LF);
+            qrString.Append(this.Creditor.VornameName + LF);
+            qrString.Append(this.Creditor.Strasse + LF);
+            qrString.Append(this.Creditor.Hausnummer + LF);
+            qrString.Append(this.Creditor.Plz + LF);
+            qrString.Append(this.Creditor.Ort + LF);
+            qrString.Append(this.Creditor.Land + LF);
             // This empty line stands where the creditor's own field block ends and the ultimate
             // creditor block starts; removing it shifts every later field.
-            qrString.Append(String.Empty + CRLF);
-            qrString.Append(this.UltimateCreditor.VornameName + CRLF);
-            qrString.Append(this.UltimateCreditor.Strasse + CRLF);
-            qrString.Append(this.UltimateCreditor.Hausnummer + CRLF);
-            qrString.Append(this.UltimateCreditor.Plz + CRLF);
-            qrString.Append(this.UltimateCreditor.Ort + CRLF);
-            qrString.Append(this.UltimateCreditor.Land + CRLF);
+            qrString.Append(String.Empty + LF);
+            qrString.Append(this.UltimateCreditor.VornameName + LF);
+            qrString.Append(this.UltimateCreditor.Strasse + LF);
+            qrString.Append(this.UltimateCreditor.Hausnummer + LF);
+            qrString.Append(this.UltimateCreditor.Plz + LF);
+            qrString.Append(this.UltimateCreditor.Ort + LF);
+            qrString.Append(this.UltimateCreditor.Land + LF);
             // Invariant culture keeps the point as decimal separator; 12.5 becomes "12.50"
             // whatever the current culture is.
-            qrString.Append(this.Amount.ToString("0.00", CultureInfo.InvariantCulture) + CRLF);
-            qrString.Append(this.Currency + CRLF);
-            qrString.Append(this.UltimateDebitor.AddrType + CRLF);
-            qrString.Append(this.UltimateDebitor.VornameName + CRLF);
-            qrString.Append(this.UltimateDebitor.Strasse + CRLF);
-            qrString.Append(this.UltimateDebitor.Hausnummer + CRLF);
-            qrString.Append(this.UltimateDebitor.Plz + CRLF);
-            qrString.Append(this.UltimateDebitor.Ort + CRLF);
-            qrString.Append(this.UltimateDebitor.Land + CRLF);
-            qrString.Append(this.ReferenceType + CRLF);
-            qrString.Append(this.ReferenceNumber + CRLF);
-            qrString.Append(this.UnstructuredMessage + CRLF);
+            qrString.Append(this.Amount.ToString("0.00", CultureInfo.InvariantCulture) + LF);
+            qrString.Append(this.Currency + LF);
+            qrString.Append(this.UltimateDebitor.AddrType + LF);
+            qrString.Append(this.UltimateDebitor.VornameName + LF);
+            qrString.Append(this.UltimateDebitor.Strasse + LF);
+            qrString.Append(this.UltimateDebitor.Hausnummer + LF);
+            qrString.Append(this.UltimateDebitor.Plz + LF);
+            qrString.Append(this.UltimateDebitor.Ort + LF);
+            qrString.Append(this.UltimateDebitor.Land + LF);
+            qrString.Append(this.ReferenceType + LF);
+            qrString.Append(this.ReferenceNumber + LF);
+            qrString.Append(this.UnstructuredMessage + LF);
             qrString.Append(this.Footer);
 
             // The content is returned as UTF-8 bytes each written as "~d" plus three decimal
@@ -548,7 +548,7 @@ namespace UtilitiesCore
         /// </summary>
         private String CreateIban(String country, String blz, String kntnr, Boolean groupedReturn = true)
         {
-            String iban = String.Empty;
+            String accountId = String.Empty;
 
             country = country.ToUpper();
 
@@ -556,22 +556,22 @@ namespace UtilitiesCore
             switch (country)
             {
                 case "AT":
-                    iban = blz.PadLeft(5, '0') + kntnr.PadLeft(11, '0');
+                    accountId = blz.PadLeft(5, '0') + kntnr.PadLeft(11, '0');
                     break;
                 case "DE":
-                    iban = blz.PadLeft(8, '0') + kntnr.PadLeft(10, '0');
+                    accountId = blz.PadLeft(8, '0') + kntnr.PadLeft(10, '0');
                     break;
                 case "CH":
-                    iban = blz.PadLeft(5, '0') + kntnr.PadLeft(12, '0');
+                    accountId = blz.PadLeft(5, '0') + kntnr.PadLeft(12, '0');
                     break;
             }
 
             // Den String in Integer Werte konvertieren und mit DH ASCII codieren
-            Decimal checksum = Decimal.Parse(((iban + country + "00").Aggregate("", (current, c) => current + (Char.IsDigit(c) ? c.ToString() : ((Int32)c - 55).ToString()))));
-            // id = Errechneter Modulo 97-Wert des übergebenen Strings
-            Decimal id = (98) - (checksum % (97));
+            Decimal checksum = Decimal.Parse(((accountId + country + "00").Aggregate("", (current, c) => current + (Char.IsDigit(c) ? c.ToString() : ((Int32)c - 55).ToString()))));
+            // checkDigits = Errechneter Modulo 97-Wert des übergebenen Strings
+            Decimal checkDigits = (98) - (checksum % (97));
 
-            String finalIban = country + id.ToString().PadLeft(2, '0') + iban;
+            String finalIban = country + checkDigits.ToString().PadLeft(2, '0') + accountId;
             if (!groupedReturn)
             {
                 return finalIban;

@@ -63,12 +63,12 @@ namespace FsaDataRecorderStyx.Views
 
 		private void FillLanguages()
 		{
-			foreach (var langenum in Languages)
+			foreach (var cultureName in Languages)
 			{
-				var cultureInfo = new CultureInfo(langenum);
+				var cultureInfo = new CultureInfo(cultureName);
 				// The parent culture's native name shows the language without the region; Tag
 				// keeps the full culture code.
-				var newListBoxItem = new ListBoxItem() { Content = cultureInfo.Parent.NativeName, Tag = langenum };
+				var newListBoxItem = new ListBoxItem() { Content = cultureInfo.Parent.NativeName, Tag = cultureName };
 				lbLanguages.Items.Add(newListBoxItem);
 			}
 		}

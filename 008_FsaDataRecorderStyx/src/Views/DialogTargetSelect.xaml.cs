@@ -20,10 +20,10 @@ namespace FsaDataRecorderStyx.Views
         public DialogTargetSelect()
         {
             InitializeComponent();
-            Loaded += DialogShooter_Loaded;
+            Loaded += DialogTargetSelect_Loaded;
         }
 
-        private void DialogShooter_Loaded(object sender, RoutedEventArgs e)
+        private void DialogTargetSelect_Loaded(object sender, RoutedEventArgs e)
         {
             Title = "Scheibenauswahl";
 
