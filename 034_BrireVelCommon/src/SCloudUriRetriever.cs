@@ -15,18 +15,18 @@ namespace BrireVel.Common
             _cloudInteractionSettings = cloudInteractionSettings;
         }
 
-        public UriBuilder GetHost(int port, SCloudEnvironmentSettings? overrideHost = null)
+        public UriBuilder GetHost(int port, SCloudEnvironmentSettings? overrideEnvironment = null)
         {
-            var defaultUriBuilder = GetHost(overrideHost);
+            var defaultUriBuilder = GetHost(overrideEnvironment);
             defaultUriBuilder.Port = port;
             return defaultUriBuilder;
         }
 
-        public UriBuilder GetHost(SCloudEnvironmentSettings? overrideHost = null)
+        public UriBuilder GetHost(SCloudEnvironmentSettings? overrideEnvironment = null)
         {
             // An explicit override wins over the configured stage; unknown enum values throw
             // instead of guessing a host.
-            var targetEnvironmentHost = overrideHost ?? _cloudInteractionSettings.Value.SCloudEnvironmentSettings;
+            var targetEnvironmentHost = overrideEnvironment ?? _cloudInteractionSettings.Value.SCloudEnvironmentSettings;
 
             var uriBuilder = targetEnvironmentHost switch {
                 SCloudEnvironmentSettings.Alpha => new UriBuilder() { Scheme = Uri.UriSchemeHttps, Host = $"alpha.{Host}" },

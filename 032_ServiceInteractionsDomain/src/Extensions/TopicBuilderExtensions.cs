@@ -12,9 +12,9 @@ public static class TopicBuilderExtensions
         // their case.
         var topic = prefix + "/" + requestType + "/" + serviceName.ToLower() + "/" + libraryName.ToLower() + "/" + objectName.ToLower();
 
-        var payLoadAppendix = positioning.GetPositionAppendix();
-        if (!string.IsNullOrEmpty(payLoadAppendix))
-            topic += "/" + payLoadAppendix;
+        var positionAppendix = positioning.GetPositionAppendix();
+        if (!string.IsNullOrEmpty(positionAppendix))
+            topic += "/" + positionAppendix;
 
         return topic;
     }

@@ -368,24 +368,24 @@ public sealed class InfrastructureNorroZaClient : MqttNorroZaClientBase, IInfras
         try
         {
             const string connectionStatusTopicPrefix = "discovery/connectionstatus/";
-            // Topics look like discovery/connectionstatus/<client>/<serial>. The prefix is
+            // Topics look like discovery/connectionstatus/<mac>/<service>. The prefix is
             // stripped with an ordinal comparison. If the prefix is absent, the whole topic is
             // split instead.
             var topicWithoutPrefix = e.Topic.StartsWith(connectionStatusTopicPrefix, StringComparison.Ordinal) ? e.Topic.Substring(connectionStatusTopicPrefix.Length) : e.Topic;
             var topicParts = topicWithoutPrefix.Split('/');
 
             // Split always returns at least one element, so this guard never triggers. An empty
-            // topic still yields one empty client name.
+            // topic still yields one empty MAC address.
             if (topicParts.Length < 1) return;
 
-            var clientName = topicParts[0];
-            // A topic with no serial segment, for example discovery/connectionstatus/svc, gives an
-            // empty serial number.
-            var serialNumber = topicParts.Length > 1 ? topicParts[1] : string.Empty; 
+            var macAddress = topicParts[0];
+            // A topic with no service segment, for example discovery/connectionstatus/mac, gives an
+            // empty service name.
+            var serviceName = topicParts.Length > 1 ? topicParts[1] : string.Empty; 
             
             var status = System.Text.Json.JsonSerializer.Deserialize<ClientConnectionStatus>(e.Payload, SystemTextOptions.Options);
 
-            ConnectionStatusUpdateReceivedEventArgs eventArgs = new(clientName, status, serialNumber);
+            ConnectionStatusUpdateReceivedEventArgs eventArgs = new(macAddress, status, serviceName);
             // The storage is updated before the event is raised, so handlers that query
             // GetCurrentConnectionStatusBySerialNumberAndServiceName already see the new status.
             _serviceConnectionInformationStorage.HandleConnectionStatusUpdate(eventArgs);

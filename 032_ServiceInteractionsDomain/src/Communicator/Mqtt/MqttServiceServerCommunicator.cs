@@ -178,13 +178,13 @@ namespace ServiceInteractions.Domain.Communicator.Mqtt
 
         private void BroadcastRequestReceived(SubscribeMessageReceivedEventArgs e, string libraryName)
         {
-            var positioningTokens = e.Topic.Split('/').ToList();
+            var topicTokens = e.Topic.Split('/').ToList();
 
             //position part comes after lib name
-            var topicTokens = positioningTokens.GetRange(3, positioningTokens.Count - 3);
+            var positioningTokens = topicTokens.GetRange(3, topicTokens.Count - 3);
 
             // Broadcasts aimed at other positions are dropped before the payload is parsed.
-            if (!IsRelevantForMyPositioning(topicTokens))
+            if (!IsRelevantForMyPositioning(positioningTokens))
                 return;
 
 

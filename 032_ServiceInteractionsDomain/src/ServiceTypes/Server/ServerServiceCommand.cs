@@ -18,7 +18,7 @@ namespace ServiceInteractions.Domain.ServiceTypes.Server {
 		public ServerServiceCommand ( string libraryName, string objectName ) : base(libraryName, objectName) {
 		}
 
-		public delegate TReturnValueType ServiceCommand ( TParameterType parameterType );
+		public delegate TReturnValueType ServiceCommand ( TParameterType parameter );
 
 		private ServiceCommand _serviceCommand;
 

@@ -13,7 +13,7 @@ namespace ServiceInteractions.Domain.ServiceTypes.Server {
 	/// the communicator is null.
 	/// </summary>
 	public class ServerServiceEvent<TEventType> : ServerServiceTypeBase {
-		public ServerServiceEvent ( string libraryName, string serviceName ) : base(libraryName, serviceName) {
+		public ServerServiceEvent ( string libraryName, string objectName ) : base(libraryName, objectName) {
 		}
 
 		public void Initialize ( IServiceServerCommunicator communicator ) {

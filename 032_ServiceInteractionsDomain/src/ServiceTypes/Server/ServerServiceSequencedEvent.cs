@@ -21,7 +21,7 @@ namespace ServiceInteractions.Domain.ServiceTypes.Server
 		private int _sequenceId = 1;
 		private List<SequencedEventPayloadStructure<TEventType>> _eventList = new List<SequencedEventPayloadStructure<TEventType>>();
 
-		public ServerServiceSequencedEvent(string libraryName, string serviceName, int bufferSize = 10) : base(libraryName, serviceName)
+		public ServerServiceSequencedEvent(string libraryName, string objectName, int bufferSize = 10) : base(libraryName, objectName)
 		{
 			_bufferSize = bufferSize;
 		}

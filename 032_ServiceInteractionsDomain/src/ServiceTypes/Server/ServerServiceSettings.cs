@@ -19,7 +19,7 @@ namespace ServiceInteractions.Domain.ServiceTypes.Server
 
 		private SettingPayloadStructure<TSettings> _currentSettingsRequestStructure = new SettingPayloadStructure<TSettings>();
 
-		public ServerServiceSettings(string libraryName, string serviceName) : base(libraryName, serviceName)
+		public ServerServiceSettings(string libraryName, string objectName) : base(libraryName, objectName)
 		{
 		}
 

@@ -15,7 +15,7 @@ namespace ServiceInteractions.Domain.ServiceTypes.Server
 	{
 		private StatePayloadStructure<TState> _currentStateRequestStructure = new StatePayloadStructure<TState>();
 
-		public ServerServiceState(string libraryName, string serviceName) : base(libraryName, serviceName)
+		public ServerServiceState(string libraryName, string objectName) : base(libraryName, objectName)
 		{
 		}
 
