@@ -14,7 +14,7 @@ namespace RangeOperations.Client
         {
             // Adds the HTTP client factory services. Repeated calls to AddHttpClient add no
             // duplicate registrations.
-            AddResourceServerClientCoreDependencies(serviceCollection);
+            AddRangeOperationsClientCoreDependencies(serviceCollection);
             
             // Singletons give one instance per container, shared by all scopes, so neither client
             // may depend on scoped services.
@@ -23,7 +23,7 @@ namespace RangeOperations.Client
             return serviceCollection;
         }
 
-        private static IServiceCollection AddResourceServerClientCoreDependencies(this IServiceCollection serviceCollection)
+        private static IServiceCollection AddRangeOperationsClientCoreDependencies(this IServiceCollection serviceCollection)
         {
             serviceCollection.AddHttpClient();
             return serviceCollection;

@@ -159,15 +159,15 @@ public class HephaistosDefinitionsResourcesArea : ResourceAreaBase, IHephaistosD
 
     public async Task<ExerciseDefinitionsContract> SearchExerciseDefinitions(SearchExercisesRequest request)
     {
-        var contentString = new StringContent(JsonSerializer.Serialize(request, _serializerOptions), Encoding.UTF8, "application/json");
-        using var result = await HttpClient.PostAsync("api/integration/exercises/search", contentString);
+        var jsonContent = new StringContent(JsonSerializer.Serialize(request, _serializerOptions), Encoding.UTF8, "application/json");
+        using var result = await HttpClient.PostAsync("api/integration/exercises/search", jsonContent);
         if (!result.IsSuccessStatusCode)
         {
             throw new ResourceNotFoundException($"Error during searching of exercise definitions");
         }
         
-        var contentStringResult = await result.Content.ReadAsStringAsync();
-        return JsonSerializer.Deserialize<ExerciseDefinitionsContract>(contentStringResult, _serializerOptions);
+        var contentString = await result.Content.ReadAsStringAsync();
+        return JsonSerializer.Deserialize<ExerciseDefinitionsContract>(contentString, _serializerOptions);
     }
 
     public async Task<List<Olympus.ComponentLibrary.Common.Definitions.CompetitionEvents.CompetitionEventTypeDescriptor>> GetCompetitionEventTypes()

@@ -85,13 +85,13 @@ public class WeaponDefinitionsResourceArea : ResourceAreaBase, IWeaponDefinition
         // The category IDs are copied before the map is reset, so each category cache entry can
         // still be invalidated afterwards. The "all" entry is left out because its fixed ID
         // survives the reset.
-        List<KeyValuePair<string, Guid>> collectionIdsBought;
+        List<KeyValuePair<string, Guid>> categoryCollectionIds;
         lock (weaponCollectionsLock)
         {
-            collectionIdsBought = weaponCollectionsIdByCategory.Where(c => c.Key != AllWeapons).ToList();
+            categoryCollectionIds = weaponCollectionsIdByCategory.Where(c => c.Key != AllWeapons).ToList();
             CreateDefaultWeaponListCache();
         }
-        foreach (var collection in collectionIdsBought)
+        foreach (var collection in categoryCollectionIds)
         {
             // Each category got a random ID, so without this call its cached list would stay in
             // the cache with no key left pointing to it.
@@ -106,7 +106,7 @@ public class WeaponDefinitionsResourceArea : ResourceAreaBase, IWeaponDefinition
     /// <returns>Returns a single item response async wrapped</returns>
     public Task<SingleItemResponse<Weapon>> First(Guid id)
     {
-        async Task<SingleItemResponse<Weapon>> InvokeAuthAsync()
+        async Task<SingleItemResponse<Weapon>> LoadAsync()
         {
             // Single weapons are cached as raw JSON under the weapon ID and deserialized again on
             // every hit, so callers never share one cached object.
@@ -136,7 +136,7 @@ public class WeaponDefinitionsResourceArea : ResourceAreaBase, IWeaponDefinition
             return SingleItemResponse<Weapon>.Build(response);
         }
 
-        return Execute(InvokeAuthAsync);
+        return Execute(LoadAsync);
     }
 
     /// <summary>
@@ -178,7 +178,7 @@ public class WeaponDefinitionsResourceArea : ResourceAreaBase, IWeaponDefinition
     /// <returns>Returns a multiple items response async wrapped</returns>
     public Task<MultipleItemsResponse<KeyValuePair<Guid, string>>> GetDefinitionKeys()
     {
-        async Task<MultipleItemsResponse<KeyValuePair<Guid, string>>> InvokeAuthAsync()
+        async Task<MultipleItemsResponse<KeyValuePair<Guid, string>>> LoadAsync()
         {
             // Guid.Empty is the cache key for the unfiltered ID/name list; it cannot collide with
             // the category list IDs, which are random GUIDs.
@@ -206,7 +206,7 @@ public class WeaponDefinitionsResourceArea : ResourceAreaBase, IWeaponDefinition
             return MultipleItemsResponse<KeyValuePair<Guid, string>>.Build(response);
         }
 
-        return Execute(InvokeAuthAsync);
+        return Execute(LoadAsync);
     }
 
     /// <summary>
@@ -226,7 +226,7 @@ public class WeaponDefinitionsResourceArea : ResourceAreaBase, IWeaponDefinition
     /// <returns>Returns a task with multiple items response</returns>
     public Task<MultipleItemsResponse<KeyValuePair<Guid, string>>> GetDefinitionKeysByCategory(string category)
     {
-        async Task<MultipleItemsResponse<KeyValuePair<Guid, string>>> InvokeAuthAsync()
+        async Task<MultipleItemsResponse<KeyValuePair<Guid, string>>> LoadAsync()
         {
             // Results by category are never cached, so each call makes a request. The category is
             // inserted into the query string without escaping.
@@ -243,7 +243,7 @@ public class WeaponDefinitionsResourceArea : ResourceAreaBase, IWeaponDefinition
             return MultipleItemsResponse<KeyValuePair<Guid, string>>.Build(response);
         }
 
-        return Execute(InvokeAuthAsync);
+        return Execute(LoadAsync);
     }
 
     /// <summary>
@@ -252,7 +252,7 @@ public class WeaponDefinitionsResourceArea : ResourceAreaBase, IWeaponDefinition
     /// <returns>Returns a task with a list of all weapons</returns>
     public Task<List<Weapon>> GetWeapons()
     {
-        async Task<List<Weapon>> InvokeAuthAsync()
+        async Task<List<Weapon>> LoadAsync()
         {
             var response = await GetByCategory();
             return response.Items.ToList();
@@ -260,7 +260,7 @@ public class WeaponDefinitionsResourceArea : ResourceAreaBase, IWeaponDefinition
 
         // The fallback list is copied with ToList, so callers that change the returned list do not
         // alter Fallbacks.
-        return SafelyExecute(InvokeAuthAsync, Fallbacks.GetWeaponsFallBack.ToList());
+        return SafelyExecute(LoadAsync, Fallbacks.GetWeaponsFallBack.ToList());
     }
 
     /// <summary>
@@ -270,18 +270,18 @@ public class WeaponDefinitionsResourceArea : ResourceAreaBase, IWeaponDefinition
     /// <returns>Returns task with a list of weapons</returns>
     public Task<List<Weapon>> GetWeaponsByCategory(string category)
     {
-        async Task<List<Weapon>> InvokeAuthAsync()
+        async Task<List<Weapon>> LoadAsync()
         {
             var response = await GetByCategory(category);
             return response.Items.ToList();
         }
 
-        return SafelyExecute(InvokeAuthAsync, Fallbacks.GetWeaponsFallBack.ToList());
+        return SafelyExecute(LoadAsync, Fallbacks.GetWeaponsFallBack.ToList());
     }
 
     private Task<MultipleItemsResponse<Weapon>> GetByCategory(string category = AllWeapons)
     {
-        async Task<MultipleItemsResponse<Weapon>> InvokeAuthAsync()
+        async Task<MultipleItemsResponse<Weapon>> LoadAsync()
         {
             // A category seen for the first time gets a new random cache ID. The map is locked,
             // so concurrent first requests for one category share a single ID.
@@ -320,6 +320,6 @@ public class WeaponDefinitionsResourceArea : ResourceAreaBase, IWeaponDefinition
             return MultipleItemsResponse<Weapon>.Build(data);
         }
 
-        return Execute(InvokeAuthAsync);
+        return Execute(LoadAsync);
     }
 }

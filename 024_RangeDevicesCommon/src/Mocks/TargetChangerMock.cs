@@ -100,8 +100,8 @@ namespace RangeDevices.Common.Mocks
                 case "TargetChanger.SetTargetSlot":
                     // The parameter is JSON of the form {"Value": n}; a "null" payload yields null
                     // and the next line then throws.
-                    var params1 = JsonSerializer.Deserialize<SimpleIntegerParameter>(parameters.SerializedParameter);
-                    await SetTargetSlot(params1.Value);
+                    var slotParameter = JsonSerializer.Deserialize<SimpleIntegerParameter>(parameters.SerializedParameter);
+                    await SetTargetSlot(slotParameter.Value);
                     break;
             }
         }

@@ -257,8 +257,7 @@ namespace RangeDevices.Common.Mocks
             }
             _positionInMToReach = _currentPositionDefinitions[(int)CurrentPosition];
             _positionInMToReach -= moveDown;
-            // The floor is 0.0, equal to MinimumPosition.
-            _positionInMToReach = Math.Max(0.0, _positionInMToReach);
+            _positionInMToReach = Math.Max(MinimumPosition, _positionInMToReach);
             _currentPositionDefinitions[(int)CurrentPosition] = _positionInMToReach;
             Log.Information("{Description}: Position: {position} decreased by {Amount}m to {positionInM}m", Description, CurrentPosition.ToString(), moveDown, _positionInMToReach);
             _stateToReach = TargetLifterState.InPosition;

@@ -60,7 +60,7 @@ public class RangeDeviceProxy : IRangeDevice
     {
         // Both change checks must run before the fields are overwritten, since they compare the
         // old state with the new one.
-        bool newConnectionState = CurrentConnectionState !=
+        bool connectionStateHasChanged = CurrentConnectionState !=
                                   descriptionObject.CurrentConnectionState;
 
         // Errors count as changed when the count differs or an old message is missing from the new
@@ -78,7 +78,7 @@ public class RangeDeviceProxy : IRangeDevice
 
         // Events fire only after all fields are updated, so handlers read the new state. Any state
         // other than Disconnected is reported as Connected.
-        if (newConnectionState)
+        if (connectionStateHasChanged)
         {
             ConnectionStatusChanged?.Invoke(this,
                 CurrentConnectionState == ConnectionState.Disconnected

@@ -75,13 +75,13 @@ namespace RangeOperations.Common.Models.Contracts.IntelligentAssignmentList
             {
                 get
                 {
-                    var exercises = new List<string>();
-                    exercises.AddRange(PackageItems.SelectMany(pi =>
+                    var repurchasePriceLines = new List<string>();
+                    repurchasePriceLines.AddRange(PackageItems.SelectMany(pi =>
                         pi.RepurchasePrices.Select(rp =>
                             $"Package: {pi.PackageName}; {rp.ExerciseName} - {rp.RepurchasePrice} ({rp.RepurchaseLimit})")));
-                    exercises.AddRange(Exercises.Select(s =>
+                    repurchasePriceLines.AddRange(Exercises.Select(s =>
                         $"{s.Name} - {s.RepurchasePrice} ({s.RepurchaseLimit}) "));
-                    return exercises;
+                    return repurchasePriceLines;
                 }
             }
 
