@@ -110,7 +110,7 @@ public sealed class LaneDeviceService
 
     private void StartInventoryAndMonitoring()
     {
-        var lane = new Positioning { Lane = _lane };
+        var positioning = new Positioning { Lane = _lane };
         Inventory.ExecuteMaintenanceFunction.ActionListChanged += (_, actions) => actions.ForEach(action =>
         {
             var parameters = action.Properties.MaintenanceFunctionParameters;
@@ -121,8 +121,8 @@ public sealed class LaneDeviceService
             else
                 _ = device.ExecuteMaintenanceFunction(parameters);
         });
-        Inventory.InitializeWithCommunicator(new MqttExplicitSubscriptionServerCommunicator(_client, DeviceInventoryNaming.DomainName, lane), InventoryState());
-        Monitoring.InitializeWithCommunicator(new MqttExplicitSubscriptionServerCommunicator(_client, DeviceMonitoringNaming.DomainName, lane), MonitoringState());
+        Inventory.InitializeWithCommunicator(new MqttExplicitSubscriptionServerCommunicator(_client, DeviceInventoryNaming.DomainName, positioning), InventoryState());
+        Monitoring.InitializeWithCommunicator(new MqttExplicitSubscriptionServerCommunicator(_client, DeviceMonitoringNaming.DomainName, positioning), MonitoringState());
         foreach (var device in _devices.Values)
         {
             device.CurrentErrorsChanged += (_, _) => PublishDeviceStates();

@@ -176,7 +176,7 @@ public static class ResourceServerStandIn
             Json(Weapons(store, category).Select(w => new KeyValuePair<Guid, string>(Guid.Parse((string)w["Id"]!), (string)w["Name"])).ToList()));
         app.MapGet("api/integration/weapons/{id:guid}", (Guid id) =>
             store.Weapons.TryGetValue(id, out var weapon) ? Results.Text(weapon.ToJsonString(), "application/json") : Results.NotFound());
-        app.MapGet("api/integration/weapons", (string category) => Results.Text(new JsonArray(Weapons(store, category).Select(w => (JsonNode)w.DeepClone()).ToArray()).ToJsonString(), "application/json"));
+        app.MapGet("api/integration/weapons", (string category) => Results.Text(new JsonArray(Weapons(store, category).Select(w => w.DeepClone()).ToArray()).ToJsonString(), "application/json"));
 
         app.MapGet("api/integration/definitions/{id:guid}", (Guid id) =>
             store.Definitions.TryGetValue(id, out var definition) ? Results.Text(definition, "application/json") : Results.NotFound());

@@ -51,7 +51,7 @@ public class ActiveConnectionTests
             new ActiveConnectionConnectParameters { ConnectToResultData = true, ConnectToViewData = true, ConnectToEventFeed = true });
         await Wait.Until(() => broker.Subscribed(t => t.StartsWith("serviceinteractionspecific/request/") && t.EndsWith("/lane_004")) == 3);
 
-        await publisher.Publish(ActiveConnectionMqttPayload.ActiveConnectionTopic + assignment, Notice(0, 4));
+        await publisher.Publish(ActiveConnectionMqttPayload.ActiveConnectionTopic + assignment, Notice((int)ConnectionState.Active, 4));
         await Wait.Until(() => states.Any() && broker.Subscribed(t => t.StartsWith("serviceinteractionspecific/information/") && t.EndsWith("/lane_004")) == 3);
         Assert.Equal(ConnectionState.Active, states.Single().NewState);
         Assert.Equal(assignment, states.Single().CorrelationId);
@@ -71,7 +71,7 @@ public class ActiveConnectionTests
         Assert.Equal(assignment.ToString(), factory.Created.Single().Configuration["Hephaistos.Configuration.CorrelationId"]);
 
         // Removal: the connection's subscriptions are dropped; the last data stays readable.
-        await publisher.Publish(ActiveConnectionMqttPayload.ActiveConnectionTopic + assignment, Notice(2, 4));
+        await publisher.Publish(ActiveConnectionMqttPayload.ActiveConnectionTopic + assignment, Notice((int)ConnectionState.Terminated, 4));
         await Wait.Until(() => states.Count == 2 && broker.UnsubscribedTopics.Distinct().Count(t => t.EndsWith("/lane_004")) == 3);
         Assert.Equal(ConnectionState.Terminated, states.Last().NewState);
         Assert.Equal(ConnectionState.Terminated, container.GetCurrentData(assignment).CurrentState);
@@ -89,7 +89,7 @@ public class ActiveConnectionTests
         await container.SetCorrelationIdList(new List<Guid> { tracked }, new ActiveConnectionConnectParameters { ConnectToViewData = true });
 
         // An assignment this container does not track is ignored.
-        await publisher.Publish(ActiveConnectionMqttPayload.ActiveConnectionTopic + Guid.NewGuid(), Notice(0, 5));
+        await publisher.Publish(ActiveConnectionMqttPayload.ActiveConnectionTopic + Guid.NewGuid(), Notice((int)ConnectionState.Active, 5));
         // An active notice with the suspended marker records the state but opens nothing.
         await publisher.Publish(ActiveConnectionMqttPayload.ActiveConnectionTopic + tracked,
             "{\"NewState\":0,\"ActiveConnectionDefinition\":\"" + ActiveConnectionDefinition.SuspendedActiveConnection + "\"}");

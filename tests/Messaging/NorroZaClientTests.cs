@@ -36,15 +36,15 @@ public class NorroZaClientTests(NorroZaClientFixture fixture) : IClassFixture<No
     [Fact]
     public async Task Retained_message_and_two_handlers_share_one_filter()
     {
-        const string topic = "m1/retained/lane_001";
+        const string topic = "clienttest/retained/lane_001";
         Assert.True(await A.PublishRetained(topic, "kept"));
         await Wait.Until(() => fixture.Broker.HasRetainedAsync(topic).Result);
 
         var first = new List<string>();
         var second = new List<string>();
-        var subscriptionOne = await B.Subscribe("m1/retained/+", (_, e) => { lock (first) first.Add(e.Payload); });
+        var subscriptionOne = await B.Subscribe("clienttest/retained/+", (_, e) => { lock (first) first.Add(e.Payload); });
         await Wait.Until(() => first.Contains("kept"));
-        await B.Subscribe("m1/retained/+", (_, e) => { lock (second) second.Add(e.Payload); });
+        await B.Subscribe("clienttest/retained/+", (_, e) => { lock (second) second.Add(e.Payload); });
 
         await A.Publish(topic, "live");
         await Wait.Until(() => first.Contains("live") && second.Contains("live"));
@@ -60,9 +60,9 @@ public class NorroZaClientTests(NorroZaClientFixture fixture) : IClassFixture<No
     [Fact]
     public async Task Request_is_answered_through_the_broker()
     {
-        await using var responder = await B.CreateResponder("m1/request/echo", (string request) => Task.FromResult("echo:" + request));
+        await using var responder = await B.CreateResponder("clienttest/request/echo", (string request) => Task.FromResult("echo:" + request));
 
-        var reply = await A.StandardRequester.Request("m1/request/echo", "ping", TimeSpan.FromSeconds(5));
+        var reply = await A.StandardRequester.Request("clienttest/request/echo", "ping", TimeSpan.FromSeconds(5));
 
         Assert.Equal("echo:ping", reply);
     }
@@ -70,41 +70,41 @@ public class NorroZaClientTests(NorroZaClientFixture fixture) : IClassFixture<No
     [Fact]
     public async Task Wildcard_responder_gets_the_topic_of_each_request()
     {
-        await using var responder = await B.CreateResponder("m1/lanes/+/request",
+        await using var responder = await B.CreateResponder("clienttest/lanes/+/request",
             (SerializedMqttRequestWithTopic request) => Task.FromResult(request.Topic + "|" + request.SerializedMqttRequest));
 
         var replies = await Task.WhenAll(
-            A.StandardRequester.Request("m1/lanes/lane_001/request", "one", TimeSpan.FromSeconds(5)),
-            A.StandardRequester.Request("m1/lanes/lane_002/request", "two", TimeSpan.FromSeconds(5)));
+            A.StandardRequester.Request("clienttest/lanes/lane_001/request", "one", TimeSpan.FromSeconds(5)),
+            A.StandardRequester.Request("clienttest/lanes/lane_002/request", "two", TimeSpan.FromSeconds(5)));
 
-        Assert.Equal(["m1/lanes/lane_001/request|one", "m1/lanes/lane_002/request|two"], replies);
+        Assert.Equal(["clienttest/lanes/lane_001/request|one", "clienttest/lanes/lane_002/request|two"], replies);
     }
 
     [Fact]
     public async Task Requester_with_its_own_response_topic_gets_only_its_replies()
     {
-        await using var responder = await B.CreateResponder("m1/request/own", (string request) => Task.FromResult(request.ToUpperInvariant()));
-        using var requester = await A.CreateRequester("responsetopic/m1-own");
+        await using var responder = await B.CreateResponder("clienttest/request/own", (string request) => Task.FromResult(request.ToUpperInvariant()));
+        using var requester = await A.CreateRequester("responsetopic/clienttest-own");
 
-        Assert.Equal("LANE 7", await requester.Request("m1/request/own", "lane 7", TimeSpan.FromSeconds(5)));
-        Assert.Equal("LANE 8", await A.StandardRequester.Request("m1/request/own", "lane 8", TimeSpan.FromSeconds(5)));
+        Assert.Equal("LANE 7", await requester.Request("clienttest/request/own", "lane 7", TimeSpan.FromSeconds(5)));
+        Assert.Equal("LANE 8", await A.StandardRequester.Request("clienttest/request/own", "lane 8", TimeSpan.FromSeconds(5)));
     }
 
     [Fact]
     public async Task Request_without_responder_times_out()
     {
         await Assert.ThrowsAsync<TimeoutException>(() =>
-            A.StandardRequester.Request("m1/request/nobody", "ping", TimeSpan.FromMilliseconds(300)));
+            A.StandardRequester.Request("clienttest/request/nobody", "ping", TimeSpan.FromMilliseconds(300)));
     }
 
     [Fact]
     public async Task Disposed_responder_answers_no_more()
     {
-        var responder = await B.CreateResponder("m1/request/gone", (string request) => Task.FromResult("here"));
+        var responder = await B.CreateResponder("clienttest/request/gone", (string request) => Task.FromResult("here"));
         await responder.DisposeAsync();
 
         await Assert.ThrowsAsync<TimeoutException>(() =>
-            A.StandardRequester.Request("m1/request/gone", "ping", TimeSpan.FromMilliseconds(300)));
+            A.StandardRequester.Request("clienttest/request/gone", "ping", TimeSpan.FromMilliseconds(300)));
     }
 
     [Fact]
@@ -112,19 +112,19 @@ public class NorroZaClientTests(NorroZaClientFixture fixture) : IClassFixture<No
     {
         var received = new List<string>();
         void Record(string name, SubscribeMessageReceivedEventArgs e) { lock (received) received.Add(name + ":" + e.Topic); }
-        await B.Subscribe("m1/filter/#", (_, e) => Record("hash", e));
-        await B.Subscribe("m1/filter/+/state", (_, e) => Record("plus", e));
-        await B.Subscribe("m1/filter/x/state", (_, e) => Record("exact", e));
+        await B.Subscribe("clienttest/filter/#", (_, e) => Record("hash", e));
+        await B.Subscribe("clienttest/filter/+/state", (_, e) => Record("plus", e));
+        await B.Subscribe("clienttest/filter/x/state", (_, e) => Record("exact", e));
 
-        await A.Publish("m1/filter/a/state", "1");
-        await A.Publish("m1/filter/a/b/state", "2");
-        await A.Publish("m1/filter/end", "3");
-        await Wait.Until(() => received.Contains("hash:m1/filter/end"));
+        await A.Publish("clienttest/filter/a/state", "1");
+        await A.Publish("clienttest/filter/a/b/state", "2");
+        await A.Publish("clienttest/filter/end", "3");
+        await Wait.Until(() => received.Contains("hash:clienttest/filter/end"));
 
         lock (received)
         {
             Assert.Equal(
-                ["hash:m1/filter/a/b/state", "hash:m1/filter/a/state", "hash:m1/filter/end", "plus:m1/filter/a/state"],
+                ["hash:clienttest/filter/a/b/state", "hash:clienttest/filter/a/state", "hash:clienttest/filter/end", "plus:clienttest/filter/a/state"],
                 received.Order());
         }
     }

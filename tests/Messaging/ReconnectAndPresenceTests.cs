@@ -27,17 +27,17 @@ public class ReconnectAndPresenceTests
         var connectivity = new List<bool>();
         client.ConnectivityChanged += (_, connected) => { lock (connectivity) connectivity.Add(connected); };
         var received = new List<string>();
-        await client.Subscribe("m1/reconnect/in", (_, e) => { lock (received) received.Add(e.Payload); });
+        await client.Subscribe("clienttest/reconnect/in", (_, e) => { lock (received) received.Add(e.Payload); });
 
         await broker.StopAsync();
         await Wait.Until(() => !client.Connected);
-        Assert.True(await client.PublishRetained("m1/reconnect/queued", "sent after reconnect"));
+        Assert.True(await client.PublishRetained("clienttest/reconnect/queued", "sent after reconnect"));
         await broker.RestartAsync();
         await Wait.Until(() => client.Connected, 10000);
 
-        await Wait.Until(() => broker.HasRetainedAsync("m1/reconnect/queued").Result);
+        await Wait.Until(() => broker.HasRetainedAsync("clienttest/reconnect/queued").Result);
         var other = await Clients.KanopusAsync(broker);
-        await other.Publish("m1/reconnect/in", "after restart");
+        await other.Publish("clienttest/reconnect/in", "after restart");
         await Wait.Until(() => received.Contains("after restart"));
         // Each failed connect while the broker is down reports the loss again.
         Assert.Contains(false, connectivity);

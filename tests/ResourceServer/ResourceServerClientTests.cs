@@ -27,22 +27,22 @@ public class ResourceServerClientTests : IClassFixture<ResourceServerSetup>
         var users = _setup.Client.Users;
         var organization = Guid.NewGuid();
         var ids = new List<Guid>();
-        foreach (var (userId, name, firstName) in new[] { ("S1-1", "Zeller-S1", "Anna"), ("S1-2", "Amrein-S1", "Beat"), ("S1-3", "Meier-S1", "Carla") })
+        foreach (var (userId, name, firstName) in new[] { ("paged-1", "Zeller-Paged", "Anna"), ("paged-2", "Amrein-Paged", "Beat"), ("paged-3", "Meier-Paged", "Carla") })
             ids.Add((await users.CreateUser(new CreateUserContract { UserId = userId, OrganizationId = organization, Name = name, FirstName = firstName })).Id);
 
         var byDbId = (UserDatabaseModel)(await users.First(new UserSearchParameters { UserDbId = ids[1] })).Item;
         Assert.Equal(ids[1], byDbId.DatabaseId);
-        Assert.Equal("AMREIN-S1 Beat", byDbId.DisplayName);
-        var byUserId = (await users.First(new UserSearchParameters { UserId = "S1-3", OrganizationId = organization })).Item;
-        Assert.Equal("Meier-S1", byUserId.Name);
+        Assert.Equal("AMREIN-PAGED Beat", byDbId.DisplayName);
+        var byUserId = (await users.First(new UserSearchParameters { UserId = "paged-3", OrganizationId = organization })).Item;
+        Assert.Equal("Meier-Paged", byUserId.Name);
 
-        var page = await users.Search(new SearchParameters(2, 1, "-S1", null));
-        Assert.Equal(new[] { "Meier-S1", "Zeller-S1" }, page.Items.Select(u => u.Name));
-        var editingPage = await users.GetUsers(2, 0, "-S1", null);
+        var page = await users.Search(new SearchParameters(2, 1, "-Paged", null));
+        Assert.Equal(new[] { "Meier-Paged", "Zeller-Paged" }, page.Items.Select(u => u.Name));
+        var editingPage = await users.GetUsers(2, 0, "-Paged", null);
         Assert.Equal(3, editingPage.TotalCount);
-        Assert.Equal(new[] { "Amrein-S1", "Meier-S1" }, editingPage.Users.Select(u => u.Name));
+        Assert.Equal(new[] { "Amrein-Paged", "Meier-Paged" }, editingPage.Users.Select(u => u.Name));
 
-        await Assert.ThrowsAsync<ResourceNotFoundException>(() => users.First(new UserSearchParameters { UserId = "S1-3", OrganizationId = Guid.NewGuid() }));
+        await Assert.ThrowsAsync<ResourceNotFoundException>(() => users.First(new UserSearchParameters { UserId = "paged-3", OrganizationId = Guid.NewGuid() }));
         Assert.Null((await users.FirstOrFallback(new UserSearchParameters { UserDbId = Guid.NewGuid() })).Item);
     }
 
@@ -114,13 +114,13 @@ public class ResourceServerClientTests : IClassFixture<ResourceServerSetup>
     {
         var users = _setup.Client.Users;
         var organization = Guid.NewGuid();
-        var id = (await users.CreateUser(new CreateUserContract { UserId = "S2-1", OrganizationId = organization, Name = "Muster", FirstName = "Hans" })).Id;
+        var id = (await users.CreateUser(new CreateUserContract { UserId = "notified-1", OrganizationId = organization, Name = "Muster", FirstName = "Hans" })).Id;
         var search = new UserSearchParameters { UserDbId = id };
         await users.First(search);
         await users.First(search);
         Assert.Equal(1, RequestsTo("/users/id/" + id));
 
-        await users.UpdateUser(new UserContract { Id = id, UserId = "S2-1", OrganizationId = organization, Name = "Meier", FirstName = "Hans" });
+        await users.UpdateUser(new UserContract { Id = id, UserId = "notified-1", OrganizationId = organization, Name = "Meier", FirstName = "Hans" });
         await ResourceServerSetup.Until(async () => (await users.First(search)).Item.Name == "Meier", "the changed user");
         Assert.Equal(2, RequestsTo("/users/id/" + id));
 
@@ -138,7 +138,7 @@ public class ResourceServerClientTests : IClassFixture<ResourceServerSetup>
         await users.First(search);
         await users.DeleteUser(id);
         var deletedUser = Assert.Single(await deleted.Task.WaitAsync(TimeSpan.FromSeconds(10)));
-        Assert.Equal(("S2-1", "Meier"), (deletedUser.UserId, deletedUser.Name));
+        Assert.Equal(("notified-1", "Meier"), (deletedUser.UserId, deletedUser.Name));
         await ResourceServerSetup.Until(async () => (await users.FirstOrFallback(search)).Item?.Name != "Meier", "the deleted user evicted");
     }
 

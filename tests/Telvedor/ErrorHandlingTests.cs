@@ -19,18 +19,18 @@ public class ErrorHandlingTests
         handler.RaiseError(new BravorioRaisedError { BravorioErrorCode = BravorioErrorCodes.ErrorTcuFailure, IsWarning = true });
 
         Assert.True(handler.ErrorIsCurrentlyRaised(BravorioErrorCodes.ErrorHighTemperature));
-        var temperature = handler.GetCurrentErrors().Single(e => e.BravorioErrorCode.Id == 106);
+        var temperature = handler.GetCurrentErrors().Single(e => e.BravorioErrorCode.Id == BravorioErrorCodes.ErrorHighTemperature.Id);
         Assert.Equal(2, temperature.Occurencies);
         Assert.Equal("{Sensor}", temperature.FirstError.CustomDescription);
         // A repeat changes no set of current errors, so two changes for three raises.
-        Assert.Equal(new[] { new[] { 106 } , new[] { 106, 110 } }, changes.Select(c => c.OrderBy(i => i).ToArray()));
+        Assert.Equal(new[] { new[] { BravorioErrorCodes.ErrorHighTemperature.Id } , new[] { BravorioErrorCodes.ErrorHighTemperature.Id, BravorioErrorCodes.ErrorTcuFailure.Id } }, changes.Select(c => c.OrderBy(i => i).ToArray()));
 
         handler.ClearError(BravorioErrorCodes.ErrorHighTemperature);
         handler.ClearError(BravorioErrorCodes.ErrorHighTemperature);
 
         Assert.False(handler.ErrorIsCurrentlyRaised(BravorioErrorCodes.ErrorHighTemperature));
-        Assert.Equal(new[] { 110 }, handler.GetCurrentErrors().Select(e => e.BravorioErrorCode.Id));
-        Assert.Equal(new[] { 106, 110 }, handler.GetAllErrors().Select(e => e.BravorioErrorCode.Id).OrderBy(i => i));
+        Assert.Equal(new[] { BravorioErrorCodes.ErrorTcuFailure.Id }, handler.GetCurrentErrors().Select(e => e.BravorioErrorCode.Id));
+        Assert.Equal(new[] { BravorioErrorCodes.ErrorHighTemperature.Id, BravorioErrorCodes.ErrorTcuFailure.Id }, handler.GetAllErrors().Select(e => e.BravorioErrorCode.Id).OrderBy(i => i));
         Assert.Equal(3, changes.Count);
     }
 
