@@ -58,8 +58,9 @@ namespace Hephaistos.Controller
                 {
                     var oldFilter = filter;
                     // The first alias that prefixes the receiver is swapped for its filter.
-                    // Example: alias "L", filter "Left", receiver "L/Open" becomes "Left/Open".
-                    var map = _subControllerAliasToFilterMap.FirstOrDefault(x => filter.StartsWith(x.Alias));
+                    // Example: alias "L", filter "Left", receiver "L/Open" becomes "Left/Open";
+                    // a receiver that already names the filter ("Left/Open") stays as it is.
+                    var map = _subControllerAliasToFilterMap.FirstOrDefault(x => filter.StartsWith(x.Alias) && !filter.StartsWith(x.Filter));
                     if (map != null)
                     {
                         filter = filter.Substring(map.Alias.Length);

@@ -207,11 +207,11 @@ namespace Hephaistos.Controller
                 }
                 else if ("SetCorrelationId".Equals(controllerEvent.EventType))
                 {
-                    // Assumes a component is hosted; unlike the other commands, there is no null
-                    // check here.
-                    await MainComponent.ProcessEvent(controllerEvent);
-                    FireComponentStatusChanged(ComponentStatusChangeType.CorrelationIdSet);
-                    
+                    if (MainComponent != null)
+                    {
+                        await MainComponent.ProcessEvent(controllerEvent);
+                        FireComponentStatusChanged(ComponentStatusChangeType.CorrelationIdSet);
+                    }
                 }
                 else
                 {

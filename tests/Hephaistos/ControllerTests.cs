@@ -131,7 +131,9 @@ public class ControllerTests
         controller.EnqueueEvent(new HephaistosEvent { Id = Guid.NewGuid(), Receiver = "Controller", EventType = "SetCorrelationId" });
         controller.EnqueueEvent(new HephaistosEvent { Id = Guid.NewGuid(), Receiver = "Controller", EventType = "Artemis.Exercise.ResendStateData" });
         controller.EnqueueEvent(new HephaistosEvent { Id = Guid.NewGuid(), Receiver = "Controller", EventType = "FinalizeComponent" });
-        await Wait.Until(() => processed.Count == 6);
+        // With no component hosted, a correlation id is ignored like the other commands.
+        controller.EnqueueEvent(new HephaistosEvent { Id = Guid.NewGuid(), Receiver = "Controller", EventType = "SetCorrelationId" });
+        await Wait.Until(() => processed.Count == 7);
 
         Assert.All(processed.Skip(2), p => Assert.True(p.Succeeded));
         Assert.Equal(new[]
@@ -176,5 +178,13 @@ public class ControllerTests
         var unknown = processed.Single(p => p.CorrelationId == unknownId);
         Assert.False(unknown.Succeeded);
         Assert.Contains("no Controller found for Filter: lane_009", unknown.Exception);
+
+        // A receiver that already names the filter of an alias that prefixes it stays as it is.
+        var (named, namedFactory) = CreateContainer("Left", "Right");
+        named.SetSubControllerMap(new List<AliasToFilterModel> { new() { Alias = "L", Filter = "Left" } });
+        named.EnqueueEvent(Setup(Guid.NewGuid(), new SetupComponentPayload { SetupDefinition = "P25" }));
+        named.EnqueueEvent(new HephaistosEvent { Id = Guid.NewGuid(), Receiver = "Left/Target", EventType = "Artemis.Exercise.Echo" });
+        await Wait.Until(() => namedFactory.Created.Any(c => c.Received.Count == 1));
+        Assert.Equal("Left/Target", namedFactory.Created.Single(c => c.Received.Count == 1).Received.Single().Receiver);
     }
 }
