@@ -23,18 +23,26 @@ namespace Localisation
         /// </summary>
         private readonly string _optionDbConnStr1;
         private readonly string _optionDbConnStr2;
-        private bool loadingFinished;
+        /// <summary>
+        /// Static like the cache it describes, so an instance created after another one filled the
+        /// cache also writes placeholders.
+        /// </summary>
+        private static bool loadingFinished;
         /// <summary>
         /// Static, so every instance shares one cache; a Load or Reload from any instance replaces
         /// the entries seen by all of them.
         /// </summary>
         private static Dictionary<string, string> dic;
+        /// <summary>
+        /// Guards the shared cache and the placeholder inserts, so concurrent callers neither
+        /// corrupt the dictionary nor insert the same missing key twice.
+        /// </summary>
+        private static readonly object dicLock = new object();
 
         public Localisation(IOptions<LocalisationDbOptions> options)
         {
             _optionDbConnStr1 = options.Value.DbConnectionString1;
             _optionDbConnStr2 = options.Value.DbConnectionString2;
-            loadingFinished = false;
         }
 
         private void Load()
@@ -89,12 +97,15 @@ namespace Localisation
         /// </summary>
         public void Reload()
         {
-            // Cleared first so a failing Load cannot leave placeholder writes enabled over a
-            // partial cache.
-            loadingFinished = false;
-            // Lokalisierung neu einlesen
-            dic?.Clear();
-            Load();
+            lock (dicLock)
+            {
+                // Cleared first so a failing Load cannot leave placeholder writes enabled over a
+                // partial cache.
+                loadingFinished = false;
+                // Lokalisierung neu einlesen
+                dic?.Clear();
+                Load();
+            }
         }
 
         /// <summary>
@@ -105,55 +116,58 @@ namespace Localisation
         /// <returns></returns>
         public string Translate(string language, string key)
         {
-            // Lazy first load: the cache is filled on the first call of any lookup method, not in
-            // the constructor.
-            if (dic == null)
+            lock (dicLock)
             {
-                dic = new Dictionary<string, string>();
-                Load();
-            }
-
-            // Null or empty keys return an empty string and are never written as placeholders.
-            if (string.IsNullOrEmpty(key))
-            {
-                return string.Empty;
-            }
-
-            var searchKey = key + "." + language;
-
-            if (dic.ContainsKey(searchKey))
-            {
-                return dic[searchKey];
-            }
-            else
-            {
-                // missing language entry
-                // true, sobald Loadings fertig ist.
-                if (!string.IsNullOrEmpty(_optionDbConnStr1) && loadingFinished == true)
+                // Lazy first load: the cache is filled on the first call of any lookup method, not in
+                // the constructor.
+                if (dic == null)
                 {
-                    // missing lang entries only for context 1.
-                    string newVal = language + ":##" + key + "##";
-                    using var context = new LocalisationContext(_optionDbConnStr1);
-                    tb_Lokalisierung translationRow = new tb_Lokalisierung
-                    {
-                        Sprache = language,
-                        Loc_Key = key,
-                        Loc_Value = newVal
-                    };
-                    context.tb_Lokalisierung.Add(translationRow);
-                    context.SaveChanges();
-
-                    // Added to the cache after the insert so the same missing key is not inserted
-                    // twice by this process.
-                    Add(language, key, newVal);
-
-                    return newVal;
+                    dic = new Dictionary<string, string>();
+                    Load();
                 }
-            }
 
-            // Reached only when database 1 is not configured or loading has not finished; the bare
-            // key is returned without saving anything.
-            return key;
+                // Null or empty keys return an empty string and are never written as placeholders.
+                if (string.IsNullOrEmpty(key))
+                {
+                    return string.Empty;
+                }
+
+                var searchKey = key + "." + language;
+
+                if (dic.ContainsKey(searchKey))
+                {
+                    return dic[searchKey];
+                }
+                else
+                {
+                    // missing language entry
+                    // true, sobald Loadings fertig ist.
+                    if (!string.IsNullOrEmpty(_optionDbConnStr1) && loadingFinished == true)
+                    {
+                        // missing lang entries only for context 1.
+                        string newVal = language + ":##" + key + "##";
+                        using var context = new LocalisationContext(_optionDbConnStr1);
+                        tb_Lokalisierung translationRow = new tb_Lokalisierung
+                        {
+                            Sprache = language,
+                            Loc_Key = key,
+                            Loc_Value = newVal
+                        };
+                        context.tb_Lokalisierung.Add(translationRow);
+                        context.SaveChanges();
+
+                        // Added to the cache after the insert so the same missing key is not inserted
+                        // twice by this process.
+                        Add(language, key, newVal);
+
+                        return newVal;
+                    }
+                }
+
+                // Reached only when database 1 is not configured or loading has not finished; the bare
+                // key is returned without saving anything.
+                return key;
+            }
         }
 
         /// <summary>
@@ -207,48 +221,51 @@ namespace Localisation
             MatchType matchType = MatchType.Contains,
             StringComparison comparison = StringComparison.OrdinalIgnoreCase)
         {
-            if (dic == null)
+            lock (dicLock)
             {
-                dic = new Dictionary<string, string>();
-                Load();
+                if (dic == null)
+                {
+                    dic = new Dictionary<string, string>();
+                    Load();
+                }
+
+                // Matching runs against the cache key without its language suffix ("Title" of "Title.en").
+                string langSuffix = "." + language;
+                string BareKey(string key) => key.Substring(0, key.Length - langSuffix.Length);
+
+                Dictionary<string, string> dicResultsRaw;
+
+                switch (matchType)
+                {
+                    case MatchType.StartsWith:
+                        dicResultsRaw = dic
+                            .Where(kv => kv.Key.EndsWith(langSuffix) && BareKey(kv.Key).StartsWith(searchTerm, comparison))
+                            .ToDictionary(kv => kv.Key, kv => kv.Value);
+                        break;
+
+                    case MatchType.EndsWith:
+                        dicResultsRaw = dic
+                            .Where(kv => kv.Key.EndsWith(langSuffix) && BareKey(kv.Key).EndsWith(searchTerm, comparison))
+                            .ToDictionary(kv => kv.Key, kv => kv.Value);
+                        break;
+
+                    case MatchType.Equals:
+                        dicResultsRaw = dic
+                            .Where(kv => kv.Key.EndsWith(langSuffix) && BareKey(kv.Key).Equals(searchTerm, comparison))
+                            .ToDictionary(kv => kv.Key, kv => kv.Value);
+                        break;
+
+                    case MatchType.Contains:
+                    default:
+                        dicResultsRaw = dic
+                            .Where(kv => kv.Key.EndsWith(langSuffix) && BareKey(kv.Key).Contains(searchTerm, comparison))
+                            .ToDictionary(kv => kv.Key, kv => kv.Value);
+                        break;
+                }
+
+                // Suffix entfernen und die Sprach-Prüfungen nicht verbosen machen.
+                return dicResultsRaw.ToDictionary(kvp => BareKey(kvp.Key), kvp => kvp.Value);
             }
-
-            // Matching runs against the cache key without its language suffix ("Title" of "Title.en").
-            string langSuffix = "." + language;
-            string BareKey(string key) => key.Substring(0, key.Length - langSuffix.Length);
-
-            Dictionary<string, string> dicResultsRaw;
-
-            switch (matchType)
-            {
-                case MatchType.StartsWith:
-                    dicResultsRaw = dic
-                        .Where(kv => kv.Key.EndsWith(langSuffix) && BareKey(kv.Key).StartsWith(searchTerm, comparison))
-                        .ToDictionary(kv => kv.Key, kv => kv.Value);
-                    break;
-
-                case MatchType.EndsWith:
-                    dicResultsRaw = dic
-                        .Where(kv => kv.Key.EndsWith(langSuffix) && BareKey(kv.Key).EndsWith(searchTerm, comparison))
-                        .ToDictionary(kv => kv.Key, kv => kv.Value);
-                    break;
-
-                case MatchType.Equals:
-                    dicResultsRaw = dic
-                        .Where(kv => kv.Key.EndsWith(langSuffix) && BareKey(kv.Key).Equals(searchTerm, comparison))
-                        .ToDictionary(kv => kv.Key, kv => kv.Value);
-                    break;
-
-                case MatchType.Contains:
-                default:
-                    dicResultsRaw = dic
-                        .Where(kv => kv.Key.EndsWith(langSuffix) && BareKey(kv.Key).Contains(searchTerm, comparison))
-                        .ToDictionary(kv => kv.Key, kv => kv.Value);
-                    break;
-            }
-
-            // Suffix entfernen und die Sprach-Prüfungen nicht verbosen machen.
-            return dicResultsRaw.ToDictionary(kvp => BareKey(kvp.Key), kvp => kvp.Value);
         }
 
         /// <summary>
@@ -259,14 +276,17 @@ namespace Localisation
         /// <returns></returns>
         public bool Exists(string language, string key)
         {
-            if (dic == null)
+            lock (dicLock)
             {
-                dic = new Dictionary<string, string>();
-                Load();
-            }
+                if (dic == null)
+                {
+                    dic = new Dictionary<string, string>();
+                    Load();
+                }
 
-            string searchKey = key + "." + language;
-            return dic.ContainsKey(searchKey);
+                string searchKey = key + "." + language;
+                return dic.ContainsKey(searchKey);
+            }
         }
 
         /// <summary>
@@ -278,28 +298,7 @@ namespace Localisation
         /// <returns></returns>
         public bool Add(string language, string key, string value)
         {
-            if (dic == null)
-            {
-                dic = new Dictionary<string, string>();
-                Load();
-            }
-
-            // Changes only the in-memory cache; nothing is written to a database and a later
-            // Reload discards it.
-            string newDicKey = key + "." + language;
-            if (!dic.ContainsKey(newDicKey))
-            {
-                dic.Add(newDicKey, value);
-                return true;
-            }
-            return false;
-        }
-
-        public bool Save(string language, string key, string value)
-        {
-            // Returns false and changes nothing when database 1 is not configured; database 2 is
-            // never written.
-            if (!string.IsNullOrEmpty(_optionDbConnStr1))
+            lock (dicLock)
             {
                 if (dic == null)
                 {
@@ -307,46 +306,73 @@ namespace Localisation
                     Load();
                 }
 
-                using var context = new LocalisationContext(_optionDbConnStr1);
-
-                // SingleOrDefault throws if database 1 holds more than one row for the same
-                // language and key.
-                tb_Lokalisierung translationRow = context.tb_Lokalisierung.SingleOrDefault(l => l.Sprache == language && l.Loc_Key == key);
-                if (translationRow == null)
-                {
-                    translationRow = new tb_Lokalisierung
-                    {
-                        Sprache = language,
-                        Loc_Key = key,
-                    };
-                    context.tb_Lokalisierung.Add(translationRow);
-                }
-                // Null values are stored as an empty string both in the database and in the cache.
-                if (value == null)
-                {
-                    value = string.Empty;
-                }
-                translationRow.Loc_Value = value;
-                context.SaveChanges();
-
-                // Add to dictionary
+                // Changes only the in-memory cache; nothing is written to a database and a later
+                // Reload discards it.
                 string newDicKey = key + "." + language;
-                // Unlike Add, an existing cache entry is overwritten so Translate returns the
-                // saved value at once.
                 if (!dic.ContainsKey(newDicKey))
                 {
                     dic.Add(newDicKey, value);
+                    return true;
+                }
+                return false;
+            }
+        }
+
+        public bool Save(string language, string key, string value)
+        {
+            lock (dicLock)
+            {
+                // Returns false and changes nothing when database 1 is not configured; database 2 is
+                // never written.
+                if (!string.IsNullOrEmpty(_optionDbConnStr1))
+                {
+                    if (dic == null)
+                    {
+                        dic = new Dictionary<string, string>();
+                        Load();
+                    }
+
+                    using var context = new LocalisationContext(_optionDbConnStr1);
+
+                    // SingleOrDefault throws if database 1 holds more than one row for the same
+                    // language and key.
+                    tb_Lokalisierung translationRow = context.tb_Lokalisierung.SingleOrDefault(l => l.Sprache == language && l.Loc_Key == key);
+                    if (translationRow == null)
+                    {
+                        translationRow = new tb_Lokalisierung
+                        {
+                            Sprache = language,
+                            Loc_Key = key,
+                        };
+                        context.tb_Lokalisierung.Add(translationRow);
+                    }
+                    // Null values are stored as an empty string both in the database and in the cache.
+                    if (value == null)
+                    {
+                        value = string.Empty;
+                    }
+                    translationRow.Loc_Value = value;
+                    context.SaveChanges();
+
+                    // Add to dictionary
+                    string newDicKey = key + "." + language;
+                    // Unlike Add, an existing cache entry is overwritten so Translate returns the
+                    // saved value at once.
+                    if (!dic.ContainsKey(newDicKey))
+                    {
+                        dic.Add(newDicKey, value);
+                    }
+                    else
+                    {
+                        dic[newDicKey] = value;
+                    }
+
+                    return true;
                 }
                 else
                 {
-                    dic[newDicKey] = value;
+                    return false;
                 }
-
-                return true;
-            }
-            else
-            {
-                return false;
             }
         }
     }

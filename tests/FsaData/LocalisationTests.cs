@@ -106,9 +106,11 @@ namespace FsaDataRecorderStyx.Tests.FsaData
             Assert.Equal("Titolo", loc.Translate("it", "Title"));
             Assert.Equal("de:##Missing##", loc.Translate("de", "Missing"));
             Assert.False(loc.Exists("de", "CacheOnly"));
+            // An instance created after the cache was filled records a missing key as well.
+            Assert.Equal("de:##Other##", new global::Localisation.Localisation(options).Translate("de", "Other"));
             using (var context = new LocalisationContext(db1))
             {
-                Assert.Equal(new[] { "Missing=de:##Missing##", "Title=Überschrift" },
+                Assert.Equal(new[] { "Missing=de:##Missing##", "Other=de:##Other##", "Title=Überschrift" },
                     context.tb_Lokalisierung.OrderBy(l => l.Loc_Key).Select(l => l.Loc_Key + "=" + l.Loc_Value).ToArray());
             }
         }
