@@ -18,8 +18,10 @@ public class DeviceHelperTests
     public async Task Device_gets_lane_host_name_mac_and_ip_and_its_process_is_started_and_stopped()
     {
         var hostnameResolver = new SimpleHostnameResolver("unset");
+        string? announced = null;
+        hostnameResolver.HostnameChanged += (_, e) => announced = e.Hostname;
         hostnameResolver.UpdateWithHostnameAppendix("Target", hostnameResolver.GenerateHostnameAppendixForLaneDevice(7));
-        Assert.Equal("target-lane007", hostnameResolver.Hostname);
+        Assert.Equal(("target-lane007", "target-lane007"), (hostnameResolver.Hostname, announced));
 
         var spoofed = new SimpleMacAddressResolver("aa:bb:cc:dd:ee:ff", "172.20.0.5");
         Assert.Equal("aa:bb:cc:dd:ee:ff", spoofed.GetMacAddress());

@@ -55,7 +55,8 @@ public class NetMqTests
         }
     }
 
-    // A second puller on a taken endpoint logs and stays idle instead of throwing; the first keeps receiving.
+    // A second puller on a taken endpoint logs and stays idle instead of throwing, and stops
+    // without error; the first keeps receiving.
     [Fact]
     public async Task Puller_on_a_taken_endpoint_does_not_throw_and_the_first_keeps_receiving()
     {
@@ -72,6 +73,7 @@ public class NetMqTests
             message.Append("x");
             new NetMqPusher(endpoint).Publish(message);
             await TestSupport.WaitUntil(() => Volatile.Read(ref count) == 1);
+            second.StopCommunication();
         }
         finally
         {

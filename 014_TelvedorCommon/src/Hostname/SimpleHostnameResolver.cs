@@ -13,12 +13,10 @@ public class SimpleHostnameResolver : HostnameAppendixGenerator, IHostnameResolv
         Hostname = defaultHostname;
     }
 
-    /// <summary>
-    /// HostnameChanged is not raised here.
-    /// </summary>
     public void Update(string hostname)
     {
         Hostname = hostname;
+        HostnameChanged?.Invoke(this, new HostnameChangedEventArgs(hostname));
     }
     
     public void UpdateWithHostnameAppendix(string deviceName, string hostnameAppendix)

@@ -20,7 +20,7 @@ public class NetMqPuller
 
     /// <summary>
     /// The endpoint string goes to the PullSocket constructor. If the address is taken, the error
-    /// is logged and no poller runs, so a later StopCommunication would fail on null fields.
+    /// is logged and no poller runs; a later StopCommunication then has nothing to stop.
     /// </summary>
     public void StartCommunication()
     {
@@ -49,8 +49,8 @@ public class NetMqPuller
     /// </summary>
     public void StopCommunication()
     {
-        if (_messagePoller.IsRunning) _messagePoller.Stop();
-        _pullSocket.Close();
+        if (_messagePoller?.IsRunning == true) _messagePoller.Stop();
+        _pullSocket?.Close();
     }
 
     public void Dispose()
