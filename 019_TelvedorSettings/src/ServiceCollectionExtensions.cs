@@ -226,7 +226,16 @@ namespace Telvedor.Settings
                 return false;
             }
 
-            var customerSettingsFileJson = JObject.Parse(File.ReadAllText(customerSettingsFile));
+            // An unreadable file counts as not newer; it is set aside and generated again below.
+            JObject customerSettingsFileJson;
+            try
+            {
+                customerSettingsFileJson = JObject.Parse(File.ReadAllText(customerSettingsFile));
+            }
+            catch (JsonReaderException)
+            {
+                return false;
+            }
             var customerFileVersionToken = ((JObject)customerSettingsFileJson[settingTypeName])?["Version"];
             if (customerFileVersionToken == null)
             {

@@ -179,15 +179,20 @@ public class SettingsFrameworkTests
         Assert.Equal(expectedHost, Generate(folder, new ServiceCollection()).Connection.Host);
     }
 
-    // An unreadable customer file is kept as .org and a new one is generated from the usage file
-    // (at the migration step, so the product has a migration file).
-    [Fact]
-    public void Corrupt_customer_file_is_set_aside_and_generated_again()
+    // An unreadable customer file is kept as .org and a new one is generated from the usage file,
+    // at the migration step when the product has a migration file, else when the settings load.
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void Corrupt_customer_file_is_set_aside_and_generated_again(bool withMigrationFile)
     {
         using var folder = new SettingsFolder();
         folder.WriteRangeUnitSchema();
         folder.WriteProduct("RangeUnitSettings_usage.json", Usage);
-        folder.WriteProduct("RangeUnitSettings_migration.json", "{}");
+        if (withMigrationFile)
+        {
+            folder.WriteProduct("RangeUnitSettings_migration.json", "{}");
+        }
         folder.WriteCustomer("RangeUnitSettings_customer.json", "{ broken");
 
         var settings = Generate(folder, new ServiceCollection());
