@@ -106,7 +106,8 @@ public class CompetitionArtefactTests
         Assert.All(subEvent.GetSupportedArtifactTypes(), type => Assert.Equal(type, subEvent.GetArtifact(type).ArtefactType));
         Assert.Throws<NotSupportedException>(() => subEvent.GetArtifact(CompetitionArtefactTypes.RankList.TeamDuelMatchup));
         subEvent.TeamResults.RemoveAt(1);
-        Assert.Throws<ArgumentOutOfRangeException>(() => subEvent.GetTeamRundenWettkampfRankListViewData());
+        var homeOnly = Data<TeamRundenWettkampfRankListSingleStageViewData>(subEvent.GetArtifact(CompetitionArtefactTypes.RankList.TeamRundenWettkampf));
+        Assert.Equal(("Home", string.Empty), (homeOnly.HomeTeamViewData.Name, homeOnly.GuestTeamViewData.Name));
         Assert.Throws<NotImplementedException>(() => new SubEventResultData().GetArtifact(CompetitionArtefactTypes.RankList.Individual));
     }
 

@@ -63,7 +63,7 @@ public class SingleStageSubEventResultData : SubEventResultData
     public override List<string> GetSupportedArtifactTypes()
     {
         // Each name here needs a matching case in GetArtifact. "RankList.TeamRundenWettkampf"
-        // needs at least two team results, or building it throws.
+        // shows an empty team block for a team not yet entered.
         return
         [
             "StartList.Individual",
@@ -222,9 +222,8 @@ public class SingleStageSubEventResultData : SubEventResultData
     public CompetitionViewData GetTeamRundenWettkampfRankListViewData()
     {
         // The first team result is always treated as the home team and the second as the guest
-        // team. Fewer than two entries throws ArgumentOutOfRangeException, and any extra teams are
-        // ignored.
-        var (homeTeam, guestTeam) = (TeamResults[0], TeamResults[1]);
+        // team. A missing entry gives an empty team, and any extra teams are ignored.
+        var (homeTeam, guestTeam) = (TeamResults.ElementAtOrDefault(0) ?? new(), TeamResults.ElementAtOrDefault(1) ?? new());
 
         // Both team blocks use the same mapping as GetTeamRankListViewData, so a change to one
         // mapping should be made in all three places.
