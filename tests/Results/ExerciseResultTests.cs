@@ -159,6 +159,10 @@ public class ExerciseResultTests : IDisposable
         Assert.Equal(["9.1"], singleView.ShotsInGroup.Select(s => s.Scores[0]));
         Assert.Equal(-1, singleView.CurrentGroupIndex);
         Assert.Contains("CurrentShots: " + Environment.NewLine + "\t1 9.1 ", single.FormatAsReadableString());
+
+        // A result just set up, with no totals yet, already gives view data.
+        Assert.Equal(string.Empty, new MultiStageExerciseResultData { StageResults = [new StageResultData()] }.GetExerciseViewData(_i18n.Translation).ShootTotalWithoutInnerten);
+        Assert.Equal(string.Empty, new SingleStageExerciseResultData().GetExerciseViewData(_i18n.Translation).ShootTotalWithoutInnerten);
     }
 
     // Deferred groups show the shots up to ShowIndex; the hidden ones become dummy shots and are

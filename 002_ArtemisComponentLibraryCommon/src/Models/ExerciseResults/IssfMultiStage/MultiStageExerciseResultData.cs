@@ -134,7 +134,7 @@ namespace Artemis.ComponentLibrary.Common.Models.ExerciseResults.IssfMultiStage
                 TimeZone = TimeZone,
                 Rank = string.Empty,
                 SelectedShot = ShotViewData.ConvertFromArtemisShot(LastShot),
-                ShootTotalWithoutInnerten = TotalStrings[0],
+                ShootTotalWithoutInnerten = TotalStrings.Count > 0 ? TotalStrings[0] : string.Empty,
                 DisplayTotalString = TotalString,
                 NrOfInnerTens = 0,
                 FaceSelector = FaceSelector,

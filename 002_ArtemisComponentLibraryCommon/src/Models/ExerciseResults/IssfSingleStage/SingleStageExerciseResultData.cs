@@ -164,8 +164,6 @@ namespace Artemis.ComponentLibrary.Common.Models.ExerciseResults.IssfSingleStage
         /// <inheritdoc />
         public override ExerciseViewData GetExerciseViewData(ITranslationService translationService)
         {
-            // TotalStrings[0] is read without a check, so TotalStrings must hold at least one
-            // entry, or this throws.
             var ret = new ExerciseViewData
             {
                 ExerciseId = Id,
@@ -186,7 +184,7 @@ namespace Artemis.ComponentLibrary.Common.Models.ExerciseResults.IssfSingleStage
                 TimeZone = TimeZone,
                 Rank = string.Empty,
                 SelectedShot = ShotViewData.ConvertFromArtemisShot(LastShot),
-                ShootTotalWithoutInnerten = TotalStrings[0],
+                ShootTotalWithoutInnerten = TotalStrings.Count > 0 ? TotalStrings[0] : string.Empty,
                 DisplayTotalString = TotalString,
                 NrOfInnerTens = 0,
                 FaceSelector = FaceSelector,
