@@ -106,11 +106,13 @@ namespace FsaDataRecorderStyx.Tests.FsaData
             Assert.Equal("Titolo", loc.Translate("it", "Title"));
             Assert.Equal("de:##Missing##", loc.Translate("de", "Missing"));
             Assert.False(loc.Exists("de", "CacheOnly"));
-            // An instance created after the cache was filled records a missing key as well.
+            // An instance created after the cache was filled records a missing key as well, and
+            // concurrent lookups record each missing key once.
             Assert.Equal("de:##Other##", new global::Localisation.Localisation(options).Translate("de", "Other"));
+            Parallel.For(0, 40, i => loc.Translate("fr", "Parallel" + (i % 2)));
             using (var context = new LocalisationContext(db1))
             {
-                Assert.Equal(new[] { "Missing=de:##Missing##", "Other=de:##Other##", "Title=Überschrift" },
+                Assert.Equal(new[] { "Missing=de:##Missing##", "Other=de:##Other##", "Parallel0=fr:##Parallel0##", "Parallel1=fr:##Parallel1##", "Title=Überschrift" },
                     context.tb_Lokalisierung.OrderBy(l => l.Loc_Key).Select(l => l.Loc_Key + "=" + l.Loc_Value).ToArray());
             }
         }
