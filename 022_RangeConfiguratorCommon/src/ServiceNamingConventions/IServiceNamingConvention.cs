@@ -29,7 +29,7 @@ public interface IServiceNamingConvention
     bool IsGroupingLanes { get; }
 
     /// <summary>
-    /// Settable, unlike the other members, so the segment size can be overridden at runtime.
+    /// Settable, like IsUsingDistanceIndex, so the segment size can be overridden at runtime.
     /// </summary>
     int DefaultSegmentSize { get; set; }
 
